@@ -1,0 +1,25 @@
+using System;
+
+namespace PNPremio.Domain
+{
+    /// <summary>
+    /// Loss caused by a negative hour-bank balance.
+    /// </summary>
+    internal class FaltaBancoNegativo : FaltaPremio
+    {
+        private TimeSpan saldo;
+
+        public FaltaBancoNegativo(TimeSpan saldo)
+        {
+            this.saldo = saldo;
+        }
+
+
+        public override string Descricao
+        {
+            // The minus sign is fixed text, so the balance is expected as a positive size. Hours
+            // leaves out whole days, so 26 hours shows as 02.
+            get { return string.Format("Saldo negativo Horário Flexível (-{0:00}:{1:00})", saldo.Hours, saldo.Minutes); }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using ELDETEC;
+using ELDETEC.Radar;
+using ELDETEC.Radar.Windows;
+
+namespace PNExcedente
+{
+	public sealed class EntryPoint
+	{
+		[STAThread]
+		public static void Main()
+		{
+			// The module name and Modulo are set before Run so the application starts with them.
+			RadarWinApp app = new RadarWinApp();
+			app.Nome = "Horas Extras Diferenciadas";
+			RadarInstance.Modulo = Modulo.PontoEletronico;
+
+			app.Run(typeof(MainForm));
+		}
+	}
+}
