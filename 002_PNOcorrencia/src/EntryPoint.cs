@@ -1,7 +1,7 @@
 using System;
-using ELDETEC.Windows.Forms;
-using ELDETEC.Radar.Windows;
-using ELDETEC.Radar;
+using WK.Windows.Forms;
+using WK.Radar.Windows;
+using WK.Radar;
 
 namespace PNOcorrencia
 {

@@ -1,9 +1,9 @@
 namespace PNCalc
 {
     using System;
-    using ELDETEC.Radar.Ponto.Biz;
-    using ELDETEC.Radar.Ponto.Objetos;
-    using ELDETEC.Remoting;
+    using WK.Radar.Ponto.Biz;
+    using WK.Radar.Ponto.Objetos;
+    using WK.Remoting;
 
     /// <summary>
     /// Per-save settings for EfetuarCalculoRegistroEditor, passed as the event tag. After

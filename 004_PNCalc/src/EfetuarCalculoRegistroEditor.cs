@@ -4,17 +4,17 @@ namespace PNCalc
     using System.Collections;
     using System.Collections.Generic;
     using System.Windows.Forms;
-    using ELDETEC;
-    using ELDETEC.Radar;
-    using ELDETEC.Radar.Biz;
-    using ELDETEC.Radar.Integracao.Radar;
-    using ELDETEC.Radar.Objetos;
-    using ELDETEC.Radar.Objetos.Comparers;
-    using ELDETEC.Radar.Ponto.Biz;
-    using ELDETEC.Radar.Ponto.Objetos;
-    using ELDETEC.Radar.Windows;
-    using ELDETEC.Remoting;
-    using ELDETEC.Windows.Forms;
+    using WK;
+    using WK.Radar;
+    using WK.Radar.Biz;
+    using WK.Radar.Integracao.Radar;
+    using WK.Radar.Objetos;
+    using WK.Radar.Objetos.Comparers;
+    using WK.Radar.Ponto.Biz;
+    using WK.Radar.Ponto.Objetos;
+    using WK.Radar.Windows;
+    using WK.Remoting;
+    using WK.Windows.Forms;
 
     /// <summary>
     /// Editor para Registrar o cálculo dos cálculos

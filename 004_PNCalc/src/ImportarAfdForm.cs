@@ -5,10 +5,10 @@ namespace PNCalc
     using System.IO;
     using System.Text;
     using System.Windows.Forms;
-    using ELDETEC;
-    using ELDETEC.Radar.Ponto.Biz;
-    using ELDETEC.Radar.Windows;
-    using ELDETEC.Windows.Forms;
+    using WK;
+    using WK.Radar.Ponto.Biz;
+    using WK.Radar.Windows;
+    using WK.Windows.Forms;
 
     /// <summary>
     /// Dialog that reads a time clock export file, hands its lines to the import business object

@@ -1,7 +1,7 @@
 using System;
-using ELDETEC;
-using ELDETEC.Radar;
-using ELDETEC.Radar.Windows;
+using WK;
+using WK.Radar;
+using WK.Radar.Windows;
 
 namespace PNExcedente
 {

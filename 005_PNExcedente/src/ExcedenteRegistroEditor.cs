@@ -3,13 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ELDETEC;
-using ELDETEC.Radar;
-using ELDETEC.Radar.Biz;
-using ELDETEC.Radar.Ponto.Biz;
-using ELDETEC.Radar.Ponto.Objetos;
-using ELDETEC.Radar.Windows;
-using ELDETEC.Windows.Forms;
+using WK;
+using WK.Radar;
+using WK.Radar.Biz;
+using WK.Radar.Ponto.Biz;
+using WK.Radar.Ponto.Objetos;
+using WK.Radar.Windows;
+using WK.Windows.Forms;
 
 namespace PNExcedente
 {

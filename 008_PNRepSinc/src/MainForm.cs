@@ -6,21 +6,21 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using ELDETEC;
-using ELDETEC.Windows;
-using ELDETEC.Radar.Windows;
+using WK;
+using WK.Windows;
+using WK.Radar.Windows;
 using Syncfusion.Windows.Forms.Grid;
-using ELDETEC.Windows.Forms;
-using ELDETEC.Radar;
-using ELDETEC.Radar.Windows.Relatorio;
-using ELDETEC.Radar.Objetos;
-using ELDETEC.Radar.Ponto.Objetos.REPs;
-using ELDETEC.Radar.Ponto.Biz;
-using ELDETEC.Radar.Ponto.Biz.IntegRep;
-using ELDETEC.Radar.Ponto.Biz.IntegRep.Digicon;
-using ELDETEC.Radar.Ponto.Windows;
-using ELDETEC.Radar.Ponto.Biz.Exportacao;
-using ELDETEC.Radar.Ponto.Objetos;
+using WK.Windows.Forms;
+using WK.Radar;
+using WK.Radar.Windows.Relatorio;
+using WK.Radar.Objetos;
+using WK.Radar.Ponto.Objetos.REPs;
+using WK.Radar.Ponto.Biz;
+using WK.Radar.Ponto.Biz.IntegRep;
+using WK.Radar.Ponto.Biz.IntegRep.Digicon;
+using WK.Radar.Ponto.Windows;
+using WK.Radar.Ponto.Biz.Exportacao;
+using WK.Radar.Ponto.Objetos;
 
 namespace PNRepSinc
 {
@@ -62,7 +62,7 @@ namespace PNRepSinc
 
 		#region Designer
 		private System.ComponentModel.IContainer components;
-		private ELDETEC.Radar.Windows.RadarToolBar radarToolBar;
+		private WK.Radar.Windows.RadarToolBar radarToolBar;
 		private System.Windows.Forms.MainMenu mainMenu;
 		private System.Windows.Forms.MenuItem arquivoMenuItem;
 		private System.Windows.Forms.MenuItem arquivoAbrirEmpresaMenuItem;
@@ -86,17 +86,17 @@ namespace PNRepSinc
 		private System.Windows.Forms.MenuItem ajudaConteudoIndiceMenuItem;
 		private System.Windows.Forms.MenuItem separator5MenuItem;
 		private System.Windows.Forms.MenuItem ajudaSobreMenuItem;
-		private ELDETEC.Radar.Windows.RadarStatusBar radarStatusBar;
-		private ELDETEC.Radar.Windows.RadarCommandList radarCommandList;
-		private ELDETEC.Windows.Forms.WKGrid wkGrid;
+		private WK.Radar.Windows.RadarStatusBar radarStatusBar;
+		private WK.Radar.Windows.RadarCommandList radarCommandList;
+		private WK.Windows.Forms.WKGrid wkGrid;
 		private System.Windows.Forms.Panel dataPanel;
-		private ELDETEC.Windows.Forms.FormDataBinder formDataBinder;
-		private ELDETEC.Windows.Forms.WKGridColumn codigoGridColumn;
-		private ELDETEC.Windows.Forms.WKGridColumn descricaoGridColumn;
-		private ELDETEC.Windows.Forms.WKGridColumn numeroFabricacaoGridColumn;
-		private ELDETEC.Windows.Forms.WKTabControl wkTabControl;
+		private WK.Windows.Forms.FormDataBinder formDataBinder;
+		private WK.Windows.Forms.WKGridColumn codigoGridColumn;
+		private WK.Windows.Forms.WKGridColumn descricaoGridColumn;
+		private WK.Windows.Forms.WKGridColumn numeroFabricacaoGridColumn;
+		private WK.Windows.Forms.WKTabControl wkTabControl;
 		private System.Windows.Forms.TabPage funcTabPage;
-		private ELDETEC.Radar.Windows.SelecaoFuncionariosControl selecaoFuncionariosControl;
+		private WK.Radar.Windows.SelecaoFuncionariosControl selecaoFuncionariosControl;
 		private System.Windows.Forms.Button cancelarButton;
 		private System.Windows.Forms.Button okButton;
 		private System.Windows.Forms.TabPage sincTabPage;
@@ -107,17 +107,17 @@ namespace PNRepSinc
 		private System.Windows.Forms.GroupBox enviarGroupBox;
 		private System.Windows.Forms.TabPage coletaTabPage;
 		private SelecaoPeriodoUserControl selecaoPeriodoUserControl;
-		private ELDETEC.Windows.Forms.WKGrid logGrid;
+		private WK.Windows.Forms.WKGrid logGrid;
 		private System.Windows.Forms.GroupBox logGroupBox;
-		private ELDETEC.Windows.Forms.WKSplitter wkSplitter1;
-		private ELDETEC.Windows.Forms.WKGridColumn codRepLogGridColumn;
-		private ELDETEC.Windows.Forms.WKGridColumn descRepLogGridColumn;
-		private ELDETEC.Windows.Forms.WKGridColumn nroFabRepLogGridColumn;
-		private ELDETEC.Windows.Forms.WKGridColumn logLogGridColumn;
-		private ELDETEC.Windows.Forms.WKGridColumn horaLogGridColumn;
+		private WK.Windows.Forms.WKSplitter wkSplitter1;
+		private WK.Windows.Forms.WKGridColumn codRepLogGridColumn;
+		private WK.Windows.Forms.WKGridColumn descRepLogGridColumn;
+		private WK.Windows.Forms.WKGridColumn nroFabRepLogGridColumn;
+		private WK.Windows.Forms.WKGridColumn logLogGridColumn;
+		private WK.Windows.Forms.WKGridColumn horaLogGridColumn;
 		private System.Windows.Forms.Button coletaButton;
 		private System.Windows.Forms.Button receberFuncsButton;
-		private ELDETEC.Windows.Forms.WKGridColumn dataLogGridColumn;
+		private WK.Windows.Forms.WKGridColumn dataLogGridColumn;
 		private System.Windows.Forms.Button statusButton;
 		private System.Windows.Forms.GroupBox receberGroupBox;
 		private System.Windows.Forms.CheckBox receberBioCartoesCheckBox;
@@ -128,7 +128,7 @@ namespace PNRepSinc
 		private System.Windows.Forms.MenuItem menuItem3;
 		private Command exportacaoTelematicaCommand;
 		private Command exportacaoDimepCommand;
-		private ELDETEC.Windows.Forms.WKGridColumn selecionadoColumn;
+		private WK.Windows.Forms.WKGridColumn selecionadoColumn;
 		#endregion
 		private readonly SelecaoReps selecaoReps;
 		private GerenciadorReps gerenciadorReps;
@@ -147,10 +147,10 @@ namespace PNRepSinc
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
-			this.selecionadoColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.radarToolBar = new ELDETEC.Radar.Windows.RadarToolBar();
-			this.radarCommandList = new ELDETEC.Radar.Windows.RadarCommandList(this.components);
-			this.radarStatusBar = new ELDETEC.Radar.Windows.RadarStatusBar();
+			this.selecionadoColumn = new WK.Windows.Forms.WKGridColumn();
+			this.radarToolBar = new WK.Radar.Windows.RadarToolBar();
+			this.radarCommandList = new WK.Radar.Windows.RadarCommandList(this.components);
+			this.radarStatusBar = new WK.Radar.Windows.RadarStatusBar();
 			this.arquivoMenuItem = new System.Windows.Forms.MenuItem();
 			this.arquivoAbrirEmpresaMenuItem = new System.Windows.Forms.MenuItem();
 			this.arquivoFecharEmpresaMenuItem = new System.Windows.Forms.MenuItem();
@@ -177,15 +177,15 @@ namespace PNRepSinc
 			this.ajudaConteudoIndiceMenuItem = new System.Windows.Forms.MenuItem();
 			this.separator5MenuItem = new System.Windows.Forms.MenuItem();
 			this.ajudaSobreMenuItem = new System.Windows.Forms.MenuItem();
-			this.wkGrid = new ELDETEC.Windows.Forms.WKGrid();
-			this.codigoGridColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.descricaoGridColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.numeroFabricacaoGridColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.wkTabControl = new ELDETEC.Windows.Forms.WKTabControl();
+			this.wkGrid = new WK.Windows.Forms.WKGrid();
+			this.codigoGridColumn = new WK.Windows.Forms.WKGridColumn();
+			this.descricaoGridColumn = new WK.Windows.Forms.WKGridColumn();
+			this.numeroFabricacaoGridColumn = new WK.Windows.Forms.WKGridColumn();
+			this.wkTabControl = new WK.Windows.Forms.WKTabControl();
 			this.funcTabPage = new System.Windows.Forms.TabPage();
 			this.receberFuncsButton = new System.Windows.Forms.Button();
 			this.cancelarButton = new System.Windows.Forms.Button();
-			this.selecaoFuncionariosControl = new ELDETEC.Radar.Windows.SelecaoFuncionariosControl();
+			this.selecaoFuncionariosControl = new WK.Radar.Windows.SelecaoFuncionariosControl();
 			this.okButton = new System.Windows.Forms.Button();
 			this.sincTabPage = new System.Windows.Forms.TabPage();
 			this.receberGroupBox = new System.Windows.Forms.GroupBox();
@@ -200,20 +200,20 @@ namespace PNRepSinc
 			this.statusButton = new System.Windows.Forms.Button();
 			this.coletaButton = new System.Windows.Forms.Button();
 			this.logGroupBox = new System.Windows.Forms.GroupBox();
-			this.logGrid = new ELDETEC.Windows.Forms.WKGrid();
-			this.codRepLogGridColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.descRepLogGridColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.nroFabRepLogGridColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.logLogGridColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.dataLogGridColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.horaLogGridColumn = new ELDETEC.Windows.Forms.WKGridColumn();
-			this.selecaoPeriodoUserControl = new ELDETEC.Radar.Windows.Relatorio.SelecaoPeriodoUserControl();
-			this.wkSplitter1 = new ELDETEC.Windows.Forms.WKSplitter();
+			this.logGrid = new WK.Windows.Forms.WKGrid();
+			this.codRepLogGridColumn = new WK.Windows.Forms.WKGridColumn();
+			this.descRepLogGridColumn = new WK.Windows.Forms.WKGridColumn();
+			this.nroFabRepLogGridColumn = new WK.Windows.Forms.WKGridColumn();
+			this.logLogGridColumn = new WK.Windows.Forms.WKGridColumn();
+			this.dataLogGridColumn = new WK.Windows.Forms.WKGridColumn();
+			this.horaLogGridColumn = new WK.Windows.Forms.WKGridColumn();
+			this.selecaoPeriodoUserControl = new WK.Radar.Windows.Relatorio.SelecaoPeriodoUserControl();
+			this.wkSplitter1 = new WK.Windows.Forms.WKSplitter();
 			this.mainMenu = new System.Windows.Forms.MainMenu(this.components);
 			this.dataPanel = new System.Windows.Forms.Panel();
-			this.formDataBinder = new ELDETEC.Windows.Forms.FormDataBinder();
-			this.exportacaoTelematicaCommand = new ELDETEC.Windows.Forms.Command(this.components);
-			this.exportacaoDimepCommand = new ELDETEC.Windows.Forms.Command(this.components);
+			this.formDataBinder = new WK.Windows.Forms.FormDataBinder();
+			this.exportacaoTelematicaCommand = new WK.Windows.Forms.Command(this.components);
+			this.exportacaoDimepCommand = new WK.Windows.Forms.Command(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.radarCommandList)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.wkGrid)).BeginInit();
 			this.wkTabControl.SuspendLayout();
@@ -240,8 +240,8 @@ namespace PNRepSinc
 			// radarToolBar
 			// 
 			this.radarToolBar.Appearance = System.Windows.Forms.ToolBarAppearance.Flat;
-			this.formDataBinder.SetBindActions(this.radarToolBar, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.radarToolBar, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.radarToolBar, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.radarToolBar, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.radarToolBar, null);
 			this.radarToolBar.ButtonSize = new System.Drawing.Size(16, 15);
 			this.radarToolBar.DropDownArrows = true;
@@ -254,7 +254,7 @@ namespace PNRepSinc
 			// 
 			// radarCommandList
 			// 
-			this.radarCommandList.Commands.AddRange(new ELDETEC.Windows.Forms.Command[] {
+			this.radarCommandList.Commands.AddRange(new WK.Windows.Forms.Command[] {
 				this.exportacaoTelematicaCommand,
 				this.exportacaoDimepCommand});
 			this.radarCommandList.StatusBar = this.radarStatusBar;
@@ -262,8 +262,8 @@ namespace PNRepSinc
 			// 
 			// radarStatusBar
 			// 
-			this.formDataBinder.SetBindActions(this.radarStatusBar, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.radarStatusBar, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.radarStatusBar, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.radarStatusBar, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.radarStatusBar, null);
 			this.radarCommandList.SetCommand(this.radarStatusBar, null);
 			this.radarStatusBar.ExibirFiltro = false;
@@ -463,10 +463,10 @@ namespace PNRepSinc
 			// 
 			// wkGrid
 			// 
-			this.formDataBinder.SetBindActions(this.wkGrid, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.wkGrid, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.wkGrid, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.wkGrid, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.wkGrid, null);
-			this.wkGrid.Columns.AddRange(new ELDETEC.Windows.Forms.WKGridColumn[] {
+			this.wkGrid.Columns.AddRange(new WK.Windows.Forms.WKGridColumn[] {
 				this.selecionadoColumn,
 				this.codigoGridColumn,
 				this.descricaoGridColumn,
@@ -478,7 +478,7 @@ namespace PNRepSinc
 			this.wkGrid.Size = new System.Drawing.Size(896, 174);
 			this.wkGrid.TabIndex = 1;
 			this.wkGrid.TabStop = false;
-			this.wkGrid.LoadCellStyle += new ELDETEC.Windows.Forms.LoadCellStyleEventHandler(this.wkGrid_LoadCellStyle);
+			this.wkGrid.LoadCellStyle += new WK.Windows.Forms.LoadCellStyleEventHandler(this.wkGrid_LoadCellStyle);
 			// 
 			// codigoGridColumn
 			// 
@@ -503,8 +503,8 @@ namespace PNRepSinc
 			this.wkTabControl.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.wkTabControl, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.wkTabControl, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.wkTabControl, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.wkTabControl, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.wkTabControl, null);
 			this.radarCommandList.SetCommand(this.wkTabControl, null);
 			this.wkTabControl.Controls.Add(this.funcTabPage);
@@ -534,8 +534,8 @@ namespace PNRepSinc
 			// receberFuncsButton
 			// 
 			this.receberFuncsButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.formDataBinder.SetBindActions(this.receberFuncsButton, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.receberFuncsButton, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.receberFuncsButton, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.receberFuncsButton, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.receberFuncsButton, null);
 			this.radarCommandList.SetCommand(this.receberFuncsButton, null);
 			this.receberFuncsButton.Location = new System.Drawing.Point(7, 418);
@@ -549,8 +549,8 @@ namespace PNRepSinc
 			// cancelarButton
 			// 
 			this.cancelarButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.cancelarButton, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.cancelarButton, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.cancelarButton, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.cancelarButton, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.cancelarButton, null);
 			this.radarCommandList.SetCommand(this.cancelarButton, null);
 			this.cancelarButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -566,8 +566,8 @@ namespace PNRepSinc
 			this.selecaoFuncionariosControl.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.selecaoFuncionariosControl, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.selecaoFuncionariosControl, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.selecaoFuncionariosControl, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.selecaoFuncionariosControl, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.selecaoFuncionariosControl, null);
 			this.radarCommandList.SetCommand(this.selecaoFuncionariosControl, null);
 			this.selecaoFuncionariosControl.ExibirContextMenuDemitidos = false;
@@ -584,8 +584,8 @@ namespace PNRepSinc
 			// okButton
 			// 
 			this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.okButton, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.okButton, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.okButton, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.okButton, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.okButton, null);
 			this.radarCommandList.SetCommand(this.okButton, null);
 			this.okButton.Location = new System.Drawing.Point(709, 418);
@@ -611,8 +611,8 @@ namespace PNRepSinc
 			// 
 			this.receberGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.receberGroupBox, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.receberGroupBox, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.receberGroupBox, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.receberGroupBox, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.receberGroupBox, null);
 			this.radarCommandList.SetCommand(this.receberGroupBox, null);
 			this.receberGroupBox.Controls.Add(this.receberBioCartoesCheckBox);
@@ -626,8 +626,8 @@ namespace PNRepSinc
 			// receberBioCartoesCheckBox
 			// 
 			this.receberBioCartoesCheckBox.AutoSize = true;
-			this.formDataBinder.SetBindActions(this.receberBioCartoesCheckBox, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.receberBioCartoesCheckBox, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.receberBioCartoesCheckBox, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.receberBioCartoesCheckBox, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.receberBioCartoesCheckBox, null);
 			this.radarCommandList.SetCommand(this.receberBioCartoesCheckBox, null);
 			this.receberBioCartoesCheckBox.Location = new System.Drawing.Point(17, 20);
@@ -642,8 +642,8 @@ namespace PNRepSinc
 			// 
 			this.enviarGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.enviarGroupBox, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.enviarGroupBox, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.enviarGroupBox, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.enviarGroupBox, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.enviarGroupBox, null);
 			this.radarCommandList.SetCommand(this.enviarGroupBox, null);
 			this.enviarGroupBox.Controls.Add(this.enviarBioCartoesCheckBox);
@@ -660,8 +660,8 @@ namespace PNRepSinc
 			// enviarBioCartoesCheckBox
 			// 
 			this.enviarBioCartoesCheckBox.AutoSize = true;
-			this.formDataBinder.SetBindActions(this.enviarBioCartoesCheckBox, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.enviarBioCartoesCheckBox, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.enviarBioCartoesCheckBox, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.enviarBioCartoesCheckBox, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.enviarBioCartoesCheckBox, null);
 			this.radarCommandList.SetCommand(this.enviarBioCartoesCheckBox, null);
 			this.enviarBioCartoesCheckBox.Location = new System.Drawing.Point(16, 88);
@@ -675,8 +675,8 @@ namespace PNRepSinc
 			// dadosEmpregadorCheckBox
 			// 
 			this.dadosEmpregadorCheckBox.AutoSize = true;
-			this.formDataBinder.SetBindActions(this.dadosEmpregadorCheckBox, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.dadosEmpregadorCheckBox, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.dadosEmpregadorCheckBox, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.dadosEmpregadorCheckBox, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.dadosEmpregadorCheckBox, null);
 			this.radarCommandList.SetCommand(this.dadosEmpregadorCheckBox, null);
 			this.dadosEmpregadorCheckBox.Location = new System.Drawing.Point(6, 19);
@@ -690,8 +690,8 @@ namespace PNRepSinc
 			// horaAtualCheckBox
 			// 
 			this.horaAtualCheckBox.AutoSize = true;
-			this.formDataBinder.SetBindActions(this.horaAtualCheckBox, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.horaAtualCheckBox, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.horaAtualCheckBox, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.horaAtualCheckBox, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.horaAtualCheckBox, null);
 			this.radarCommandList.SetCommand(this.horaAtualCheckBox, null);
 			this.horaAtualCheckBox.Location = new System.Drawing.Point(6, 42);
@@ -705,8 +705,8 @@ namespace PNRepSinc
 			// enviarFuncionariosCheckBox
 			// 
 			this.enviarFuncionariosCheckBox.AutoSize = true;
-			this.formDataBinder.SetBindActions(this.enviarFuncionariosCheckBox, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.enviarFuncionariosCheckBox, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.enviarFuncionariosCheckBox, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.enviarFuncionariosCheckBox, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.enviarFuncionariosCheckBox, null);
 			this.radarCommandList.SetCommand(this.enviarFuncionariosCheckBox, null);
 			this.enviarFuncionariosCheckBox.Location = new System.Drawing.Point(6, 65);
@@ -720,8 +720,8 @@ namespace PNRepSinc
 			// sincronizarButton
 			// 
 			this.sincronizarButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.sincronizarButton, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.sincronizarButton, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.sincronizarButton, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.sincronizarButton, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.sincronizarButton, null);
 			this.radarCommandList.SetCommand(this.sincronizarButton, null);
 			this.sincronizarButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -748,8 +748,8 @@ namespace PNRepSinc
 			// statusButton
 			// 
 			this.statusButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.statusButton, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.statusButton, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.statusButton, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.statusButton, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.statusButton, null);
 			this.radarCommandList.SetCommand(this.statusButton, null);
 			this.statusButton.Location = new System.Drawing.Point(791, 418);
@@ -762,8 +762,8 @@ namespace PNRepSinc
 			// 
 			// coletaButton
 			// 
-			this.formDataBinder.SetBindActions(this.coletaButton, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.coletaButton, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.coletaButton, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.coletaButton, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.coletaButton, null);
 			this.radarCommandList.SetCommand(this.coletaButton, null);
 			this.coletaButton.Location = new System.Drawing.Point(288, 6);
@@ -779,8 +779,8 @@ namespace PNRepSinc
 			this.logGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.logGroupBox, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.logGroupBox, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.logGroupBox, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.logGroupBox, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.logGroupBox, null);
 			this.radarCommandList.SetCommand(this.logGroupBox, null);
 			this.logGroupBox.Controls.Add(this.logGrid);
@@ -796,10 +796,10 @@ namespace PNRepSinc
 			this.logGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
-			this.formDataBinder.SetBindActions(this.logGrid, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.logGrid, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.logGrid, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.logGrid, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.logGrid, null);
-			this.logGrid.Columns.AddRange(new ELDETEC.Windows.Forms.WKGridColumn[] {
+			this.logGrid.Columns.AddRange(new WK.Windows.Forms.WKGridColumn[] {
 				this.codRepLogGridColumn,
 				this.descRepLogGridColumn,
 				this.nroFabRepLogGridColumn,
@@ -811,7 +811,7 @@ namespace PNRepSinc
 			this.logGrid.Name = "logGrid";
 			this.logGrid.Size = new System.Drawing.Size(860, 357);
 			this.logGrid.TabIndex = 0;
-			this.logGrid.LoadCellStyle += new ELDETEC.Windows.Forms.LoadCellStyleEventHandler(this.logGrid_LoadCellStyle);
+			this.logGrid.LoadCellStyle += new WK.Windows.Forms.LoadCellStyleEventHandler(this.logGrid_LoadCellStyle);
 			// 
 			// codRepLogGridColumn
 			// 
@@ -849,8 +849,8 @@ namespace PNRepSinc
 			// 
 			// selecaoPeriodoUserControl
 			// 
-			this.formDataBinder.SetBindActions(this.selecaoPeriodoUserControl, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.selecaoPeriodoUserControl, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.selecaoPeriodoUserControl, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.selecaoPeriodoUserControl, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.selecaoPeriodoUserControl, null);
 			this.radarCommandList.SetCommand(this.selecaoPeriodoUserControl, null);
 			this.selecaoPeriodoUserControl.Dock = System.Windows.Forms.DockStyle.Top;
@@ -861,8 +861,8 @@ namespace PNRepSinc
 			// 
 			// wkSplitter1
 			// 
-			this.formDataBinder.SetBindActions(this.wkSplitter1, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this.wkSplitter1, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this.wkSplitter1, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this.wkSplitter1, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this.wkSplitter1, null);
 			this.wkSplitter1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.radarCommandList.SetCommand(this.wkSplitter1, null);
@@ -910,8 +910,8 @@ namespace PNRepSinc
 			// MainForm
 			// 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-			this.formDataBinder.SetBindActions(this, ELDETEC.Windows.Forms.DataBindActions.Default);
-			this.formDataBinder.SetBindFormat(this, ELDETEC.Windows.Forms.DataBindFormat.None);
+			this.formDataBinder.SetBindActions(this, WK.Windows.Forms.DataBindActions.Default);
+			this.formDataBinder.SetBindFormat(this, WK.Windows.Forms.DataBindFormat.None);
 			this.formDataBinder.SetBindProperty(this, null);
 			this.ClientSize = new System.Drawing.Size(896, 717);
 			this.radarCommandList.SetCommand(this, null);
@@ -1830,7 +1830,7 @@ namespace PNRepSinc
 				e.Style.Text = logRep.EventoRep.Data.ToString("dd/MM/yy");
 				// The date text is in dd/MM/yy, so the column is given a date comparer to sort
 				// rows by date and not alphabetically.
-				e.Column.Comparer = new ELDETEC.Windows.Forms.Grid.DateTimeComparer();
+				e.Column.Comparer = new WK.Windows.Forms.Grid.DateTimeComparer();
 				return;
 			}
 			if (e.Column == horaLogGridColumn)

@@ -1,6 +1,6 @@
 namespace Ponto
 {
-	using ELDETEC;
+	using WK;
 
 	/// <summary>
 	/// Explicit values 0 and 1 fix each kind's stored number.

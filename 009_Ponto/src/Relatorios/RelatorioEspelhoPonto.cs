@@ -1,16 +1,16 @@
 namespace Ponto.Relatorios {
     using System;
     using System.Windows.Forms;
-    using ELDETEC;
-    using ELDETEC.Radar;
-    using ELDETEC.Radar.Objetos;
-    using ELDETEC.Radar.Ponto.Biz.Relatorios;
-    using ELDETEC.Radar.Relatorio;
-    using ELDETEC.Radar.RadarInterop;
-    using ELDETEC.Radar.Relatorio.Leiaute;
-    using ELDETEC.Radar.Windows;
-    using ELDETEC.Windows;
-    using ELDETEC.Windows.Forms;
+    using WK;
+    using WK.Radar;
+    using WK.Radar.Objetos;
+    using WK.Radar.Ponto.Biz.Relatorios;
+    using WK.Radar.Relatorio;
+    using WK.Radar.RadarInterop;
+    using WK.Radar.Relatorio.Leiaute;
+    using WK.Radar.Windows;
+    using WK.Windows;
+    using WK.Windows.Forms;
 
     /// <summary>
     /// Relatório para espelho de ponto eletronico.
@@ -81,7 +81,7 @@ namespace Ponto.Relatorios {
 
             // The generator takes the module, function and description from the layout type the
             // user chose.
-            IGeradorLeiaute geradorLeiaute = new ELDETEC.Radar.Interop.GeradorDocumentos(selecionado.TipoLeiaute.Modulo, selecionado.TipoLeiaute.Funcao,
+            IGeradorLeiaute geradorLeiaute = new WK.Radar.Interop.GeradorDocumentos(selecionado.TipoLeiaute.Modulo, selecionado.TipoLeiaute.Funcao,
                                                                                     selecionado.TipoLeiaute.Descricao);
             DocumentoEspelhoPonto.Gera(geradorLeiaute, filtro, selecionado.Modelo, true);
         }

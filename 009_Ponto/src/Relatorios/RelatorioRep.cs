@@ -2,17 +2,17 @@ namespace Ponto.Relatorios {
     using System;
     using System.Linq;
     using System.Windows.Forms;
-    using ELDETEC;
-    using ELDETEC.Radar;
-    using ELDETEC.Radar.Ponto.Biz.Relatorios;
-    using ELDETEC.Radar.Ponto.Objetos.REPs;
-    using ELDETEC.Radar.Ponto.Windows;
-    using ELDETEC.Radar.Relatorio;
-    using ELDETEC.Radar.RadarInterop;
-    using ELDETEC.Radar.Relatorio.Leiaute;
-    using ELDETEC.Radar.Windows;
-    using ELDETEC.Windows;
-    using ELDETEC.Windows.Forms;
+    using WK;
+    using WK.Radar;
+    using WK.Radar.Ponto.Biz.Relatorios;
+    using WK.Radar.Ponto.Objetos.REPs;
+    using WK.Radar.Ponto.Windows;
+    using WK.Radar.Relatorio;
+    using WK.Radar.RadarInterop;
+    using WK.Radar.Relatorio.Leiaute;
+    using WK.Radar.Windows;
+    using WK.Windows;
+    using WK.Windows.Forms;
 
     /// <summary>
     /// Classe responsavel por exibir os relatorios de rep.
@@ -73,14 +73,14 @@ namespace Ponto.Relatorios {
             }
         }
 
-        private static void OnGeraRelatorioRep(ExibeConfiguradorResult configurador, ELDETEC.Radar.Ponto.Biz.Relatorios.DocumentoRep.FiltroDocumentoRep filtro)
+        private static void OnGeraRelatorioRep(ExibeConfiguradorResult configurador, WK.Radar.Ponto.Biz.Relatorios.DocumentoRep.FiltroDocumentoRep filtro)
         {
-            var doc = new ELDETEC.Radar.Ponto.Biz.Relatorios.DocumentoRep(filtro);
+            var doc = new WK.Radar.Ponto.Biz.Relatorios.DocumentoRep(filtro);
             // The report is built for the logged-in company and the configured report name.
             RadarWinApp.ExibeRelatoriosWKRel(configurador, doc.GeraRelatorio(RadarInstance.EmpresaAtual, configurador.nomeRelatorio, null));
         }
 
-        private delegate void GeraRelatorioRepEventHandler(ExibeConfiguradorResult configurador, ELDETEC.Radar.Ponto.Biz.Relatorios.DocumentoRep.FiltroDocumentoRep filtro);
+        private delegate void GeraRelatorioRepEventHandler(ExibeConfiguradorResult configurador, WK.Radar.Ponto.Biz.Relatorios.DocumentoRep.FiltroDocumentoRep filtro);
     }
 
 
@@ -91,11 +91,11 @@ namespace Ponto.Relatorios {
     {
         private readonly SelecaoRepUserControl control;
 
-        public ELDETEC.Radar.Ponto.Biz.Relatorios.DocumentoRep.FiltroDocumentoRep Filtro
+        public WK.Radar.Ponto.Biz.Relatorios.DocumentoRep.FiltroDocumentoRep Filtro
         {
             get
             {
-                return new ELDETEC.Radar.Ponto.Biz.Relatorios.DocumentoRep.FiltroDocumentoRep
+                return new WK.Radar.Ponto.Biz.Relatorios.DocumentoRep.FiltroDocumentoRep
                 {
                     Reps = control.RepsSelecionados,
                     IdsFuncionarios = base.SelecaoFuncionariosControl.Selecionados

@@ -25,20 +25,20 @@ namespace Ponto.Relatorios {
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
             this.label6 = new System.Windows.Forms.Label();
-            this.calculoTextBox = new ELDETEC.Radar.Windows.CalculoTextBox();
+            this.calculoTextBox = new WK.Radar.Windows.CalculoTextBox();
             this.calculoLabel = new System.Windows.Forms.Label();
-            this.situacaoDescricaoLabel = new ELDETEC.Windows.Forms.WKToolTipLabel(this.components);
-            this.situacaoTextBox = new ELDETEC.Radar.Windows.SituacaoTextBox();
+            this.situacaoDescricaoLabel = new WK.Windows.Forms.WKToolTipLabel(this.components);
+            this.situacaoTextBox = new WK.Radar.Windows.SituacaoTextBox();
             this.situacoesLabel = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.tipoOrdenacaoFuncionarioComboBox = new ELDETEC.Radar.Windows.TipoOrdenacaoFuncionarioComboBox();
+            this.tipoOrdenacaoFuncionarioComboBox = new WK.Radar.Windows.TipoOrdenacaoFuncionarioComboBox();
             this.agruparPorDepartamentoCheckBox = new System.Windows.Forms.CheckBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.situacaoJustificativaTextBox = new ELDETEC.Radar.Windows.SituacaoTextBox();
-            this.justificativaToolTipLabel = new ELDETEC.Windows.Forms.WKToolTipLabel(this.components);
-            this.finalApuracaoTextBox = new ELDETEC.Windows.Forms.DataTextBox();
+            this.situacaoJustificativaTextBox = new WK.Radar.Windows.SituacaoTextBox();
+            this.justificativaToolTipLabel = new WK.Windows.Forms.WKToolTipLabel(this.components);
+            this.finalApuracaoTextBox = new WK.Windows.Forms.DataTextBox();
             this.label5 = new System.Windows.Forms.Label();
-            this.inicioApuracaoTextBox = new ELDETEC.Windows.Forms.DataTextBox();
+            this.inicioApuracaoTextBox = new WK.Windows.Forms.DataTextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
@@ -216,21 +216,21 @@ namespace Ponto.Relatorios {
         }
 
         #endregion
-        private ELDETEC.Radar.Windows.CalculoTextBox calculoTextBox;
+        private WK.Radar.Windows.CalculoTextBox calculoTextBox;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.Label calculoLabel;
-        private ELDETEC.Windows.Forms.WKToolTipLabel situacaoDescricaoLabel;
-        private ELDETEC.Radar.Windows.SituacaoTextBox situacaoTextBox;
+        private WK.Windows.Forms.WKToolTipLabel situacaoDescricaoLabel;
+        private WK.Radar.Windows.SituacaoTextBox situacaoTextBox;
         private System.Windows.Forms.Label situacoesLabel;
         private System.Windows.Forms.Label label1;
-        private ELDETEC.Radar.Windows.TipoOrdenacaoFuncionarioComboBox tipoOrdenacaoFuncionarioComboBox;
+        private WK.Radar.Windows.TipoOrdenacaoFuncionarioComboBox tipoOrdenacaoFuncionarioComboBox;
         private System.Windows.Forms.CheckBox agruparPorDepartamentoCheckBox;
         private System.Windows.Forms.Label label2;
-        private ELDETEC.Radar.Windows.SituacaoTextBox situacaoJustificativaTextBox;
-        private ELDETEC.Windows.Forms.WKToolTipLabel justificativaToolTipLabel;
-        private ELDETEC.Windows.Forms.DataTextBox finalApuracaoTextBox;
+        private WK.Radar.Windows.SituacaoTextBox situacaoJustificativaTextBox;
+        private WK.Windows.Forms.WKToolTipLabel justificativaToolTipLabel;
+        private WK.Windows.Forms.DataTextBox finalApuracaoTextBox;
         private System.Windows.Forms.Label label5;
-        private ELDETEC.Windows.Forms.DataTextBox inicioApuracaoTextBox;
+        private WK.Windows.Forms.DataTextBox inicioApuracaoTextBox;
         private System.Windows.Forms.Label label3;
     }
 }

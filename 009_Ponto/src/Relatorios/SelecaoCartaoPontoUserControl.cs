@@ -1,8 +1,8 @@
 namespace Ponto.Relatorios {
     using System;
     using System.Collections.Generic;
-    using ELDETEC.Radar.Objetos;
-    using ELDETEC.Windows.Forms;
+    using WK.Radar.Objetos;
+    using WK.Windows.Forms;
 
     public partial class SelecaoCartaoPontoUserControl : DataUserControl {
         /// <summary>

@@ -1,0 +1,46 @@
+using System;
+using System.Windows.Forms;
+
+namespace WK.Windows
+{
+	/// <summary>A Windows Forms program of the framework: Run shows its main form.</summary>
+	public class WinApp
+	{
+		public static WinApp Current { get; private set; }
+
+		public WinApp()
+		{
+			Current = this;
+		}
+
+		public string Nome { get; set; }
+		public string Titulo { get; set; }
+		public Form MainForm { get; private set; }
+
+		/// <summary>Creates the main form of the given type and runs the program until it closes.</summary>
+		public void Run(Type tipoMainForm)
+		{
+			Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+			Application.ThreadException += (s, e) => MostraErro(e.Exception);
+			MainForm = (Form)Activator.CreateInstance(tipoMainForm, true);
+			MainForm.Text = Titulo;
+			MainForm.Shown += (s, e) => Iniciou();
+			Application.Run(MainForm);
+		}
+
+		/// <summary>Runs once the main form is shown.</summary>
+		protected virtual void Iniciou()
+		{
+		}
+
+		/// <summary>Shows an error that reached the program.</summary>
+		public void MostraErro(Exception erro)
+		{
+			string texto = erro.Message;
+			for (Exception interna = erro.InnerException; interna != null; interna = interna.InnerException)
+				texto += Environment.NewLine + interna.Message;
+			MessageBox.Show(MainForm, texto, Titulo, MessageBoxButtons.OK,
+				erro is WKConsistenciaException ? MessageBoxIcon.Exclamation : MessageBoxIcon.Error);
+		}
+	}
+}

@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using WK.Radar;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>A copy of the sample data in a temporary folder, set as RADAR_DADOS.</summary>
+	public sealed class Dados : IDisposable
+	{
+		public static readonly string Raiz = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Dados).Assembly.Location), ".."));
+
+		public Dados()
+		{
+			Pasta = Path.Combine(Path.GetTempPath(), "ponto-testes-" + Guid.NewGuid().ToString("N"));
+			Copia(Path.Combine(Raiz, "dados"), Pasta);
+			Environment.SetEnvironmentVariable("RADAR_DADOS", Pasta);
+			// A new program starts with no company and nobody listening to RadarInstance.
+			RadarInstance.FechaEmpresa();
+			foreach (string evento in new[] { "AbriuEmpresa", "InicializouEmpresa", "FechouEmpresa" })
+				typeof(RadarInstance).GetField(evento, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+
+		public string Pasta { get; }
+
+		public Empresa Empresa { get { return Empresa.Lista().First(); } }
+
+		/// <summary>Opens the sample company, as the program does at start.</summary>
+		public AbreEmpresaResult Abre()
+		{
+			RadarInstance.AbreEmpresa(Empresa);
+			return RadarInstance.EmpresaAtual;
+		}
+
+		private static void Copia(string origem, string destino)
+		{
+			Directory.CreateDirectory(destino);
+			foreach (string arquivo in Directory.GetFiles(origem))
+				File.Copy(arquivo, Path.Combine(destino, Path.GetFileName(arquivo)));
+			foreach (string pasta in Directory.GetDirectories(origem))
+				Copia(pasta, Path.Combine(destino, Path.GetFileName(pasta)));
+		}
+
+		public void Dispose()
+		{
+			RadarInstance.FechaEmpresa();
+			Directory.Delete(Pasta, true);
+		}
+	}
+
+	/// <summary>Runs a form's handler, closing the modal windows it opens and keeping their texts.</summary>
+	public static class Dialogos
+	{
+		public static List<string> Executa(Action acao)
+		{
+			var textos = new List<string>();
+			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+					{
+						textos.Add(Texto(form));
+						form.DialogResult = DialogResult.OK;
+						form.Close();
+					}
+				};
+				timer.Start();
+				acao();
+			}
+			return textos;
+		}
+
+		private static string Texto(Form form)
+		{
+			var campo = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+			return campo != null ? (string)campo.GetValue(form) : form.Text;
+		}
+	}
+
+	/// <summary>A program started by its Main on a thread of its own, with the sample company open.</summary>
+	public sealed class Programa : IDisposable
+	{
+		private readonly Thread thread;
+
+		public Programa(Action main)
+		{
+			thread = new Thread(() => main());
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			var limite = DateTime.Now.AddSeconds(30);
+			while (!(RadarInstance.TemEmpresaAberta && WK.Windows.WinApp.Current?.MainForm != null))
+			{
+				if (DateTime.Now > limite)
+					throw new TimeoutException("O programa não abriu a empresa.");
+				Thread.Sleep(50);
+			}
+			Form = WK.Windows.WinApp.Current.MainForm;
+		}
+
+		public Form Form { get; }
+
+		/// <summary>Runs the action on the program's thread; the texts of the windows it opened.</summary>
+		public List<string> Executa(Action acao)
+		{
+			return (List<string>)Form.Invoke((Func<List<string>>)(() => Dialogos.Executa(acao)));
+		}
+
+		public T Le<T>(Func<T> leitura)
+		{
+			return (T)Form.Invoke(leitura);
+		}
+
+		public T Campo<T>(string nome)
+		{
+			return Privado.Campo<T>(Form, nome);
+		}
+
+		public void Dispose()
+		{
+			Form.Invoke((Action)Form.Close);
+			thread.Join(10000);
+		}
+	}
+
+	/// <summary>Reads and calls the private members of the programs' forms.</summary>
+	public static class Privado
+	{
+		public static T Campo<T>(object objeto, string nome)
+		{
+			return (T)objeto.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objeto);
+		}
+
+		public static object Chama(object objeto, string nome, params object[] args)
+		{
+			try
+			{
+				return objeto.GetType().GetMethod(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(objeto, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				throw e.InnerException;
+			}
+		}
+	}
+
+	/// <summary>A running REP stand-in (stubs/RepSimulador) on a free port of this machine.</summary>
+	public sealed class Simulador : IDisposable
+	{
+		private readonly Process processo;
+
+		public Simulador(params string[] argumentos)
+		{
+			var livre = new TcpListener(System.Net.IPAddress.Loopback, 0);
+			livre.Start();
+			Porta = ((System.Net.IPEndPoint)livre.LocalEndpoint).Port;
+			livre.Stop();
+			string exe = Path.Combine(Dados.Raiz, "out", "RepSimulador.exe");
+			processo = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Porta + " " + string.Join(" ", argumentos.Select(a => "\"" + a + "\"")))
+			{
+				UseShellExecute = false,
+				RedirectStandardOutput = true,
+			});
+			processo.StandardOutput.ReadLine();
+		}
+
+		public int Porta { get; }
+
+		public void Dispose()
+		{
+			if (processo.HasExited)
+				return;
+			processo.Kill();
+			processo.WaitForExit();
+		}
+	}
+}
