@@ -60,7 +60,7 @@ namespace Tests
 	/// <summary>Runs a form's handler, closing the modal windows it opens and keeping their texts.</summary>
 	public static class Dialogos
 	{
-		public static List<string> Executa(Action acao)
+		public static List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK)
 		{
 			var textos = new List<string>();
 			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
@@ -70,7 +70,7 @@ namespace Tests
 					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
 					{
 						textos.Add(Texto(form));
-						form.DialogResult = DialogResult.OK;
+						form.DialogResult = resposta;
 						form.Close();
 					}
 				};
@@ -110,9 +110,9 @@ namespace Tests
 		public Form Form { get; }
 
 		/// <summary>Runs the action on the program's thread; the texts of the windows it opened.</summary>
-		public List<string> Executa(Action acao)
+		public List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK)
 		{
-			return (List<string>)Form.Invoke((Func<List<string>>)(() => Dialogos.Executa(acao)));
+			return (List<string>)Form.Invoke((Func<List<string>>)(() => Dialogos.Executa(acao, resposta)));
 		}
 
 		public T Le<T>(Func<T> leitura)

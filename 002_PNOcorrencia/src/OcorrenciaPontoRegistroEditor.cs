@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WK;
-using WK.Core;
 using WK.Radar;
 using WK.Radar.Biz;
 using WK.Radar.Integracao.Radar;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using WK.Radar.Data;
 using WK.Radar.Objetos;
 
@@ -24,6 +25,14 @@ namespace WK.Radar.Biz
 		}
 
 		public virtual void Dispose() { }
+
+		private static readonly RadarXmlDataService<PropriedadesRH> propriedadesRH = new RadarXmlDataService<PropriedadesRH>(Modulo.Default, "propriedadesRH", "propriedadesRH");
+
+		/// <summary>The company's human-resources settings.</summary>
+		public static PropriedadesRH LePropriedadesRH(AbreEmpresaResult empresa)
+		{
+			return propriedadesRH.Busca(empresa).FirstOrDefault() ?? new PropriedadesRH();
+		}
 	}
 
 	public class FilialBiz : BaseBiz

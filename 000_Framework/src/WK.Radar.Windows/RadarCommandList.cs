@@ -35,7 +35,7 @@ namespace WK.Radar.Windows
 			SairCommand = Cria("Sair", () => form?.Close());
 			IncluirCommand = Cria("Incluir", () => EditorComEmpresa()?.OnInclusao());
 			AlterarCommand = Cria("Alterar", () => { });
-			ExcluirCommand = Cria("Excluir", () => EditorComEmpresa()?.Exclui());
+			ExcluirCommand = Cria("Excluir", Exclui);
 			LimparCommand = Cria("Limpar", Limpa);
 			AtualizarCommand = Cria("Atualizar", () => { if (RadarInstance.TemEmpresaAberta) RadarWinApp.Current.AbreEmpresa(RadarInstance.EmpresaAtual.Empresa); });
 			AlteracaoConsultaCommand = Cria("Inclusão", () => { });
@@ -89,6 +89,16 @@ namespace WK.Radar.Windows
 		private RegistroEditor EditorComEmpresa()
 		{
 			return RadarInstance.TemEmpresaAberta ? form?.Editor : null;
+		}
+
+		/// <summary>Deletes the edited records, then starts a new inclusion.</summary>
+		private void Exclui()
+		{
+			RegistroEditor editor = EditorComEmpresa();
+			if (editor == null || editor.EmInclusao)
+				return;
+			editor.Exclui();
+			editor.OnInclusao();
 		}
 
 		/// <summary>Clears the form: a new inclusion, or the edited records shown again unchanged.</summary>

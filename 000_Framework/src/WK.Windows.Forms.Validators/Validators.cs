@@ -30,9 +30,16 @@ namespace WK.Windows.Forms.Validators
 	{
 		public override bool Validate()
 		{
-			if (ControlToValidate is IDataBindControl ligado)
-				return ligado.BindValue != null && !string.IsNullOrWhiteSpace(Texto) && Texto != "0";
-			return !string.IsNullOrWhiteSpace(ControlToValidate.Text);
+			if (!(ControlToValidate is IDataBindControl ligado))
+				return !string.IsNullOrWhiteSpace(ControlToValidate.Text);
+			switch (ligado.BindValue)
+			{
+				case null: return false;
+				case DateTime data: return data != DateTime.MinValue;
+				case System.Collections.ICollection itens: return itens.Count > 0;
+				case IConvertible numero when !(numero is string) && !(numero is Enum): return Convert.ToDecimal(numero) != 0;
+				default: return !string.IsNullOrWhiteSpace(Texto);
+			}
 		}
 	}
 

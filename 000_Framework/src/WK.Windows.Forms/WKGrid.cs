@@ -91,6 +91,16 @@ namespace WK.Windows.Forms
 
 	public delegate void LoadCellStyleEventHandler(object sender, LoadCellStyleEventArgs e);
 
+	public class RowSelectionChangedEventArgs : EventArgs
+	{
+		public RowSelectionChangedEventArgs(int[] selectedRows) { SelectedRows = selectedRows; }
+
+		/// <summary>The selected rows, counted from 1.</summary>
+		public int[] SelectedRows { get; }
+	}
+
+	public delegate void RowSelectionChangedEventHandler(object sender, RowSelectionChangedEventArgs e);
+
 	/// <summary>The grid inside a WKGrid; rows count from 1 as in the grid library, 0 being the header.</summary>
 	public class WKGridControl : DataGridView
 	{
@@ -109,6 +119,14 @@ namespace WK.Windows.Forms
 		}
 
 		public bool ForcarLoadCellStyle { get; set; }
+
+		internal WKGrid Dono { get; set; }
+
+		/// <summary>The record of a grid row (counted from 1).</summary>
+		public object GetDataSourceFromRow(int rowIndex)
+		{
+			return Dono.GetDataSourceFromRow(rowIndex);
+		}
 
 		protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
 		{
@@ -161,17 +179,21 @@ namespace WK.Windows.Forms
 	{
 		private RegistroEditor editor;
 
+		private object dataSource;
+
 		public event LoadCellStyleEventHandler LoadCellStyle;
+		/// <summary>The user chose other rows (click or arrow keys).</summary>
+		public event RowSelectionChangedEventHandler RowSelectionChanged;
 
 		public WKGrid()
 		{
 			Columns = new WKGridColumnCollection();
-			GridControl = new WKGridControl { Dock = DockStyle.Fill };
+			GridControl = new WKGridControl { Dock = DockStyle.Fill, Dono = this };
 			Selections = new GridSelections(GridControl);
 			GridControl.CellValueNeeded += (s, e) => e.Value = Estilo(e.RowIndex, e.ColumnIndex).Text;
 			GridControl.CellFormatting += OnCellFormatting;
-			GridControl.CellMouseClick += (s, e) => { if (e.RowIndex >= 0) EditaSelecionados(); };
-			GridControl.KeyUp += (s, e) => { if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown) EditaSelecionados(); };
+			GridControl.CellMouseClick += (s, e) => { if (e.RowIndex >= 0) SelecionouLinhas(); };
+			GridControl.KeyUp += (s, e) => { if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown) SelecionouLinhas(); };
 			GridControl.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) MostraMenuContexto(e.Location); };
 			Controls.Add(GridControl);
 		}
@@ -195,9 +217,16 @@ namespace WK.Windows.Forms
 			}
 		}
 
+		/// <summary>The listed records: the editor's, unless set here.</summary>
+		public object DataSource
+		{
+			get { return dataSource ?? (editor == null || !WK.Radar.RadarInstance.TemEmpresaAberta ? null : editor.DataSource); }
+			set { dataSource = value; }
+		}
+
 		private IList Lista
 		{
-			get { return editor == null || !WK.Radar.RadarInstance.TemEmpresaAberta ? null : editor.DataSource as IList; }
+			get { return DataSource as IList; }
 		}
 
 		public void BeginInit() { }
@@ -209,7 +238,7 @@ namespace WK.Windows.Forms
 			GridControl.Columns.Clear();
 			foreach (WKGridColumn coluna in Columns)
 			{
-				var col = new DataGridViewTextBoxColumn { HeaderText = coluna.Text, Width = coluna.DefaultWidth, Visible = coluna.Visible, SortMode = DataGridViewColumnSortMode.NotSortable };
+				var col = new DataGridViewTextBoxColumn { HeaderText = coluna.Text, Width = coluna.DefaultWidth > 0 ? coluna.DefaultWidth : 100, Visible = coluna.Visible, SortMode = DataGridViewColumnSortMode.NotSortable };
 				col.DefaultCellStyle.Alignment = coluna.HorizontalAlignment == GridHorizontalAlignment.Right ? DataGridViewContentAlignment.MiddleRight
 					: coluna.HorizontalAlignment == GridHorizontalAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
 				GridControl.Columns.Add(col);
@@ -262,11 +291,14 @@ namespace WK.Windows.Forms
 			e.FormattingApplied = true;
 		}
 
-		private void EditaSelecionados()
+		/// <summary>The user chose rows: the editor edits their records.</summary>
+		private void SelecionouLinhas()
 		{
+			int[] linhas = GetSelectedRows();
+			RowSelectionChanged?.Invoke(this, new RowSelectionChangedEventArgs(linhas));
 			if (editor == null)
 				return;
-			object[] registros = GetSelectedRows().Select(GetDataSourceFromRow).Where(r => r != null).ToArray();
+			object[] registros = linhas.Select(GetDataSourceFromRow).Where(r => r != null).ToArray();
 			if (registros.Length > 0)
 				editor.EditaRegistros(registros, true);
 		}

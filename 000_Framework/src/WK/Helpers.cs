@@ -27,6 +27,12 @@ namespace WK
 		public static int ParaInt(this string texto) { int.TryParse(texto, out int valor); return valor; }
 		public static uint ParaUint(this string texto) { uint.TryParse(texto, out uint valor); return valor; }
 		public static ulong ParaUlong(this string texto) { ulong.TryParse(texto, out ulong valor); return valor; }
+
+		/// <summary>"dd/MM/yyyy"; an unset date is empty.</summary>
+		public static string FormatDateTimeToString(this DateTime data)
+		{
+			return data == DateTime.MinValue ? "" : data.ToString("dd/MM/yyyy");
+		}
 	}
 
 	/// <summary>Base of the framework's objects: a copy through Clone.</summary>
@@ -36,5 +42,20 @@ namespace WK
 		public object Clone() { return CloneObject(); }
 
 		protected virtual object CloneObject() { return MemberwiseClone(); }
+	}
+}
+
+namespace WK
+{
+	public static class CollectionHelper
+	{
+		/// <summary>A new list with a copy of each item that can be cloned.</summary>
+		public static System.Collections.Generic.List<T> CloneGenericList<T>(this System.Collections.Generic.IEnumerable<T> itens)
+		{
+			var lista = new System.Collections.Generic.List<T>();
+			foreach (T item in itens)
+				lista.Add(item is ICloneable clonavel ? (T)clonavel.Clone() : item);
+			return lista;
+		}
 	}
 }

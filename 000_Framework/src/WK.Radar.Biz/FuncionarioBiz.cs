@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using WK.Radar.Data;
+using WK.Radar.Objetos;
+
+namespace WK.Radar.Biz
+{
+	/// <summary>Which employees to read: those with these ids.</summary>
+	public class FuncionarioFiltro
+	{
+		public FuncionarioFiltro(uint[] ids) { Ids = ids; }
+		public uint[] Ids { get; }
+	}
+
+	public class FuncionarioBiz : BaseBiz
+	{
+		private static readonly RadarXmlDataService<Funcionario> dados = new RadarXmlDataService<Funcionario>(Modulo.Default, "funcionarios", "funcionario");
+
+		public FuncionarioBiz(AbreEmpresaResult empresa) : base(empresa) { }
+
+		public Funcionario[] Busca()
+		{
+			VerificaTemEmpresaAberta();
+			return dados.Busca(Empresa);
+		}
+
+		public Funcionario Le(uint id)
+		{
+			VerificaTemEmpresaAberta();
+			return dados.Le(Empresa, id);
+		}
+
+		/// <summary>The employees the filter names, in code order.</summary>
+		public Funcionario[] BuscaSimplificado(FuncionarioFiltro filtro)
+		{
+			return Busca().Where(f => filtro.Ids.Contains(f.Id)).OrderBy(f => f.Codigo).ToArray();
+		}
+	}
+
+	public class HistoricoBiz : BaseBiz
+	{
+		private static readonly RadarXmlDataService<Historico> dados = new RadarXmlDataService<Historico>(Modulo.Default, "historicos", "historico");
+
+		public HistoricoBiz(AbreEmpresaResult empresa) : base(empresa) { }
+
+		public Historico[] Busca()
+		{
+			VerificaTemEmpresaAberta();
+			return dados.Busca(Empresa);
+		}
+
+		public Historico Le(ushort id)
+		{
+			VerificaTemEmpresaAberta();
+			return dados.Le(Empresa, id);
+		}
+	}
+}
