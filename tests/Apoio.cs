@@ -60,16 +60,33 @@ namespace Tests
 	/// <summary>Runs a form's handler, closing the modal windows it opens and keeping their texts.</summary>
 	public static class Dialogos
 	{
-		public static List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK)
+		/// <summary>A window that is no message box is first handed to preenche (which may use it and close it).</summary>
+		public static List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null)
 		{
 			var textos = new List<string>();
+			var emUso = new HashSet<Form>();
 			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
 			{
 				timer.Tick += (s, e) =>
 				{
-					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !emUso.Contains(f)).ToList())
 					{
 						textos.Add(Texto(form));
+						if (preenche != null && form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) == null)
+						{
+							// Filled after this tick returns, inside the window's own loop, so the
+							// windows it opens are closed by later ticks.
+							var antes = preenche;
+							preenche = null;
+							emUso.Add(form);
+							form.BeginInvoke((Action)(() =>
+							{
+								antes(form);
+								form.DialogResult = resposta;
+								form.Close();
+							}));
+							continue;
+						}
 						form.DialogResult = resposta;
 						form.Close();
 					}
@@ -94,11 +111,12 @@ namespace Tests
 
 		public Programa(Action main)
 		{
+			var anterior = WK.Windows.WinApp.Current;
 			thread = new Thread(() => main());
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
 			var limite = DateTime.Now.AddSeconds(30);
-			while (!(RadarInstance.TemEmpresaAberta && WK.Windows.WinApp.Current?.MainForm != null))
+			while (!(RadarInstance.TemEmpresaAberta && WK.Windows.WinApp.Current != anterior && WK.Windows.WinApp.Current.MainForm != null))
 			{
 				if (DateTime.Now > limite)
 					throw new TimeoutException("O programa não abriu a empresa.");
@@ -110,9 +128,17 @@ namespace Tests
 		public Form Form { get; }
 
 		/// <summary>Runs the action on the program's thread; the texts of the windows it opened.</summary>
-		public List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK)
+		public List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null)
 		{
-			return (List<string>)Form.Invoke((Func<List<string>>)(() => Dialogos.Executa(acao, resposta)));
+			try
+			{
+				return (List<string>)Form.Invoke((Func<List<string>>)(() => Dialogos.Executa(acao, resposta, preenche)));
+			}
+			catch (TargetInvocationException e)
+			{
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
+			}
 		}
 
 		public T Le<T>(Func<T> leitura)
@@ -148,7 +174,8 @@ namespace Tests
 			}
 			catch (TargetInvocationException e)
 			{
-				throw e.InnerException;
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
 			}
 		}
 	}

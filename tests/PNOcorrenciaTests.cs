@@ -143,7 +143,7 @@ namespace Tests
 			Inclui("Um empregado", 2);
 			Inclui("Dois empregados", 1, 4);
 			Assert.Equal("Bruno Lima", Celula(0, 3));
-			Assert.Equal("2 Empregados", Celula(1, 3));
+			Assert.Equal("2 empregados", Celula(1, 3));
 			Assert.Equal("Serviço externo", Celula(0, 4));
 		}
 	}

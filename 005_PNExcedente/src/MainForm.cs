@@ -12,7 +12,6 @@ using WK.Radar;
 using WK.Radar.Ponto.Objetos;
 using WK.Radar.Windows;
 using WK.Radar.Ponto.Biz;
-using WK.Radar.Windows.WinFormsExtensions;
 using WK.Windows.Filtro;
 using WK.Windows.Filtro.Campos;
 using WK.Windows.Filtro.Enums;
@@ -222,7 +221,7 @@ namespace PNExcedente
             FiltroHelper = new FiltroHelper<Excedente>("FiltroExcedentes", e.Empresa);
             FiltroHelper.OnFiltrar += FiltroHelper_OnFiltrar;
             var filtroSituacao = new SituacaoFiltro();
-            filtroSituacao.AdicionaTipoSituacao(TipoSituacao.Afastamento);
+            filtroSituacao.AdicionaTipoSituacao(TipoSituacao.EhHoraExtra);
 
             FiltroHelper.AdicionaCampo(x => x.Codigo).ComDescricao("Código: ").ParaFiltragem(TipoFiltro.Numerico).ComControl("vlr_cod").NumericTextBox<ushort>();
             FiltroHelper.AdicionaCampo(x => x.Descricao).ComDescricao("Descrição: ").ParaFiltragem(TipoFiltro.String).ComControl("vlr_desc").WKTextBox();
@@ -306,7 +305,7 @@ namespace PNExcedente
         private static IEnumerable<Excedente> OnFiltrarEmpregados(object sender, OnFiltrarCustomEventArgs<Excedente> args)
         {
             var empregados = args.CampoFiltro.Valores.OfType<FuncionarioSimplificado>().Select(x => x.Id);
-            return args.ListaFiltrada.Where(excedente => excedente.Funcionarios.Keys.Any(empregados.Contains));
+            return args.ListaFiltrada.Where(excedente => excedente.Funcionarios.Keys.Any(func => empregados.Contains(func.Id)));
         }
 
 	    private void FiltroHelper_OnFiltrar(object sender, OnFiltrarEventArgs<Excedente> args)

@@ -15,7 +15,14 @@ namespace WK.Radar.Biz
 			Empresa = empresa;
 		}
 
-		public AbreEmpresaResult Empresa { get; set; }
+		private AbreEmpresaResult empresa;
+
+		/// <summary>The company worked on; when none was given, the open one.</summary>
+		public AbreEmpresaResult Empresa
+		{
+			get { return empresa ?? RadarInstance.EmpresaAtual; }
+			set { empresa = value; }
+		}
 
 		/// <summary>Refuses to work without an open company.</summary>
 		public void VerificaTemEmpresaAberta()
@@ -35,22 +42,52 @@ namespace WK.Radar.Biz
 		}
 	}
 
-	public class FilialBiz : BaseBiz
+	/// <summary>The records of a plain register of the company (&lt;arquivo&gt;.xml).</summary>
+	public class CadastroBiz<T> : BaseBiz where T : Cadastro
 	{
-		private static readonly RadarXmlDataService<Filial> dados = new RadarXmlDataService<Filial>(Modulo.Default, "filiais", "filial");
+		private readonly RadarXmlDataService<T> dados;
 
-		public FilialBiz(AbreEmpresaResult empresa) : base(empresa) { }
+		protected CadastroBiz(AbreEmpresaResult empresa, string arquivo, string elemento) : base(empresa)
+		{
+			dados = new RadarXmlDataService<T>(Modulo.Default, arquivo, elemento);
+		}
 
-		public Filial[] Busca()
+		public T[] Busca()
 		{
 			VerificaTemEmpresaAberta();
 			return dados.Busca(Empresa);
 		}
 
-		public Filial Le(ushort id)
+		public T Le(ushort id)
 		{
 			VerificaTemEmpresaAberta();
 			return dados.Le(Empresa, id);
 		}
+	}
+
+	public class FilialBiz : CadastroBiz<Filial>
+	{
+		public FilialBiz(AbreEmpresaResult empresa) : base(empresa, "filiais", "filial") { }
+	}
+
+	public class SindicatoBiz : CadastroBiz<SindicatoBase>
+	{
+		public SindicatoBiz(AbreEmpresaResult empresa) : base(empresa, "sindicatos", "sindicato") { }
+	}
+
+	public class DepartamentoBiz : CadastroBiz<Departamento>
+	{
+		public DepartamentoBiz(AbreEmpresaResult empresa) : base(empresa, "departamentos", "departamento") { }
+	}
+
+	public class CentroCustoBiz : CadastroBiz<CentroCusto>
+	{
+		public CentroCustoBiz(AbreEmpresaResult empresa) : base(empresa, "centrosCusto", "centroCusto") { }
+	}
+
+	public class SituacaoBiz : CadastroBiz<Situacao>
+	{
+		public SituacaoBiz() : this(null) { }
+		public SituacaoBiz(AbreEmpresaResult empresa) : base(empresa, "situacoes", "situacao") { }
 	}
 }

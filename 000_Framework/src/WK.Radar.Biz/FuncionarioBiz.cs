@@ -16,6 +16,7 @@ namespace WK.Radar.Biz
 	{
 		private static readonly RadarXmlDataService<Funcionario> dados = new RadarXmlDataService<Funcionario>(Modulo.Default, "funcionarios", "funcionario");
 
+		public FuncionarioBiz() { }
 		public FuncionarioBiz(AbreEmpresaResult empresa) : base(empresa) { }
 
 		public Funcionario[] Busca()
@@ -37,22 +38,8 @@ namespace WK.Radar.Biz
 		}
 	}
 
-	public class HistoricoBiz : BaseBiz
+	public class HistoricoBiz : CadastroBiz<Historico>
 	{
-		private static readonly RadarXmlDataService<Historico> dados = new RadarXmlDataService<Historico>(Modulo.Default, "historicos", "historico");
-
-		public HistoricoBiz(AbreEmpresaResult empresa) : base(empresa) { }
-
-		public Historico[] Busca()
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa);
-		}
-
-		public Historico Le(ushort id)
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Le(Empresa, id);
-		}
+		public HistoricoBiz(AbreEmpresaResult empresa) : base(empresa, "historicos", "historico") { }
 	}
 }

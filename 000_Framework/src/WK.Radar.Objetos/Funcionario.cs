@@ -8,25 +8,100 @@ namespace WK.Radar.Objetos
 	public class Funcionario : WKObject
 	{
 		/// <summary>The name of the record on screen.</summary>
-		public static string DescricaoTela { get { return "Empregado"; } }
-		public static string DescricaoTelaPlural { get { return "Empregados"; } }
+		public static string DescricaoTela { get { return "empregado"; } }
+		public static string DescricaoTelaUpper { get { return "Empregado"; } }
+		public static string DescricaoTelaPlural { get { return "empregados"; } }
 
 		public Funcionario() { Nome = ""; }
 
 		public uint Id { get; set; }
 		public uint Codigo { get; set; }
 		public string Nome { get; set; }
+		public ushort IdFilial { get; set; }
+		public ushort IdSindicato { get; set; }
+		public ushort IdDepartamento { get; set; }
+		public ushort IdCentroCusto { get; set; }
 
 		public override string ToString() { return Nome; }
 	}
 
-	/// <summary>A reason (histórico) given to occurrences and punches.</summary>
+	/// <summary>The employee's code, name and the groups they belong to.</summary>
+	public class FuncionarioSimplificado
+	{
+		public FuncionarioSimplificado(Funcionario funcionario)
+		{
+			Id = funcionario.Id;
+			Codigo = funcionario.Codigo;
+			Nome = funcionario.Nome;
+			Filial = funcionario.IdFilial;
+			Sindicato = funcionario.IdSindicato;
+			Departamento = funcionario.IdDepartamento;
+			CentroCusto = funcionario.IdCentroCusto;
+		}
+
+		public uint Id { get; }
+		public uint Codigo { get; }
+		public string Nome { get; }
+		public ushort Filial { get; }
+		public ushort Sindicato { get; }
+		public ushort Departamento { get; }
+		public ushort CentroCusto { get; }
+
+		public override bool Equals(object obj) { return obj is FuncionarioSimplificado f && f.Id == Id; }
+		public override int GetHashCode() { return (int)Id; }
+		public override string ToString() { return Nome; }
+	}
+
+	/// <summary>A record of a plain register: id, code and description.</summary>
 	[Serializable]
-	public class Historico : WKObject
+	public abstract class Cadastro : WKObject
 	{
 		public ushort Id { get; set; }
 		public ushort Codigo { get; set; }
 		public string Descricao { get; set; }
+
+		public override string ToString() { return Descricao; }
+	}
+
+	[Serializable]
+	public class SindicatoBase : Cadastro { }
+
+	[Serializable]
+	public class Departamento : Cadastro { }
+
+	[Serializable]
+	public class CentroCusto : Cadastro { }
+
+	/// <summary>The kinds of situation, by which lists of situations are filtered.</summary>
+	public enum TipoSituacao
+	{
+		[EnumDescricao("Horas normais")] Normal,
+		[EnumDescricao("Hora extra")] EhHoraExtra,
+		[EnumDescricao("Falta")] Falta,
+		[EnumDescricao("Afastamento")] Afastamento,
+	}
+
+	/// <summary>A situation: what the hours of a day are counted as.</summary>
+	[Serializable]
+	public class Situacao : Cadastro
+	{
+		public TipoSituacao Tipo { get; set; }
+	}
+
+	/// <summary>Which situations a list offers: those of the kinds added (all when none).</summary>
+	public class SituacaoFiltro
+	{
+		private readonly System.Collections.Generic.List<TipoSituacao> tipos = new System.Collections.Generic.List<TipoSituacao>();
+
+		public void AdicionaTipoSituacao(TipoSituacao tipo) { tipos.Add(tipo); }
+
+		public bool Aceita(Situacao situacao) { return tipos.Count == 0 || tipos.Contains(situacao.Tipo); }
+	}
+
+	/// <summary>A reason (histórico) given to occurrences and punches.</summary>
+	[Serializable]
+	public class Historico : Cadastro
+	{
 		public ushort IdGrupo { get; set; }
 	}
 

@@ -26,7 +26,7 @@ namespace WK.Windows.Forms
 			Carrega();
 		}
 
-		/// <summary>The names of the members left out of the list.</summary>
+		/// <summary>The names or descriptions of the members left out of the list.</summary>
 		public string[] Filtro
 		{
 			get { return filtro; }
@@ -41,7 +41,7 @@ namespace WK.Windows.Forms
 		{
 			Items.Clear();
 			foreach (Enum valor in Enum.GetValues(tipo))
-				if (!filtro.Contains(valor.ToString()))
+				if (!filtro.Contains(valor.ToString()) && !filtro.Contains(EnumHelper.GetDescricao(valor)))
 					Items.Add(new Item { Valor = valor });
 		}
 

@@ -37,9 +37,9 @@ namespace WK.Radar.Windows
 			AlterarCommand = Cria("Alterar", () => { });
 			ExcluirCommand = Cria("Excluir", Exclui);
 			LimparCommand = Cria("Limpar", Limpa);
-			AtualizarCommand = Cria("Atualizar", () => { if (RadarInstance.TemEmpresaAberta) RadarWinApp.Current.AbreEmpresa(RadarInstance.EmpresaAtual.Empresa); });
+			AtualizarCommand = Cria("Atualizar", () => RadarWinApp.Current.Atualiza());
 			AlteracaoConsultaCommand = Cria("Inclusão", () => { });
-			FiltroCommand = Cria("Filtro", () => { });
+			FiltroCommand = Cria("Filtro", () => { if (RadarInstance.TemEmpresaAberta) form?.GetFiltroForm()?.ShowDialog(form); });
 			ImprimirCommand = Cria("Imprimir", () => { });
 			LocalizarCommand = Cria("Localizar", () => { });
 			CopiarCommand = Cria("Copiar", () => (form?.ActiveControl as TextBoxBase)?.Copy());
@@ -125,6 +125,7 @@ namespace WK.Radar.Windows
 		}
 
 		public void BeginInit() { }
+
 		public void EndInit() { }
 
 		/// <summary>Binds a command to a component; with a form and no command, names the form.</summary>

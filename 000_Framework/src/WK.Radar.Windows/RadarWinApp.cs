@@ -63,6 +63,13 @@ namespace WK.Radar.Windows
 			}
 		}
 
+		/// <summary>Opens the open company again, so every form reads its data again.</summary>
+		public void Atualiza()
+		{
+			if (RadarInstance.TemEmpresaAberta)
+				AbreEmpresa(RadarInstance.EmpresaAtual.Empresa);
+		}
+
 		public void FechaEmpresa()
 		{
 			RadarInstance.FechaEmpresa();

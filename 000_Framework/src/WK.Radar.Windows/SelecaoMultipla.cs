@@ -18,17 +18,30 @@ namespace WK.Radar.Windows
 	{
 		private uint[] selecionados = new uint[0];
 
-		protected TextBoxSelecaoMultipla() { GeneroMasculino = true; }
+		/// <summary>The chosen records changed.</summary>
+		public event EventHandler RegistroChanged;
+
+		protected TextBoxSelecaoMultipla() { GeneroMasculino = true; TemBotaoF4 = true; }
 
 		public Label DescricaoLabel { get; set; }
 		public bool GeneroMasculino { get; set; }
 		public bool ZeroComoTodos { get; set; }
+		/// <summary>Whether F4 opens the list.</summary>
+		public bool TemBotaoF4 { get; set; }
 
-		/// <summary>The records to choose from: id, code and description.</summary>
-		protected abstract IEnumerable<Tuple<uint, uint, string>> Registros();
+		/// <summary>The records to choose from, each with Id and Codigo.</summary>
+		protected abstract IEnumerable<object> Registros();
 
-		/// <summary>The plural name of the records, for the label and messages.</summary>
+		/// <summary>The plural name of the records, for the label and the list.</summary>
 		protected abstract string DescricaoPlural { get; }
+
+		private static uint Id(object registro) { return Convert.ToUInt32(registro.GetType().GetProperty("Id").GetValue(registro, null)); }
+		private static uint Codigo(object registro) { return Convert.ToUInt32(registro.GetType().GetProperty("Codigo").GetValue(registro, null)); }
+
+		private List<object> Todos()
+		{
+			return RadarInstance.TemEmpresaAberta ? Registros().OrderBy(Codigo).ToList() : new List<object>();
+		}
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public uint[] Selecionados
@@ -37,14 +50,32 @@ namespace WK.Radar.Windows
 			set
 			{
 				selecionados = value ?? new uint[0];
-				var registros = RadarInstance.TemEmpresaAberta ? Registros().Where(r => selecionados.Contains(r.Item1)).ToList() : new List<Tuple<uint, uint, string>>();
-				Text = string.Join(",", registros.Select(r => r.Item2));
+				var registros = ObjetosSelecionados;
+				Text = string.Join(",", registros.Select(Codigo));
 				if (DescricaoLabel != null)
 				{
-					DescricaoLabel.Text = registros.Count == 1 ? registros[0].Item3 : registros.Count == 0 ? "" : registros.Count + " " + DescricaoPlural;
+					DescricaoLabel.Text = registros.Count == 1 ? registros[0].ToString() : registros.Count == 0 ? "" : registros.Count + " " + DescricaoPlural;
 					DescricaoLabel.Height = Math.Max(DescricaoLabel.Height, DescricaoLabel.PreferredHeight);
 				}
+				RegistroChanged?.Invoke(this, EventArgs.Empty);
 			}
+		}
+
+		/// <summary>The chosen records.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public List<object> ObjetosSelecionados
+		{
+			get { return Todos().Where(r => selecionados.Contains(Id(r))).ToList(); }
+		}
+
+		public void SetIdsSelecionados(IEnumerable<ushort> ids)
+		{
+			Selecionados = ids.Select(id => (uint)id).ToArray();
+		}
+
+		public IEnumerable<ushort> GetIdsSelecionados()
+		{
+			return selecionados.Select(id => (ushort)id);
 		}
 
 		object IDataBindControl.BindValue
@@ -75,13 +106,13 @@ namespace WK.Radar.Windows
 		{
 			base.OnValidating(e);
 			List<uint> codigos = Codigos();
-			var registros = Registros().ToList();
+			var registros = Todos();
 			if (codigos != null && ZeroComoTodos && codigos.Count == 1 && codigos[0] == 0)
 			{
-				Selecionados = registros.Select(r => r.Item1).ToArray();
+				Selecionados = registros.Select(Id).ToArray();
 				return;
 			}
-			var invalidos = codigos == null ? new List<uint>() : codigos.Where(c => !registros.Any(r => r.Item2 == c)).ToList();
+			var invalidos = codigos == null ? new List<uint>() : codigos.Where(c => !registros.Any(r => Codigo(r) == c)).ToList();
 			if (codigos == null || invalidos.Count > 0)
 			{
 				string mensagem = codigos == null ? "Informe os códigos separados por vírgula ou faixas como 1-5."
@@ -90,13 +121,13 @@ namespace WK.Radar.Windows
 				e.Cancel = true;
 				return;
 			}
-			Selecionados = registros.Where(r => codigos.Contains(r.Item2)).Select(r => r.Item1).ToArray();
+			Selecionados = registros.Where(r => codigos.Contains(Codigo(r))).Select(Id).ToArray();
 		}
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
-			if (e.KeyCode == Keys.F4)
+			if (e.KeyCode == Keys.F4 && TemBotaoF4)
 			{
 				e.Handled = true;
 				Consulta();
@@ -106,18 +137,18 @@ namespace WK.Radar.Windows
 		/// <summary>Lists the records with check boxes and takes the ones checked.</summary>
 		public void Consulta()
 		{
-			var registros = Registros().ToList();
+			var registros = Todos();
 			using (var form = new Form { Text = "Consulta " + DescricaoPlural, Width = 420, Height = 420, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
 			{
 				var lista = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
-				foreach (var registro in registros)
-					lista.Items.Add(registro.Item2 + " - " + registro.Item3, selecionados.Contains(registro.Item1));
+				foreach (object registro in registros)
+					lista.Items.Add(Codigo(registro) + " - " + registro, selecionados.Contains(Id(registro)));
 				var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
 				form.Controls.Add(lista);
 				form.Controls.Add(ok);
 				form.AcceptButton = ok;
 				if (form.ShowDialog(FindForm()) == DialogResult.OK)
-					Selecionados = lista.CheckedIndices.Cast<int>().Select(i => registros[i].Item1).ToArray();
+					Selecionados = lista.CheckedIndices.Cast<int>().Select(i => Id(registros[i])).ToArray();
 			}
 		}
 	}
@@ -130,9 +161,89 @@ namespace WK.Radar.Windows
 
 		protected override string DescricaoPlural { get { return Funcionario.DescricaoTelaPlural; } }
 
-		protected override IEnumerable<Tuple<uint, uint, string>> Registros()
+		protected override IEnumerable<object> Registros()
 		{
-			return new FuncionarioBiz(RadarInstance.EmpresaAtual).Busca().OrderBy(f => f.Codigo).Select(f => Tuple.Create(f.Id, f.Codigo, f.Nome));
+			return new FuncionarioBiz(RadarInstance.EmpresaAtual).Busca();
+		}
+
+		/// <summary>The employees chosen (branches have no inactive state here).</summary>
+		public IEnumerable<uint> GetSelecionadosConsiderandoFiliaisInativas()
+		{
+			return Selecionados;
+		}
+	}
+
+	/// <summary>Chooses employees, as their simplified records.</summary>
+	public class FuncionarioTextBoxSelecaoMultipla : FuncionarioSelecaoTextBox
+	{
+		protected override IEnumerable<object> Registros()
+		{
+			return new FuncionarioBiz(RadarInstance.EmpresaAtual).Busca().Select(f => new FuncionarioSimplificado(f));
+		}
+	}
+
+	public class FilialTextBoxSelecaoMultipla : TextBoxSelecaoMultipla
+	{
+		protected override string DescricaoPlural { get { return "filiais"; } }
+		protected override IEnumerable<object> Registros() { return new FilialBiz(RadarInstance.EmpresaAtual).Busca(); }
+	}
+
+	public class SindicatoTextBoxSelecaoMultipla : TextBoxSelecaoMultipla
+	{
+		protected override string DescricaoPlural { get { return "sindicatos"; } }
+		protected override IEnumerable<object> Registros() { return new SindicatoBiz(RadarInstance.EmpresaAtual).Busca(); }
+	}
+
+	public class DepartamentoTextBoxSelecaoMultipla : TextBoxSelecaoMultipla
+	{
+		protected override string DescricaoPlural { get { return "departamentos"; } }
+		protected override IEnumerable<object> Registros() { return new DepartamentoBiz(RadarInstance.EmpresaAtual).Busca(); }
+	}
+
+	public class CentroCustoTextBoxSelecaoMultipla : TextBoxSelecaoMultipla
+	{
+		protected override string DescricaoPlural { get { return "centros de custo"; } }
+		protected override IEnumerable<object> Registros() { return new CentroCustoBiz(RadarInstance.EmpresaAtual).Busca(); }
+	}
+
+	/// <summary>Chooses situations; Filtro limits them to some kinds.</summary>
+	public class SituacaoTextBoxSelecaoMultipla : TextBoxSelecaoMultipla
+	{
+		public SituacaoFiltro Filtro { get; set; }
+
+		protected override string DescricaoPlural { get { return "situações"; } }
+
+		protected override IEnumerable<object> Registros()
+		{
+			return new SituacaoBiz(RadarInstance.EmpresaAtual).Busca().Where(s => Filtro == null || Filtro.Aceita(s));
+		}
+	}
+
+	/// <summary>Chooses a situation by its code; Filtro limits it to some kinds.</summary>
+	public class SituacaoTextBox : RadarF4TextBox
+	{
+		public SituacaoTextBox()
+		{
+			FormatoTexto = "Codigo";
+			FormatoDescricao = "Descricao";
+			PropriedadeId = "Id";
+			Numerico = true;
+			F4 += (s, e) =>
+			{
+				e.DataSource = new SituacaoBiz(Empresa).Busca().Where(x => Filtro == null || Filtro.Aceita(x)).ToArray();
+				e.NomeConsulta = "Consulta Situações";
+				e.Columns.AddRange(new WKGridColumn("Código", 50, Syncfusion.Windows.Forms.Grid.GridHorizontalAlignment.Center, "Codigo"), new WKGridColumn("Descrição", 250, "Descricao"));
+			};
+			LeRegistro += (s, e) => e.Registro = new SituacaoBiz(Empresa).Le(Convert.ToUInt16(e.Id));
+		}
+
+		public SituacaoFiltro Filtro { get; set; }
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ushort IdSituacao
+		{
+			get { return Convert.ToUInt16(IdRegistroSelecionado ?? 0); }
+			set { IdRegistroSelecionado = value; }
 		}
 	}
 

@@ -36,6 +36,7 @@ namespace WK.Windows.Forms.Validators
 			{
 				case null: return false;
 				case DateTime data: return data != DateTime.MinValue;
+				case MesAno mesAno: return mesAno != MesAno.MinValue;
 				case System.Collections.ICollection itens: return itens.Count > 0;
 				case IConvertible numero when !(numero is string) && !(numero is Enum): return Convert.ToDecimal(numero) != 0;
 				default: return !string.IsNullOrWhiteSpace(Texto);
@@ -102,6 +103,17 @@ namespace WK.Windows.Forms.Validators
 		}
 	}
 
+	/// <summary>Fails when the control's text equals ValorComparacao.</summary>
+	public class CompareValidator : BaseValidator
+	{
+		public string ValorComparacao { get; set; }
+
+		public override bool Validate()
+		{
+			return ControlToValidate.Text != ValorComparacao;
+		}
+	}
+
 	public class BaseValidatorCollection : Collection<BaseValidator>
 	{
 		public void AddRange(BaseValidator[] validators)
@@ -117,6 +129,9 @@ namespace WK.Windows.Forms.Validators
 		public FormValidator() { Validators = new BaseValidatorCollection(); }
 
 		public BaseValidatorCollection Validators { get; }
+
+		/// <summary>The module whose forms the validator serves.</summary>
+		public WK.Radar.Modulo Modulo { get; set; }
 
 		/// <summary>The first enabled validator that fails, else null.</summary>
 		public BaseValidator Valida()

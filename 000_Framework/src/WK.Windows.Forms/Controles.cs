@@ -33,15 +33,26 @@ namespace WK.Windows.Forms
 	{
 		private readonly StatusBarPanel acaoPanel = new StatusBarPanel { AutoSize = StatusBarPanelAutoSize.Contents };
 		private readonly StatusBarPanel registrosPanel = new StatusBarPanel { AutoSize = StatusBarPanelAutoSize.Contents };
+		private readonly StatusBarPanel filtroPanel = new StatusBarPanel { AutoSize = StatusBarPanelAutoSize.Contents };
 		private readonly StatusBarPanel informacaoPanel = new StatusBarPanel { AutoSize = StatusBarPanelAutoSize.Spring };
 
 		public WKStatusBar()
 		{
-			Panels.AddRange(new[] { acaoPanel, registrosPanel, informacaoPanel });
+			Panels.AddRange(new[] { acaoPanel, registrosPanel, filtroPanel, informacaoPanel });
 		}
 
-		/// <summary>Whether the filter panel is shown.</summary>
-		public bool ExibirFiltro { get; set; }
+		/// <summary>Whether the records shown are filtered (shown in the filter panel).</summary>
+		public bool ExibirFiltro
+		{
+			get { return exibirFiltro; }
+			set
+			{
+				exibirFiltro = value;
+				filtroPanel.Text = value ? "Filtro ativo" : "";
+			}
+		}
+
+		private bool exibirFiltro;
 
 		public void Mostra(string acao, string registros)
 		{
@@ -116,8 +127,20 @@ namespace WK.Windows.Forms
 		{
 			SetFocusInPrimeiroControle(DataControlsParent ?? this);
 		}
+
+		public void SetFocusIn(Control controle)
+		{
+			controle.Focus();
+		}
+
+		/// <summary>The form of the Filtro command, when the form has one.</summary>
+		public virtual Form GetFiltroForm()
+		{
+			return null;
+		}
 	}
 
+	/// <summary>What the binder does with a control (it binds by SetBindProperty alone).</summary>
 	[Flags]
 	public enum DataBindActions
 	{
@@ -125,11 +148,15 @@ namespace WK.Windows.Forms
 		DataBind = 1,
 		Relationship = 2,
 		Default = DataBind | Relationship,
+		Get = 4,
+		GetSet = 12,
+		DataSource = 16,
 	}
 
 	public enum DataBindFormat
 	{
 		None,
+		NoFormat = None,
 		Default,
 	}
 

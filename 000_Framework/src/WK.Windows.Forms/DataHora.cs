@@ -20,11 +20,44 @@ namespace WK.Windows.Forms
 		}
 	}
 
-	/// <summary>A date typed as dd/MM/yyyy; Data is DateTime.MinValue when empty or invalid.</summary>
+	public enum TipoDataTextBox
+	{
+		Data,
+		MesAno,
+	}
+
+	/// <summary>
+	/// A date typed as dd/MM/yyyy, or a month as MM/yyyy (Tipo MesAno); Data is DateTime.MinValue
+	/// and MesAno is MesAno.MinValue when empty or invalid.
+	/// </summary>
 	public class DataTextBox : WKTextBox, IDataBindControl
 	{
+		private TipoDataTextBox tipo;
+
 		public DataTextBox() { MaxLength = 10; }
 		public DataTextBox(IContainer container) : this() { container?.Add(this); }
+
+		public TipoDataTextBox Tipo
+		{
+			get { return tipo; }
+			set
+			{
+				tipo = value;
+				MaxLength = tipo == TipoDataTextBox.MesAno ? 7 : 10;
+			}
+		}
+
+		/// <summary>The month typed (a Competencia), MesAno.MinValue when none.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public MesAno MesAno
+		{
+			get
+			{
+				return DateTime.TryParseExact(Text.Trim(), "MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime data)
+					? new Competencia(data.Year, data.Month) : new Competencia(MesAno.MinValue.Ano, MesAno.MinValue.Mes);
+			}
+			set { Text = value == null || value == MesAno.MinValue ? "" : value.ToString(); }
+		}
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public DateTime Data
@@ -39,8 +72,14 @@ namespace WK.Windows.Forms
 
 		object IDataBindControl.BindValue
 		{
-			get { return Data; }
-			set { Data = (DateTime)value; }
+			get { return Tipo == TipoDataTextBox.MesAno ? (object)MesAno : Data; }
+			set
+			{
+				if (Tipo == TipoDataTextBox.MesAno)
+					MesAno = (MesAno)value;
+				else
+					Data = (DateTime)value;
+			}
 		}
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
@@ -51,25 +90,34 @@ namespace WK.Windows.Forms
 		}
 	}
 
-	/// <summary>A time typed as HH:mm (hours may pass 23).</summary>
+	public enum TipoHoraTextBox
+	{
+		HHMM,
+		CurtoHHMMNegativo,
+	}
+
+	/// <summary>A time typed as HH:mm (hours may pass 23; with CurtoHHMMNegativo, a leading "-").</summary>
 	public class HoraTextBox : WKTextBox, IDataBindControl
 	{
-		public HoraTextBox() { MaxLength = 6; }
+		public HoraTextBox() { MaxLength = 7; }
 
 		public string Mask { get; set; }
 		public char PromptChar { get; set; }
+		public TipoHoraTextBox Tipo { get; set; }
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public Hora HoraValue
 		{
 			get
 			{
-				string[] partes = Text.Trim().Split(':');
-				int.TryParse(partes[0], out int horas);
-				int minutos = 0;
-				if (partes.Length > 1)
-					int.TryParse(partes[1], out minutos);
-				return new Hora(horas, minutos, 0);
+				try
+				{
+					return Conversao.ParaHora(Text.Trim() == "" ? "0" : Text);
+				}
+				catch (FormatException)
+				{
+					return new Hora();
+				}
 			}
 			set { Text = value == null ? "" : value.ToStringHorasMinutos(); }
 		}
@@ -82,9 +130,40 @@ namespace WK.Windows.Forms
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
-			if (!char.IsDigit(e.KeyChar) && e.KeyChar != ':' && !char.IsControl(e.KeyChar))
+			if (!char.IsDigit(e.KeyChar) && e.KeyChar != ':' && !char.IsControl(e.KeyChar) && !(e.KeyChar == '-' && Tipo == TipoHoraTextBox.CurtoHHMMNegativo))
 				e.Handled = true;
 			base.OnKeyPress(e);
 		}
+	}
+
+	/// <summary>A month typed as MM/yyyy.</summary>
+	public class CompetenciaTextBox : DataTextBox
+	{
+		public CompetenciaTextBox() { Tipo = TipoDataTextBox.MesAno; }
+	}
+
+	/// <summary>A number of type T; Valor is null when empty or not a number.</summary>
+	public class NumericTextBox<T> : WKTextBox where T : struct
+	{
+		public NumericTextBox() { Numerico = true; }
+
+		public T? Valor
+		{
+			get
+			{
+				try
+				{
+					return Text.Trim() == "" ? (T?)null : (T)Convert.ChangeType(Text.Trim(), typeof(T), CultureInfo.InvariantCulture);
+				}
+				catch (Exception e) when (e is FormatException || e is OverflowException)
+				{
+					return null;
+				}
+			}
+		}
+	}
+
+	public class WKButton : Button
+	{
 	}
 }

@@ -21,7 +21,8 @@ namespace WK.Windows
 		public void Run(Type tipoMainForm)
 		{
 			Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
-			Application.ThreadException += (s, e) => MostraErro(e.Exception);
+			Application.ThreadException -= OnThreadException;
+			Application.ThreadException += OnThreadException;
 			MainForm = (Form)Activator.CreateInstance(tipoMainForm, true);
 			MainForm.Text = Titulo;
 			MainForm.Shown += (s, e) => Iniciou();
@@ -31,6 +32,11 @@ namespace WK.Windows
 		/// <summary>Runs once the main form is shown.</summary>
 		protected virtual void Iniciou()
 		{
+		}
+
+		private static void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+		{
+			Current.MostraErro(e.Exception);
 		}
 
 		/// <summary>Shows an error that reached the program.</summary>

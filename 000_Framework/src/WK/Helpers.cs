@@ -35,6 +35,28 @@ namespace WK
 		}
 	}
 
+	public static class Conversao
+	{
+		/// <summary>"HH:mm" or "HH:mm:ss", hours may pass 23 and be negative.</summary>
+		public static Hora ParaHora(string texto)
+		{
+			texto = texto.Trim();
+			bool negativa = texto.StartsWith("-");
+			string[] partes = texto.TrimStart('-').Split(':');
+			var valor = new TimeSpan(int.Parse(partes[0]), partes.Length > 1 ? int.Parse(partes[1]) : 0, partes.Length > 2 ? int.Parse(partes[2]) : 0);
+			return new Hora(negativa ? -valor : valor);
+		}
+	}
+
+	public static class DateTimeHelper
+	{
+		/// <summary>Whether the periods [inicio1, fim1] and [inicio2, fim2] share a day.</summary>
+		public static bool TemInterseccaoPeriodo(DateTime inicio1, DateTime fim1, DateTime inicio2, DateTime fim2)
+		{
+			return inicio1 <= fim2 && inicio2 <= fim1;
+		}
+	}
+
 	/// <summary>Base of the framework's objects: a copy through Clone.</summary>
 	[Serializable]
 	public abstract class WKObject : ICloneable
@@ -49,6 +71,12 @@ namespace WK
 {
 	public static class CollectionHelper
 	{
+		/// <summary>Whether both hold equal items in the same order.</summary>
+		public static bool Equals<T>(System.Collections.Generic.IEnumerable<T> a, System.Collections.Generic.IEnumerable<T> b)
+		{
+			return System.Linq.Enumerable.SequenceEqual(a, b);
+		}
+
 		/// <summary>A new list with a copy of each item that can be cloned.</summary>
 		public static System.Collections.Generic.List<T> CloneGenericList<T>(this System.Collections.Generic.IEnumerable<T> itens)
 		{

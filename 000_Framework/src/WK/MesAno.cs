@@ -23,5 +23,23 @@ namespace WK
 		public override bool Equals(object obj) { return obj is MesAno m && m.Ano == Ano && m.Mes == Mes; }
 		public override int GetHashCode() { return Ano * 12 + Mes; }
 		public override string ToString() { return string.Format("{0:00}/{1:0000}", Mes, Ano); }
+
+		public static bool operator ==(MesAno a, MesAno b) { return ReferenceEquals(a, b) || (a is object && a.Equals(b)); }
+		public static bool operator !=(MesAno a, MesAno b) { return !(a == b); }
+		public static bool operator <(MesAno a, MesAno b) { return a.CompareTo(b) < 0; }
+		public static bool operator >(MesAno a, MesAno b) { return a.CompareTo(b) > 0; }
+	}
+
+	/// <summary>A reference month (competência): from its first to its last day.</summary>
+	[Serializable]
+	public class Competencia : MesAno
+	{
+		public Competencia() { }
+		public Competencia(int ano, int mes) : base(ano, mes) { }
+
+		public DateTime DataInicial { get { return new DateTime(Ano, Mes, 1); } }
+		public DateTime DataFinal { get { return DataInicial.AddMonths(1).AddDays(-1); } }
+
+		public MesAno ParaMesAno() { return new MesAno(Ano, Mes); }
 	}
 }

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using WK.Radar.Biz;
+using WK.Radar.Data;
+using WK.Radar.Objetos;
+using WK.Radar.Ponto.Objetos;
+
+namespace WK.Radar.Ponto.Objetos
+{
+	/// <summary>The hours of a calculated situation, by day and by night.</summary>
+	[Serializable]
+	public class HorasApuradas
+	{
+		public double HorasDiurnas { get; set; }
+		public double HorasNoturnas { get; set; }
+	}
+
+	/// <summary>The hours of one situation on one day.</summary>
+	[Serializable]
+	public class SituacaoApurada : WKObject
+	{
+		public SituacaoApurada()
+		{
+			Horas = new HorasApuradas();
+			IdCustomExcedenteUtilizado = string.Empty;
+		}
+
+		public ushort IdSituacao { get; set; }
+		public HorasApuradas Horas { get; set; }
+		/// <summary>"&lt;kind&gt;|&lt;rule id&gt;" of the special overtime rule applied, else empty.</summary>
+		public string IdCustomExcedenteUtilizado { get; set; }
+
+		protected override object CloneObject()
+		{
+			var copia = (SituacaoApurada)base.CloneObject();
+			copia.Horas = new HorasApuradas { HorasDiurnas = Horas.HorasDiurnas, HorasNoturnas = Horas.HorasNoturnas };
+			return copia;
+		}
+	}
+
+	/// <summary>The calculated situations of an employee on one day.</summary>
+	[Serializable]
+	public class DiaApurado : WKObject
+	{
+		public DiaApurado() { SituacoesApuradas = new List<SituacaoApurada>(); }
+
+		public DateTime Data { get; set; }
+		public List<SituacaoApurada> SituacoesApuradas { get; set; }
+
+		protected override object CloneObject()
+		{
+			var copia = (DiaApurado)base.CloneObject();
+			copia.SituacoesApuradas = SituacoesApuradas.CloneGenericList();
+			return copia;
+		}
+	}
+
+	/// <summary>The calculated days of an employee.</summary>
+	[Serializable]
+	public class FuncionarioApurado : WKObject
+	{
+		public FuncionarioApurado() { DiasApurados = new List<DiaApurado>(); }
+
+		public uint IdFuncionario { get; set; }
+		public List<DiaApurado> DiasApurados { get; set; }
+
+		protected override object CloneObject()
+		{
+			var copia = (FuncionarioApurado)base.CloneObject();
+			copia.DiasApurados = DiasApurados.CloneGenericList();
+			return copia;
+		}
+	}
+
+	/// <summary>The stored result of one calculation: one entry per employee.</summary>
+	[Serializable]
+	public class FuncionariosApuradosList : List<FuncionarioApurado>, ICloneable
+	{
+		public uint IdCalculo { get; set; }
+
+		public FuncionarioApurado GetFuncionarioApurado(uint idFuncionario)
+		{
+			return Find(f => f.IdFuncionario == idFuncionario);
+		}
+
+		public bool ExisteFuncionarioApurado(uint idFuncionario)
+		{
+			return GetFuncionarioApurado(idFuncionario) != null;
+		}
+
+		public object Clone()
+		{
+			var copia = new FuncionariosApuradosList { IdCalculo = IdCalculo };
+			copia.AddRange(this.CloneGenericList());
+			return copia;
+		}
+	}
+
+	/// <summary>Which results to read: calculations whose punch period meets this one.</summary>
+	public class ApuracaoFiltro
+	{
+		public DateTime InicioPeriodoPonto { get; set; }
+		public DateTime FimPeriodoPonto { get; set; }
+	}
+
+	/// <summary>How a calculation's result is stored (apuracoes.xml).</summary>
+	[Serializable]
+	public class ApuracaoArmazenada
+	{
+		public ApuracaoArmazenada() { Funcionarios = new List<FuncionarioApurado>(); }
+
+		public uint Id { get; set; }
+		public List<FuncionarioApurado> Funcionarios { get; set; }
+	}
+}
+
+namespace WK.Radar.Biz
+{
+	/// <summary>The calculations of the company (calculos.xml).</summary>
+	public class CalculoBiz : BaseBiz
+	{
+		private static readonly RadarXmlDataService<Calculo> dados = new RadarXmlDataService<Calculo>(Modulo.Ponto, "calculos", "calculo");
+
+		public CalculoBiz() { }
+		public CalculoBiz(AbreEmpresaResult empresa) : base(empresa) { }
+
+		public Calculo[] Busca()
+		{
+			VerificaTemEmpresaAberta();
+			return dados.Busca(Empresa);
+		}
+
+		public Calculo Le(uint id)
+		{
+			VerificaTemEmpresaAberta();
+			return dados.Le(Empresa, id);
+		}
+	}
+}
+
+namespace WK.Radar.Ponto.Biz
+{
+	/// <summary>The stored results of the calculations.</summary>
+	public class ApuracaoBiz : BaseBiz
+	{
+		private static readonly RadarXmlDataService<ApuracaoArmazenada> dados = new RadarXmlDataService<ApuracaoArmazenada>(Modulo.Ponto, "apuracoes", "apuracao");
+
+		public ApuracaoBiz() { }
+		public ApuracaoBiz(AbreEmpresaResult empresa) : base(empresa) { }
+
+		/// <summary>The stored result of the calculation, else null.</summary>
+		public FuncionariosApuradosList Le(uint idCalculo)
+		{
+			VerificaTemEmpresaAberta();
+			ApuracaoArmazenada armazenada = dados.Le(Empresa, idCalculo);
+			if (armazenada == null)
+				return null;
+			var lista = new FuncionariosApuradosList { IdCalculo = idCalculo };
+			lista.AddRange(armazenada.Funcionarios);
+			return lista;
+		}
+
+		/// <summary>The results of the calculations whose punch period meets the filter's.</summary>
+		public FuncionariosApuradosList[] Busca(ApuracaoFiltro filtro)
+		{
+			return new CalculoBiz(Empresa).Busca()
+				.Where(c => DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, filtro.InicioPeriodoPonto, filtro.FimPeriodoPonto))
+				.Select(c => Le(c.Id)).Where(a => a != null).ToArray();
+		}
+	}
+}
