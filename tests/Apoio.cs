@@ -24,10 +24,15 @@ namespace Tests
 			Pasta = Path.Combine(Path.GetTempPath(), "ponto-testes-" + Guid.NewGuid().ToString("N"));
 			Copia(Path.Combine(Raiz, "dados"), Pasta);
 			Environment.SetEnvironmentVariable("RADAR_DADOS", Pasta);
-			// A new program starts with no company and nobody listening to RadarInstance.
-			RadarInstance.FechaEmpresa();
+			Reinicia();
+		}
+
+		/// <summary>As at a program's start: no company and nobody listening to RadarInstance.</summary>
+		private static void Reinicia()
+		{
 			foreach (string evento in new[] { "AbriuEmpresa", "InicializouEmpresa", "FechouEmpresa" })
 				typeof(RadarInstance).GetField(evento, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			RadarInstance.FechaEmpresa();
 		}
 
 		public string Pasta { get; }
@@ -52,7 +57,7 @@ namespace Tests
 
 		public void Dispose()
 		{
-			RadarInstance.FechaEmpresa();
+			Reinicia();
 			Directory.Delete(Pasta, true);
 		}
 	}
@@ -170,7 +175,12 @@ namespace Tests
 		{
 			try
 			{
-				return objeto.GetType().GetMethod(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(objeto, args);
+				for (Type tipo = objeto.GetType(); ; tipo = tipo.BaseType)
+				{
+					MethodInfo metodo = tipo.GetMethod(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+					if (metodo != null)
+						return metodo.Invoke(objeto, args);
+				}
 			}
 			catch (TargetInvocationException e)
 			{

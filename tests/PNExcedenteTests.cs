@@ -82,7 +82,7 @@ namespace Tests
 			var regra = Inclui("Produção dias úteis", 2);
 			Assert.Equal(1, regra.Codigo);
 			Assert.Equal(new[] { TipoDiaEscala.Segunda, TipoDiaEscala.Sexta }, regra.Dias.ToArray());
-			Assert.Equal(new Competencia(2026, 12), regra.TerminoVigencia);
+			Assert.Equal(new Competencia(12, 2026), regra.TerminoVigencia);
 			Assert.Equal(new[] { "De 00:00 até 02:00", "Acima de 02:00" }, regra.IntervalosRegra.Select(i => i.ToString()));
 			Assert.Equal(new ushort[] { 2 }, regra.IncidenciasExcedente.Departamentos.ToArray());
 			Assert.Equal(new uint[] { 2, 3 }, regra.Funcionarios.Keys.Select(f => f.Id).OrderBy(i => i));
@@ -178,7 +178,7 @@ namespace Tests
 		{
 			var usada = Inclui("Produção", 2);
 			var livre = Inclui("Comercial", 3);
-			var calculo = new Calculo { Competencia = new Competencia(2026, 3), InicioPonto = new DateTime(2026, 3, 1), FinalPonto = new DateTime(2026, 3, 31) };
+			var calculo = new Calculo { Competencia = new Competencia(3, 2026), InicioPonto = new DateTime(2026, 3, 1), FinalPonto = new DateTime(2026, 3, 31) };
 			new RadarXmlDataService<Calculo>(Modulo.Ponto, "calculos", "calculo").Grava(RadarInstance.EmpresaAtual, ref calculo);
 			var situacao = new SituacaoApurada { IdSituacao = 4, IdCustomExcedenteUtilizado = "Diario|" + usada.Id };
 			var dia = new DiaApurado { Data = new DateTime(2026, 3, 2), SituacoesApuradas = { situacao } };

@@ -146,7 +146,7 @@ namespace WK.Importacao
 			if (tipo.IsEnum)
 				return Enum.Parse(tipo, texto, true);
 			if (tipo == typeof(DateTime))
-				return DateTime.ParseExact(texto, new[] { "dd/MM/yyyy", "dd/MM/yyyy HH:mm" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
+				return DateTime.ParseExact(texto, new[] { "dd/MM/yyyy", "dd/MM/yyyy HH:mm", "ddMMyyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
 			if (tipo == typeof(TimeSpan))
 				return Conversao.ParaHora(texto).ToTimeSpan();
 			if (tipo == typeof(Hora))

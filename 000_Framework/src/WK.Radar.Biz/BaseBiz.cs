@@ -47,9 +47,9 @@ namespace WK.Radar.Biz
 	{
 		private readonly RadarXmlDataService<T> dados;
 
-		protected CadastroBiz(AbreEmpresaResult empresa, string arquivo, string elemento) : base(empresa)
+		protected CadastroBiz(AbreEmpresaResult empresa, string arquivo, string elemento, Modulo modulo = Modulo.Default) : base(empresa)
 		{
-			dados = new RadarXmlDataService<T>(Modulo.Default, arquivo, elemento);
+			dados = new RadarXmlDataService<T>(modulo, arquivo, elemento);
 		}
 
 		public T[] Busca()

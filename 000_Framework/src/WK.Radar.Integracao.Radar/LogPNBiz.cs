@@ -73,4 +73,13 @@ namespace WK.Radar.Integracao.Radar
 			}
 		}
 	}
+
+	/// <summary>Audit log texts of the payroll records.</summary>
+	public static class LogDFBiz
+	{
+		public static string CriaMensagem(object registro, string prefixo)
+		{
+			return LogPNBiz.CriaMensagem(registro, prefixo);
+		}
+	}
 }

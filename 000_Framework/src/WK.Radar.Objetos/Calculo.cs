@@ -3,21 +3,54 @@ using System.Collections.Generic;
 
 namespace WK.Radar.Objetos
 {
-	/// <summary>A calculation of the company: the period of punches it covers.</summary>
+	public enum TipoFolha
+	{
+		[EnumDescricao("Efetiva")] Efetiva,
+		[EnumDescricao("Adiantamento")] Adiantamento,
+		[EnumDescricao("Complementar")] Complementar,
+	}
+
+	/// <summary>How the calculation came to be.</summary>
+	public enum TipoFolhaGerada
+	{
+		[EnumDescricao("Normal")] Normal,
+		[EnumDescricao("Simulada")] Simulada,
+		[EnumDescricao("Integração")] Integracao,
+		[EnumDescricao("Automático")] AutomaticoMatemagica,
+	}
+
+	public enum TipoSituacaoCalculo
+	{
+		[EnumDescricao("Aberto")] Aberto,
+		[EnumDescricao("Calculado")] Calculado,
+		[EnumDescricao("Fechado")] Fechado,
+	}
+
+	/// <summary>A calculation of the company: its competences and the periods of punches and payroll.</summary>
 	[Serializable]
 	public class Calculo : WKObject
 	{
 		public Calculo()
 		{
 			Competencia = new Competencia();
+			CompetenciaCalculo = new Competencia();
 			FuncionariosApuracao = new List<uint>();
 		}
 
 		public uint Id { get; set; }
 		public ushort Codigo { get; set; }
+		/// <summary>The reference month.</summary>
 		public Competencia Competencia { get; set; }
+		/// <summary>The month the calculation belongs to.</summary>
+		public Competencia CompetenciaCalculo { get; set; }
+		public TipoFolha TipoFolha { get; set; }
+		public TipoFolhaGerada TipoFolhaGerada { get; set; }
+		public TipoSituacaoCalculo TipoSituacaoCalculo { get; set; }
 		public DateTime InicioPonto { get; set; }
 		public DateTime FinalPonto { get; set; }
+		public DateTime InicioFolha { get; set; }
+		public DateTime FinalFolha { get; set; }
+		public DateTime Pagamento { get; set; }
 		/// <summary>The employees whose results the calculation holds.</summary>
 		public List<uint> FuncionariosApuracao { get; set; }
 
@@ -27,5 +60,70 @@ namespace WK.Radar.Objetos
 			copia.FuncionariosApuracao = new List<uint>(FuncionariosApuracao);
 			return copia;
 		}
+	}
+
+	/// <summary>Which calculations to read: kinds of payroll, ranges of competences, simulated ones.</summary>
+	public class CalculoFiltro
+	{
+		public TipoFolha[] TipoFolha { get; set; }
+		public Competencia CompetenciaInicial { get; set; }
+		public Competencia CompetenciaFinal { get; set; }
+		public Competencia CompetenciaCalculoInicial { get; set; }
+		public Competencia CompetenciaCalculoFinal { get; set; }
+		public bool IncluirSimulado { get; set; }
+
+		public bool Aceita(Calculo c)
+		{
+			return (TipoFolha == null || Array.IndexOf(TipoFolha, c.TipoFolha) >= 0)
+				&& (CompetenciaInicial == null || c.Competencia >= CompetenciaInicial)
+				&& (CompetenciaFinal == null || c.Competencia <= CompetenciaFinal)
+				&& (CompetenciaCalculoInicial == null || c.CompetenciaCalculo >= CompetenciaCalculoInicial)
+				&& (CompetenciaCalculoFinal == null || c.CompetenciaCalculo <= CompetenciaCalculoFinal)
+				&& (IncluirSimulado || c.TipoFolhaGerada != TipoFolhaGerada.Simulada);
+		}
+	}
+
+	/// <summary>The periods of the company: what is shown, what may still be moved, what is locked.</summary>
+	[Serializable]
+	public class PeriodoMovimentacaoBloqueio
+	{
+		public uint Id { get; set; }
+		public DateTime InicioVisualizacao { get; set; }
+		public DateTime TerminoVisualizacao { get; set; }
+		public DateTime InicioMovimentacao { get; set; }
+		public DateTime TerminoMovimentacao { get; set; }
+		/// <summary>The last locked month.</summary>
+		public Competencia BloquearAte { get; set; }
+
+		public Competencia CompetenciaInicioVisualizacao { get { return new Competencia(InicioVisualizacao); } }
+		public Competencia CompetenciaTerminoVisualizacao { get { return new Competencia(TerminoVisualizacao); } }
+	}
+}
+
+namespace WK.Radar.Objetos.Comparers
+{
+	/// <summary>Orders calculations by code.</summary>
+	public class CalculoCodigoComparer : System.Collections.IComparer, IComparer<Calculo>
+	{
+		public int Compare(Calculo x, Calculo y) { return x.Codigo.CompareTo(y.Codigo); }
+		public int Compare(object x, object y) { return Compare((Calculo)x, (Calculo)y); }
+	}
+
+	/// <summary>Orders calculations by competence, then code; descending when asked.</summary>
+	public class CalculoComparer : System.Collections.IComparer, IComparer<Calculo>
+	{
+		private readonly bool crescente;
+
+		public CalculoComparer(bool crescente) { this.crescente = crescente; }
+
+		public int Compare(Calculo x, Calculo y)
+		{
+			int ordem = x.CompetenciaCalculo.CompareTo(y.CompetenciaCalculo);
+			if (ordem == 0)
+				ordem = x.Codigo.CompareTo(y.Codigo);
+			return crescente ? ordem : -ordem;
+		}
+
+		public int Compare(object x, object y) { return Compare((Calculo)x, (Calculo)y); }
 	}
 }

@@ -21,6 +21,35 @@ namespace WK.Radar.Objetos
 		public ushort IdSindicato { get; set; }
 		public ushort IdDepartamento { get; set; }
 		public ushort IdCentroCusto { get; set; }
+		public string PisPasep { get; set; }
+		public DateTime DataAdmissao { get; set; }
+		/// <summary>DateTime.MinValue while the employee works here.</summary>
+		public DateTime DataDemissao { get; set; }
+		/// <summary>What the time-tracking module keeps of the employee.</summary>
+		public WK.Radar.Ponto.Objetos.FuncionarioPontoInformacaoAdicional InformacaoAdicionalPonto { get; set; }
+
+		/// <summary>Whether the employee had left by the date.</summary>
+		public bool EstaDemitido(DateTime data)
+		{
+			return DataDemissao != DateTime.MinValue && DataDemissao.Date < data.Date;
+		}
+
+		/// <summary>What the module keeps of the employee, else null.</summary>
+		public object GetInformacaoAdicional(Modulo modulo)
+		{
+			if (modulo != Modulo.Ponto || InformacaoAdicionalPonto == null)
+				return null;
+			InformacaoAdicionalPonto.Funcionario = this;
+			return InformacaoAdicionalPonto;
+		}
+
+		protected override object CloneObject()
+		{
+			var copia = (Funcionario)base.CloneObject();
+			if (InformacaoAdicionalPonto != null)
+				copia.InformacaoAdicionalPonto = (WK.Radar.Ponto.Objetos.FuncionarioPontoInformacaoAdicional)InformacaoAdicionalPonto.Clone();
+			return copia;
+		}
 
 		public override string ToString() { return Nome; }
 	}

@@ -90,6 +90,11 @@ namespace WK.Radar.Ponto.Objetos
 			return GetFuncionarioApurado(idFuncionario) != null;
 		}
 
+		public void RemoveFuncionarioApurado(uint idFuncionario)
+		{
+			RemoveAll(f => f.IdFuncionario == idFuncionario);
+		}
+
 		public object Clone()
 		{
 			var copia = new FuncionariosApuradosList { IdCalculo = IdCalculo };
@@ -118,10 +123,11 @@ namespace WK.Radar.Ponto.Objetos
 
 namespace WK.Radar.Biz
 {
-	/// <summary>The calculations of the company (calculos.xml).</summary>
+	/// <summary>The calculations of the company (calculos.xml) and its periods (periodo.xml).</summary>
 	public class CalculoBiz : BaseBiz
 	{
 		private static readonly RadarXmlDataService<Calculo> dados = new RadarXmlDataService<Calculo>(Modulo.Ponto, "calculos", "calculo");
+		private static readonly RadarXmlDataService<PeriodoMovimentacaoBloqueio> periodo = new RadarXmlDataService<PeriodoMovimentacaoBloqueio>(Modulo.Ponto, "periodo", "periodo");
 
 		public CalculoBiz() { }
 		public CalculoBiz(AbreEmpresaResult empresa) : base(empresa) { }
@@ -132,42 +138,30 @@ namespace WK.Radar.Biz
 			return dados.Busca(Empresa);
 		}
 
+		public Calculo[] Busca(CalculoFiltro filtro)
+		{
+			return Busca().Where(filtro.Aceita).ToArray();
+		}
+
 		public Calculo Le(uint id)
 		{
 			VerificaTemEmpresaAberta();
 			return dados.Le(Empresa, id);
 		}
-	}
-}
 
-namespace WK.Radar.Ponto.Biz
-{
-	/// <summary>The stored results of the calculations.</summary>
-	public class ApuracaoBiz : BaseBiz
-	{
-		private static readonly RadarXmlDataService<ApuracaoArmazenada> dados = new RadarXmlDataService<ApuracaoArmazenada>(Modulo.Ponto, "apuracoes", "apuracao");
-
-		public ApuracaoBiz() { }
-		public ApuracaoBiz(AbreEmpresaResult empresa) : base(empresa) { }
-
-		/// <summary>The stored result of the calculation, else null.</summary>
-		public FuncionariosApuradosList Le(uint idCalculo)
+		/// <summary>Saves the calculation's own data (a new one gets its id).</summary>
+		public void GravaSimplificado(ref Calculo calculo)
 		{
 			VerificaTemEmpresaAberta();
-			ApuracaoArmazenada armazenada = dados.Le(Empresa, idCalculo);
-			if (armazenada == null)
-				return null;
-			var lista = new FuncionariosApuradosList { IdCalculo = idCalculo };
-			lista.AddRange(armazenada.Funcionarios);
-			return lista;
+			dados.Grava(Empresa, ref calculo);
 		}
 
-		/// <summary>The results of the calculations whose punch period meets the filter's.</summary>
-		public FuncionariosApuradosList[] Busca(ApuracaoFiltro filtro)
+		/// <summary>The company's periods; a company without them has an empty one.</summary>
+		public PeriodoMovimentacaoBloqueio LePeriodoMovimentacaoBloqueio()
 		{
-			return new CalculoBiz(Empresa).Busca()
-				.Where(c => DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, filtro.InicioPeriodoPonto, filtro.FimPeriodoPonto))
-				.Select(c => Le(c.Id)).Where(a => a != null).ToArray();
+			VerificaTemEmpresaAberta();
+			return periodo.Busca(Empresa).FirstOrDefault() ?? new PeriodoMovimentacaoBloqueio();
 		}
 	}
 }
+

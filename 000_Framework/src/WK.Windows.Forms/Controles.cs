@@ -28,6 +28,14 @@ namespace WK.Windows.Forms
 	{
 	}
 
+	/// <summary>The light of the status bar: green idle, yellow while a save runs, red after a failure.</summary>
+	public enum CorSemaforo
+	{
+		Verde,
+		Amarelo,
+		Vermelho,
+	}
+
 	/// <summary>A status bar with a panel for the action and one for the records.</summary>
 	public class WKStatusBar : StatusBar
 	{
@@ -53,6 +61,20 @@ namespace WK.Windows.Forms
 		}
 
 		private bool exibirFiltro;
+		private CorSemaforo corSemaforo;
+
+		/// <summary>Shown on the action panel while a save runs.</summary>
+		public CorSemaforo CorSemaforo
+		{
+			get { return corSemaforo; }
+			set
+			{
+				corSemaforo = value;
+				acaoPanel.ToolTipText = value == CorSemaforo.Amarelo ? "Gravando..." : value == CorSemaforo.Vermelho ? "Falha" : "";
+				if (value == CorSemaforo.Amarelo)
+					acaoPanel.Text = "Gravando...";
+			}
+		}
 
 		public void Mostra(string acao, string registros)
 		{
@@ -65,6 +87,32 @@ namespace WK.Windows.Forms
 		{
 			get { return informacaoPanel.Text; }
 			set { informacaoPanel.Text = value; }
+		}
+	}
+
+	/// <summary>A file path box; F4 or a double click opens the file dialog with ArquivoFilter.</summary>
+	public class ArquivoTextBox : WKTextBox
+	{
+		public string ArquivoFilter { get; set; }
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (e.KeyCode == Keys.F4)
+				Procura();
+		}
+
+		protected override void OnDoubleClick(EventArgs e)
+		{
+			base.OnDoubleClick(e);
+			Procura();
+		}
+
+		public void Procura()
+		{
+			using (var dialogo = new OpenFileDialog { Filter = ArquivoFilter ?? "" })
+				if (dialogo.ShowDialog(FindForm()) == DialogResult.OK)
+					Text = dialogo.FileName;
 		}
 	}
 

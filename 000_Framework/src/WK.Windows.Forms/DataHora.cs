@@ -54,7 +54,7 @@ namespace WK.Windows.Forms
 			get
 			{
 				return DateTime.TryParseExact(Text.Trim(), "MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime data)
-					? new Competencia(data.Year, data.Month) : new Competencia(MesAno.MinValue.Ano, MesAno.MinValue.Mes);
+					? new Competencia(data) : new Competencia(MesAno.MinValue);
 			}
 			set { Text = value == null || value == MesAno.MinValue ? "" : value.ToString(); }
 		}

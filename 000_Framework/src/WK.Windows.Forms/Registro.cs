@@ -137,12 +137,18 @@ namespace WK.Windows.Forms
 		/// <summary>Saves the edited records; the handlers may replace them in the event's list.</summary>
 		public virtual bool Grava(object tag)
 		{
+			OnIniciouGravacao();
 			var args = new RegistroEventArgs(new RegistroCollection(Selecionados), tag);
 			GravaRegistros?.Invoke(this, args);
 			Selecionados = args.Registros;
 			RegistrosGravados?.Invoke(this, args);
 			AtualizaStatus();
 			return true;
+		}
+
+		/// <summary>Runs when a save starts.</summary>
+		protected virtual void OnIniciouGravacao()
+		{
 		}
 
 		public virtual bool Exclui()
@@ -159,7 +165,13 @@ namespace WK.Windows.Forms
 		{
 			if (StatusBar == null)
 				return;
+			if (StatusBar.InvokeRequired)
+			{
+				StatusBar.BeginInvoke((Action)AtualizaStatus);
+				return;
+			}
 			int total = DataSource is System.Collections.ICollection lista ? lista.Count : 0;
+			StatusBar.CorSemaforo = CorSemaforo.Verde;
 			StatusBar.Mostra(EmInclusao ? "Inclusão" : "Alteração", string.Format("{0} registro(s)", total));
 		}
 	}

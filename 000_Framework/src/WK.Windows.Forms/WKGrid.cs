@@ -16,6 +16,8 @@ namespace WK.Windows.Forms
 	{
 		public WKGridColumn() { Visible = true; }
 
+		public WKGridColumn(string text, int defaultWidth) : this(text, defaultWidth, (string)null) { }
+
 		public WKGridColumn(string text, int defaultWidth, string mappingName) : this()
 		{
 			Text = text;
@@ -248,6 +250,14 @@ namespace WK.Windows.Forms
 		/// <summary>Reads the editor's records again.</summary>
 		public void Reload()
 		{
+			if (IsDisposed)
+				return;
+			if (InvokeRequired)
+			{
+				if (IsHandleCreated)
+					BeginInvoke((Action)Reload);
+				return;
+			}
 			if (GridControl.Columns.Count != Columns.Count)
 				MontaColunas();
 			IList lista = Lista;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 
 namespace WK
@@ -28,6 +29,17 @@ namespace WK
 		public static uint ParaUint(this string texto) { uint.TryParse(texto, out uint valor); return valor; }
 		public static ulong ParaUlong(this string texto) { ulong.TryParse(texto, out ulong valor); return valor; }
 
+		public static string FirstCharToUpper(this string texto)
+		{
+			return string.IsNullOrEmpty(texto) ? texto : char.ToUpper(texto[0]) + texto.Substring(1);
+		}
+
+		/// <summary>The digits of the text.</summary>
+		public static string OnlyNumbers(string texto)
+		{
+			return new string((texto ?? "").Where(char.IsDigit).ToArray());
+		}
+
 		/// <summary>"dd/MM/yyyy"; an unset date is empty.</summary>
 		public static string FormatDateTimeToString(this DateTime data)
 		{
@@ -37,6 +49,11 @@ namespace WK
 
 	public static class Conversao
 	{
+		public static DateTime ParaDataHora(string texto, string formato)
+		{
+			return DateTime.ParseExact(texto.Trim(), formato, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		/// <summary>"HH:mm" or "HH:mm:ss", hours may pass 23 and be negative.</summary>
 		public static Hora ParaHora(string texto)
 		{
@@ -50,6 +67,19 @@ namespace WK
 
 	public static class DateTimeHelper
 	{
+		public static bool EhDataZerada(DateTime data) { return data == DateTime.MinValue; }
+
+		/// <summary>Whether the day of the date lies from inicio to fim (days only).</summary>
+		public static bool DataNoPeriodo(DateTime data, DateTime inicio, DateTime fim)
+		{
+			return data.Date >= inicio.Date && data.Date <= fim.Date;
+		}
+
+		public static bool DataHoraNoPeriodo(this DateTime data, DateTime inicio, DateTime fim)
+		{
+			return data >= inicio && data <= fim;
+		}
+
 		/// <summary>Whether the periods [inicio1, fim1] and [inicio2, fim2] share a day.</summary>
 		public static bool TemInterseccaoPeriodo(DateTime inicio1, DateTime fim1, DateTime inicio2, DateTime fim2)
 		{
@@ -71,6 +101,11 @@ namespace WK
 {
 	public static class CollectionHelper
 	{
+		public static System.Collections.Generic.Dictionary<TK, T> MontaDictionary<TK, T>(System.Collections.Generic.IEnumerable<T> itens, Func<T, TK> chave)
+		{
+			return System.Linq.Enumerable.ToDictionary(itens, chave);
+		}
+
 		/// <summary>Whether both hold equal items in the same order.</summary>
 		public static bool Equals<T>(System.Collections.Generic.IEnumerable<T> a, System.Collections.Generic.IEnumerable<T> b)
 		{

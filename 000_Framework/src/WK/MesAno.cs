@@ -9,7 +9,8 @@ namespace WK
 		public static readonly MesAno MinValue = new MesAno(1, 1);
 
 		public MesAno() { }
-		public MesAno(int ano, int mes) { Ano = ano; Mes = mes; }
+		public MesAno(int mes, int ano) { Mes = mes; Ano = ano; }
+		public MesAno(DateTime data) : this(data.Month, data.Year) { }
 
 		public int Ano { get; set; }
 		public int Mes { get; set; }
@@ -28,6 +29,8 @@ namespace WK
 		public static bool operator !=(MesAno a, MesAno b) { return !(a == b); }
 		public static bool operator <(MesAno a, MesAno b) { return a.CompareTo(b) < 0; }
 		public static bool operator >(MesAno a, MesAno b) { return a.CompareTo(b) > 0; }
+		public static bool operator <=(MesAno a, MesAno b) { return a.CompareTo(b) <= 0; }
+		public static bool operator >=(MesAno a, MesAno b) { return a.CompareTo(b) >= 0; }
 	}
 
 	/// <summary>A reference month (competência): from its first to its last day.</summary>
@@ -35,11 +38,14 @@ namespace WK
 	public class Competencia : MesAno
 	{
 		public Competencia() { }
-		public Competencia(int ano, int mes) : base(ano, mes) { }
+		/// <summary>Month 13 is the year's extra (13th) competence, dated as December.</summary>
+		public Competencia(int mes, int ano) : base(mes, ano) { }
+		public Competencia(DateTime data) : base(data) { }
+		public Competencia(MesAno mesAno) : base(mesAno.Mes, mesAno.Ano) { }
 
-		public DateTime DataInicial { get { return new DateTime(Ano, Mes, 1); } }
+		public DateTime DataInicial { get { return new DateTime(Ano, Math.Min(Mes, 12), 1); } }
 		public DateTime DataFinal { get { return DataInicial.AddMonths(1).AddDays(-1); } }
 
-		public MesAno ParaMesAno() { return new MesAno(Ano, Mes); }
+		public MesAno ParaMesAno() { return new MesAno(Mes, Ano); }
 	}
 }

@@ -1,0 +1,52 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using WK.Radar.Biz;
+using WK.Radar.Objetos;
+
+namespace WK.Radar.Windows
+{
+	/// <summary>The employees of the company in a check list; Selecionados are those checked.</summary>
+	public class SelecaoFuncionariosControl : UserControl
+	{
+		private readonly CheckedListBox lista = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+		private Funcionario[] funcionarios = new Funcionario[0];
+
+		public SelecaoFuncionariosControl()
+		{
+			Controls.Add(lista);
+			RadarInstance.InicializouEmpresa += OnInicializouEmpresa;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				RadarInstance.InicializouEmpresa -= OnInicializouEmpresa;
+			base.Dispose(disposing);
+		}
+
+		private void OnInicializouEmpresa(object sender, EmpresaEventArgs e)
+		{
+			Carrega(new FuncionarioBiz(e.Empresa).Busca());
+		}
+
+		private void Carrega(Funcionario[] lista)
+		{
+			uint[] selecionados = Selecionados;
+			funcionarios = lista.OrderBy(f => f.Codigo).ToArray();
+			this.lista.Items.Clear();
+			foreach (Funcionario funcionario in funcionarios)
+				this.lista.Items.Add(funcionario.Codigo + " - " + funcionario.Nome, selecionados.Contains(funcionario.Id));
+		}
+
+		public uint[] Selecionados
+		{
+			get { return lista.CheckedIndices.Cast<int>().Select(i => funcionarios[i].Id).ToArray(); }
+			set
+			{
+				for (int i = 0; i < funcionarios.Length; i++)
+					lista.SetItemChecked(i, value != null && value.Contains(funcionarios[i].Id));
+			}
+		}
+	}
+}
