@@ -163,6 +163,27 @@ namespace Tests
 		}
 	}
 
+	/// <summary>Base of the tests of one program: the sample data and the program started on it.</summary>
+	public abstract class TesteDePrograma : IDisposable
+	{
+		protected readonly Dados dados = new Dados();
+		protected readonly Programa programa;
+
+		protected TesteDePrograma(Action main)
+		{
+			programa = new Programa(main);
+		}
+
+		public void Dispose()
+		{
+			programa.Dispose();
+			dados.Dispose();
+		}
+
+		protected WK.Windows.Forms.RegistroEditor Editor { get { return ((WK.Windows.Forms.DataForm)programa.Form).Editor; } }
+		protected T Controle<T>(string nome) { return programa.Campo<T>(nome); }
+	}
+
 	/// <summary>Reads and calls the private members of the programs' forms.</summary>
 	public static class Privado
 	{

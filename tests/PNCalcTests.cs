@@ -18,24 +18,10 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>004 PNCalc: calculations, started by its Main on the sample data.</summary>
-	public sealed class PNCalcTests : IDisposable
+	public sealed class PNCalcTests : TesteDePrograma
 	{
-		private readonly Dados dados = new Dados();
-		private readonly Programa programa;
+		public PNCalcTests() : base(PNCalc.EntryPoint.Main) { }
 
-		public PNCalcTests()
-		{
-			programa = new Programa(PNCalc.EntryPoint.Main);
-		}
-
-		public void Dispose()
-		{
-			programa.Dispose();
-			dados.Dispose();
-		}
-
-		private RegistroEditor Editor { get { return ((DataForm)programa.Form).Editor; } }
-		private T Controle<T>(string nome) { return programa.Campo<T>(nome); }
 
 		private void Escolhe(uint idCalculo, params uint[] funcionarios)
 		{

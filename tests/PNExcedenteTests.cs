@@ -18,25 +18,11 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>005 PNExcedente: special overtime rules, started by its Main on the sample data.</summary>
-	public sealed class PNExcedenteTests : IDisposable
+	public sealed class PNExcedenteTests : TesteDePrograma
 	{
-		private readonly Dados dados = new Dados();
-		private readonly Programa programa;
+		public PNExcedenteTests() : base(PNExcedente.EntryPoint.Main) { }
 
-		public PNExcedenteTests()
-		{
-			programa = new Programa(PNExcedente.EntryPoint.Main);
-		}
-
-		public void Dispose()
-		{
-			programa.Dispose();
-			dados.Dispose();
-		}
-
-		private RegistroEditor Editor { get { return ((DataForm)programa.Form).Editor; } }
 		private Excedente[] Regras { get { return new ExcedenteBiz(RadarInstance.EmpresaAtual).Busca(); } }
-		private T Controle<T>(string nome) { return programa.Campo<T>(nome); }
 		private T DoControle<T>(string userControl, string nome) { return Privado.Campo<T>(Controle<UserControl>(userControl), nome); }
 
 		private List<string> Faixa(string limite, ushort situacao)

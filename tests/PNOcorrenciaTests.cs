@@ -14,25 +14,11 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>002 PNOcorrencia: occurrences, started by its Main on the sample data.</summary>
-	public sealed class PNOcorrenciaTests : IDisposable
+	public sealed class PNOcorrenciaTests : TesteDePrograma
 	{
-		private readonly Dados dados = new Dados();
-		private readonly Programa programa;
+		public PNOcorrenciaTests() : base(PNOcorrencia.EntryPoint.Main) { }
 
-		public PNOcorrenciaTests()
-		{
-			programa = new Programa(PNOcorrencia.EntryPoint.Main);
-		}
-
-		public void Dispose()
-		{
-			programa.Dispose();
-			dados.Dispose();
-		}
-
-		private RegistroEditor Editor { get { return ((DataForm)programa.Form).Editor; } }
 		private OcorrenciaPonto[] Ocorrencias { get { return new OcorrenciaPontoBiz(RadarInstance.EmpresaAtual).Busca(); } }
-		private T Controle<T>(string nome) { return programa.Campo<T>(nome); }
 		private RadarLog.Entrada[] Log { get { return RadarLog.Le(RadarInstance.EmpresaAtual); } }
 
 		private List<string> Marcacao(string hora)

@@ -13,25 +13,11 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>007 PNRep: the REP register, started by its Main on the sample data.</summary>
-	public sealed class PNRepTests : IDisposable
+	public sealed class PNRepTests : TesteDePrograma
 	{
-		private readonly Dados dados = new Dados();
-		private readonly Programa programa;
+		public PNRepTests() : base(PNRep.EntryPoint.Main) { }
 
-		public PNRepTests()
-		{
-			programa = new Programa(PNRep.EntryPoint.Main);
-		}
-
-		public void Dispose()
-		{
-			programa.Dispose();
-			dados.Dispose();
-		}
-
-		private RegistroEditor Editor { get { return ((DataForm)programa.Form).Editor; } }
 		private Rep[] Reps { get { return new RepBiz(RadarInstance.EmpresaAtual).Busca(); } }
-		private T Controle<T>(string nome) { return programa.Campo<T>(nome); }
 
 		private void Preenche(string descricao, string fabricacao, ushort filial, TipoIntegracaoRep tipo, string ip = "", string porta = "")
 		{
