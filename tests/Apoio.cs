@@ -121,13 +121,16 @@ namespace Tests
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
 			var limite = DateTime.Now.AddSeconds(30);
-			while (!(RadarInstance.TemEmpresaAberta && WK.Windows.WinApp.Current != anterior && WK.Windows.WinApp.Current.MainForm != null))
+			while (!(RadarInstance.TemEmpresaAberta && WK.Windows.WinApp.Current != anterior && WK.Windows.WinApp.Current.MainForm != null
+				&& WK.Windows.WinApp.Current.MainForm.Visible))
 			{
 				if (DateTime.Now > limite)
 					throw new TimeoutException("O programa não abriu a empresa.");
 				Thread.Sleep(50);
 			}
 			Form = WK.Windows.WinApp.Current.MainForm;
+			// What the window's first showing queued (layout, focus) runs before the test.
+			Form.Invoke((Action)Application.DoEvents);
 		}
 
 		public Form Form { get; }

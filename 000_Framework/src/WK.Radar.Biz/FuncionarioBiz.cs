@@ -31,6 +31,12 @@ namespace WK.Radar.Biz
 			return dados.Le(Empresa, id);
 		}
 
+		public FuncionarioSimplificado LeSimplificado(uint id)
+		{
+			Funcionario funcionario = Le(id);
+			return funcionario == null ? null : new FuncionarioSimplificado(funcionario);
+		}
+
 		/// <summary>The employees the filter names, in code order.</summary>
 		public Funcionario[] BuscaSimplificado(FuncionarioFiltro filtro)
 		{

@@ -19,11 +19,11 @@ namespace WK.Radar.Data
 	public class XmlCacheAssistant<T> : IXmlCacheAssistant
 	{
 		private static readonly PropertyInfo propriedadeId = typeof(T).GetProperty("Id");
-		private readonly XmlSerializer serializer;
+		private readonly System.Xml.Serialization.XmlSerializer serializer;
 
 		public XmlCacheAssistant(string elementName)
 		{
-			serializer = new XmlSerializer(typeof(T), new XmlRootAttribute(elementName));
+			serializer = new System.Xml.Serialization.XmlSerializer(typeof(T), new XmlRootAttribute(elementName));
 		}
 
 		public object FromXml(string xml, object userData)

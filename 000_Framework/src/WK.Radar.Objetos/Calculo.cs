@@ -71,15 +71,18 @@ namespace WK.Radar.Objetos
 		public Competencia CompetenciaCalculoInicial { get; set; }
 		public Competencia CompetenciaCalculoFinal { get; set; }
 		public bool IncluirSimulado { get; set; }
+		/// <summary>Only the calculations that came to be this way.</summary>
+		public TipoFolhaGerada? TipoFolhaGerada { get; set; }
 
 		public bool Aceita(Calculo c)
 		{
 			return (TipoFolha == null || Array.IndexOf(TipoFolha, c.TipoFolha) >= 0)
+				&& (TipoFolhaGerada == null || c.TipoFolhaGerada == TipoFolhaGerada)
 				&& (CompetenciaInicial == null || c.Competencia >= CompetenciaInicial)
 				&& (CompetenciaFinal == null || c.Competencia <= CompetenciaFinal)
 				&& (CompetenciaCalculoInicial == null || c.CompetenciaCalculo >= CompetenciaCalculoInicial)
 				&& (CompetenciaCalculoFinal == null || c.CompetenciaCalculo <= CompetenciaCalculoFinal)
-				&& (IncluirSimulado || c.TipoFolhaGerada != TipoFolhaGerada.Simulada);
+				&& (IncluirSimulado || c.TipoFolhaGerada != WK.Radar.Objetos.TipoFolhaGerada.Simulada);
 		}
 	}
 
@@ -97,6 +100,13 @@ namespace WK.Radar.Objetos
 
 		public Competencia CompetenciaInicioVisualizacao { get { return new Competencia(InicioVisualizacao); } }
 		public Competencia CompetenciaTerminoVisualizacao { get { return new Competencia(TerminoVisualizacao); } }
+	}
+
+	/// <summary>The company's movement period: the dates that may still be changed.</summary>
+	public class PeriodosEmpresarial
+	{
+		public DateTime DataInferiorMovimentacao { get; set; }
+		public DateTime DataSuperiorMovimentacao { get; set; }
 	}
 }
 

@@ -149,11 +149,21 @@ namespace WK.Radar.Biz
 			return dados.Le(Empresa, id);
 		}
 
-		/// <summary>Saves the calculation's own data (a new one gets its id).</summary>
+		/// <summary>Saves the calculation's own data (a new one gets its id); its punch period may not meet another's.</summary>
 		public void GravaSimplificado(ref Calculo calculo)
 		{
 			VerificaTemEmpresaAberta();
+			Calculo novo = calculo;
+			if (Busca().Any(c => c.Id != novo.Id && c.TipoFolha == novo.TipoFolha && c.TipoFolhaGerada != TipoFolhaGerada.Simulada
+				&& DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, novo.InicioPonto, novo.FinalPonto)))
+				throw new WKConsistenciaException("O período ponto do cálculo coincide com o de outro cálculo.");
 			dados.Grava(Empresa, ref calculo);
+		}
+
+		public PeriodosEmpresarial GetPeriodosEmpresarial()
+		{
+			PeriodoMovimentacaoBloqueio periodo = LePeriodoMovimentacaoBloqueio();
+			return new PeriodosEmpresarial { DataInferiorMovimentacao = periodo.InicioMovimentacao, DataSuperiorMovimentacao = periodo.TerminoMovimentacao };
 		}
 
 		/// <summary>The company's periods; a company without them has an empty one.</summary>

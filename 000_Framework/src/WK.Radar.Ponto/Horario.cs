@@ -92,6 +92,14 @@ namespace WK.Radar.Ponto.Objetos
 		}
 	}
 
+	/// <summary>Whether hours are day or night hours.</summary>
+	public enum TipoHoras
+	{
+		[EnumDescricao("(Nenhum)")] Nenhum,
+		[EnumDescricao("Horas diurnas")] Horas,
+		[EnumDescricao("Horas noturnas")] HorasNoturnas,
+	}
+
 	public enum TipoProgramacao
 	{
 		[EnumDescricao("(Nenhum)")] Nenhum = 0,

@@ -31,6 +31,12 @@ namespace WK.Radar.Ponto.Biz
 			dados.Grava(Empresa, ref marcacao);
 		}
 
+		public void Adiciona(Marcacao[] marcacoes)
+		{
+			foreach (Marcacao marcacao in marcacoes)
+				Adiciona(marcacao);
+		}
+
 		public PropriedadesPonto LePropriedadesPonto()
 		{
 			VerificaTemEmpresaAberta();

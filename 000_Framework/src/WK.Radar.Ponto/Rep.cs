@@ -62,6 +62,12 @@ namespace WK.Radar.Ponto.Objetos.REPs
 		public string Senha { get; set; }
 	}
 
+	/// <summary>Which REPs to read: with this manufacture number (0: any).</summary>
+	public class RepFiltro
+	{
+		public ulong NumeroFabricacao { get; set; }
+	}
+
 	/// <summary>A time clock (REP) of the company.</summary>
 	[Serializable]
 	public class Rep : WKObject
@@ -117,6 +123,11 @@ namespace WK.Radar.Ponto.Biz
 		{
 			VerificaTemEmpresaAberta();
 			return dados.Le(Empresa, id);
+		}
+
+		public Rep[] Busca(RepFiltro filtro)
+		{
+			return Array.FindAll(Busca(), r => filtro.NumeroFabricacao == 0 || r.NumeroFabricacao == filtro.NumeroFabricacao);
 		}
 
 		/// <summary>The REP with this code, else null.</summary>

@@ -35,6 +35,17 @@ namespace WK.Radar.Windows
 		}
 	}
 
+	public class TipoHorasComboBox : BaseEnumComboBox
+	{
+		public TipoHorasComboBox() : base(typeof(WK.Radar.Ponto.Objetos.TipoHoras)) { }
+
+		public WK.Radar.Ponto.Objetos.TipoHoras TipoHorasSelecionado
+		{
+			get { return (WK.Radar.Ponto.Objetos.TipoHoras)Selecionado; }
+			set { Selecionado = value; }
+		}
+	}
+
 	/// <summary>An F4 box of the open company.</summary>
 	public class RadarF4TextBox : F4TextBox
 	{

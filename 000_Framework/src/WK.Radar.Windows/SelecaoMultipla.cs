@@ -239,6 +239,8 @@ namespace WK.Radar.Windows
 
 		public SituacaoFiltro Filtro { get; set; }
 
+		public SituacaoBiz SituacaoBiz { get { return new SituacaoBiz(Empresa); } }
+
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ushort IdSituacao
 		{

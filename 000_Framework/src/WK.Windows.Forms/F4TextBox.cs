@@ -80,6 +80,16 @@ namespace WK.Windows.Forms
 			}
 		}
 
+		/// <summary>The records chosen: the one shown, or those picked in multi-selection.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object[] ObjetosSelecionados
+		{
+			get { return objetosSelecionados ?? (registroSelecionado == null ? new object[0] : new[] { registroSelecionado }); }
+			set { objetosSelecionados = value; }
+		}
+
+		private object[] objetosSelecionados;
+
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public object IdRegistroSelecionado
 		{

@@ -25,11 +25,12 @@ namespace WK.Windows
 			Application.ThreadException += OnThreadException;
 			MainForm = (Form)Activator.CreateInstance(tipoMainForm, true);
 			MainForm.Text = Titulo;
-			MainForm.Shown += (s, e) => Iniciou();
+			// The company opens before the form shows, so its Load handlers find it open.
+			Iniciou();
 			Application.Run(MainForm);
 		}
 
-		/// <summary>Runs once the main form is shown.</summary>
+		/// <summary>Runs once the main form is created, before it shows.</summary>
 		protected virtual void Iniciou()
 		{
 		}

@@ -49,6 +49,37 @@ namespace WK
 
 	public static class Conversao
 	{
+		/// <summary>"true"/"1"/"S" are true.</summary>
+		public static bool ParaBool(string texto)
+		{
+			texto = (texto ?? "").Trim();
+			return texto == "1" || texto.Equals("true", StringComparison.OrdinalIgnoreCase) || texto.Equals("S", StringComparison.OrdinalIgnoreCase);
+		}
+
+		public static object ParaType(object valor, Type tipo)
+		{
+			return valor == null ? Activator.CreateInstance(tipo) : Convert.ChangeType(valor, tipo);
+		}
+
+		public static string ParaString(decimal valor)
+		{
+			return valor.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		public static double ParaDouble(string texto, double padrao)
+		{
+			return double.TryParse(texto, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double valor) ? valor : padrao;
+		}
+
+		/// <summary>
+		/// The date of a day number of the old time-tracking files: the days counted from
+		/// 31/12/1899, so day 1 is 01/01/1900 (and 46000 is 08/12/2025).
+		/// </summary>
+		public static DateTime DataExParaDateTime(ushort dataEx)
+		{
+			return new DateTime(1899, 12, 31).AddDays(dataEx);
+		}
+
 		public static DateTime ParaDataHora(string texto, string formato)
 		{
 			return DateTime.ParseExact(texto.Trim(), formato, System.Globalization.CultureInfo.InvariantCulture);
@@ -104,6 +135,16 @@ namespace WK
 		public static System.Collections.Generic.Dictionary<TK, T> MontaDictionary<TK, T>(System.Collections.Generic.IEnumerable<T> itens, Func<T, TK> chave)
 		{
 			return System.Linq.Enumerable.ToDictionary(itens, chave);
+		}
+
+		/// <summary>A new list with a copy of each item that can be cloned.</summary>
+		public static System.Collections.ArrayList CloneList(System.Collections.IList lista)
+		{
+			var copia = new System.Collections.ArrayList();
+			if (lista != null)
+				foreach (object item in lista)
+					copia.Add(item is ICloneable clonavel ? clonavel.Clone() : item);
+			return copia;
 		}
 
 		/// <summary>Whether both hold equal items in the same order.</summary>

@@ -36,6 +36,11 @@ namespace WK
 		public override bool Equals(object obj) { return obj is Hora h && h.Valor == Valor; }
 		public override int GetHashCode() { return Valor.GetHashCode(); }
 
+		/// <summary>The hours as a number of hours.</summary>
+		public static implicit operator double(Hora hora) { return hora.Valor.TotalHours; }
+		public static Hora operator +(Hora a, Hora b) { return new Hora(a.Valor + b.Valor); }
+		public static Hora operator *(Hora a, double fator) { return new Hora(TimeSpan.FromTicks((long)(a.Valor.Ticks * fator))); }
+
 		public static bool operator >(Hora a, Hora b) { return a.Valor > b.Valor; }
 		public static bool operator <(Hora a, Hora b) { return a.Valor < b.Valor; }
 		public static bool operator >=(Hora a, Hora b) { return a.Valor >= b.Valor; }

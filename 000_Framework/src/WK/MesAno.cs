@@ -15,6 +15,10 @@ namespace WK
 		public int Ano { get; set; }
 		public int Mes { get; set; }
 
+		/// <summary>The month's first and last days (month 13 is dated as December).</summary>
+		public DateTime DataInicial { get { return new DateTime(Ano, Math.Min(Mes, 12), 1); } }
+		public DateTime DataFinal { get { return DataInicial.AddMonths(1).AddDays(-1); } }
+
 		public int CompareTo(object obj)
 		{
 			var outro = (MesAno)obj;
@@ -42,9 +46,6 @@ namespace WK
 		public Competencia(int mes, int ano) : base(mes, ano) { }
 		public Competencia(DateTime data) : base(data) { }
 		public Competencia(MesAno mesAno) : base(mesAno.Mes, mesAno.Ano) { }
-
-		public DateTime DataInicial { get { return new DateTime(Ano, Math.Min(Mes, 12), 1); } }
-		public DateTime DataFinal { get { return DataInicial.AddMonths(1).AddDays(-1); } }
 
 		public MesAno ParaMesAno() { return new MesAno(Mes, Ano); }
 	}
