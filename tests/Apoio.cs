@@ -161,7 +161,8 @@ namespace Tests
 
 		public void Dispose()
 		{
-			Form.Invoke((Action)Form.Close);
+			if (!Form.IsDisposed && Form.IsHandleCreated)
+				Form.Invoke((Action)Form.Close);
 			thread.Join(10000);
 		}
 	}
