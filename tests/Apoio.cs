@@ -178,7 +178,7 @@ namespace Tests
 			programa = new Programa(main);
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			programa.Dispose();
 			dados.Dispose();
@@ -227,7 +227,7 @@ namespace Tests
 			Porta = ((System.Net.IPEndPoint)livre.LocalEndpoint).Port;
 			livre.Stop();
 			string exe = Path.Combine(Dados.Raiz, "out", "RepSimulador.exe");
-			processo = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Porta + " " + string.Join(" ", argumentos.Select(a => "\"" + a + "\"")))
+			processo = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Porta + " --afd \"" + Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".afd") + "\" " + string.Join(" ", argumentos.Select(a => "\"" + a + "\"")))
 			{
 				UseShellExecute = false,
 				RedirectStandardOutput = true,
@@ -236,6 +236,28 @@ namespace Tests
 		}
 
 		public int Porta { get; }
+
+		/// <summary>Sends a command of the device's protocol; the data lines of the answer.</summary>
+		public List<string> Envia(string comando, params string[] dados)
+		{
+			using (var cliente = new TcpClient("127.0.0.1", Porta))
+			{
+				var leitor = new StreamReader(cliente.GetStream());
+				var escritor = new StreamWriter(cliente.GetStream()) { NewLine = "\n", AutoFlush = true };
+				escritor.WriteLine(comando);
+				if (dados.Length > 0)
+				{
+					foreach (string dado in dados)
+						escritor.WriteLine(dado);
+					escritor.WriteLine(".");
+				}
+				Assert.Equal("OK", leitor.ReadLine());
+				var linhas = new List<string>();
+				for (string linha = leitor.ReadLine(); linha != "."; linha = leitor.ReadLine())
+					linhas.Add(linha);
+				return linhas;
+			}
+		}
 
 		public void Dispose()
 		{

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using WK.Radar;
-using WK.Radar.Windows.SistemaDataSetTableAdapters;
 using WK.Radar.Ponto.Biz;
 using WK.Radar.Ponto.Objetos;
 using WK.Radar.Ponto.Objetos.REPs;

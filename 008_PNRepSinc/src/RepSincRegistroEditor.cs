@@ -1,13 +1,11 @@
 using System.Collections;
 using System.Windows.Forms;
 
-using WK.Runtime;
 using WK.Radar;
 using WK.Radar.Biz;
 using WK.Radar.Ponto.Biz;
 using WK.Radar.Ponto.Objetos;
 using WK.Radar.Ponto.Objetos.REPs;
-using WK.Radar.Ponto.Objetos.Consolidacoes;
 using WK.Radar.Windows;
 using WK.Windows.Forms;
 

@@ -3,7 +3,7 @@ using System.Linq;
 using WK.Radar.Data;
 using WK.Radar.Objetos;
 
-namespace WK.Radar.Biz
+namespace WK.Radar.Objetos
 {
 	/// <summary>Which employees to read: those with these ids.</summary>
 	public class FuncionarioFiltro
@@ -11,7 +11,10 @@ namespace WK.Radar.Biz
 		public FuncionarioFiltro(uint[] ids) { Ids = ids; }
 		public uint[] Ids { get; }
 	}
+}
 
+namespace WK.Radar.Biz
+{
 	public class FuncionarioBiz : BaseBiz
 	{
 		private static readonly RadarXmlDataService<Funcionario> dados = new RadarXmlDataService<Funcionario>(Modulo.Default, "funcionarios", "funcionario");
@@ -29,6 +32,17 @@ namespace WK.Radar.Biz
 		{
 			VerificaTemEmpresaAberta();
 			return dados.Le(Empresa, id);
+		}
+
+		public Funcionario[] Busca(FuncionarioFiltro filtro)
+		{
+			return Busca().Where(f => filtro.Ids.Contains(f.Id)).ToArray();
+		}
+
+		public void Grava(ref Funcionario funcionario)
+		{
+			VerificaTemEmpresaAberta();
+			dados.Grava(Empresa, ref funcionario);
 		}
 
 		public FuncionarioSimplificado LeSimplificado(uint id)

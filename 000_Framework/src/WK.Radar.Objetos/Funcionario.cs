@@ -11,6 +11,7 @@ namespace WK.Radar.Objetos
 		public static string DescricaoTela { get { return "empregado"; } }
 		public static string DescricaoTelaUpper { get { return "Empregado"; } }
 		public static string DescricaoTelaPlural { get { return "empregados"; } }
+		public static string DescricaoTelaPluralUpper { get { return "Empregados"; } }
 
 		public Funcionario() { Nome = ""; }
 
@@ -37,8 +38,10 @@ namespace WK.Radar.Objetos
 		/// <summary>What the module keeps of the employee, else null.</summary>
 		public object GetInformacaoAdicional(Modulo modulo)
 		{
-			if (modulo != Modulo.Ponto || InformacaoAdicionalPonto == null)
+			if (modulo != Modulo.Ponto)
 				return null;
+			if (InformacaoAdicionalPonto == null)
+				InformacaoAdicionalPonto = new WK.Radar.Ponto.Objetos.FuncionarioPontoInformacaoAdicional();
 			InformacaoAdicionalPonto.Funcionario = this;
 			return InformacaoAdicionalPonto;
 		}

@@ -6,18 +6,35 @@ using WK.Radar.Objetos;
 
 namespace WK.Radar.Ponto.Objetos
 {
-	/// <summary>The employee's badge and schedule in the time-tracking module.</summary>
+	/// <summary>The employee's badge, schedule, REP card and biometrics in the time-tracking module.</summary>
 	[Serializable]
 	public class FuncionarioPontoInformacaoAdicional : WKObject
 	{
-		public FuncionarioPontoInformacaoAdicional() { CodigoCracha = ""; }
+		public FuncionarioPontoInformacaoAdicional()
+		{
+			CodigoCracha = "";
+			Cartao = "";
+			InfoBiometrias = new List<string>();
+		}
 
 		public string CodigoCracha { get; set; }
+		/// <summary>The card the REPs know the employee by, and its kind.</summary>
+		public string Cartao { get; set; }
+		public TipoCartao TipoCartao { get; set; }
+		/// <summary>The biometric templates taken on a REP.</summary>
+		public List<string> InfoBiometrias { get; set; }
 		/// <summary>The weekly scale the employee follows, unless a programming changes it.</summary>
 		public ushort IdEscala { get; set; }
 
 		[XmlIgnore]
 		public Funcionario Funcionario { get; set; }
+	}
+
+	public enum TipoCartao
+	{
+		[EnumDescricao("(Nenhum)")] Nenhum,
+		[EnumDescricao("Código de barras")] CodigoBarras,
+		[EnumDescricao("Proximidade")] Proximidade,
 	}
 
 	/// <summary>How the punches of a schedule are marked.</summary>

@@ -76,7 +76,7 @@ namespace WK.Radar.Ponto.Objetos.REPs
 		{
 			Descricao = "";
 			IpIntegracao = "";
-			IdsFuncionarios = new List<uint>();
+			IdsFuncionarios = new uint[0];
 		}
 
 		public ushort Id { get; set; }
@@ -90,12 +90,12 @@ namespace WK.Radar.Ponto.Objetos.REPs
 		public TipoValidacaoRep TipoValidacao { get; set; }
 		public InfoAdicionalRep InfoAdicional { get; set; }
 		/// <summary>The employees kept on the REP.</summary>
-		public List<uint> IdsFuncionarios { get; set; }
+		public uint[] IdsFuncionarios { get; set; }
 
 		protected override object CloneObject()
 		{
 			var copia = (Rep)base.CloneObject();
-			copia.IdsFuncionarios = new List<uint>(IdsFuncionarios);
+			copia.IdsFuncionarios = (uint[])IdsFuncionarios.Clone();
 			return copia;
 		}
 

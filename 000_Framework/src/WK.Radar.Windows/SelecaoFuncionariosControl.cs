@@ -7,7 +7,7 @@ using WK.Radar.Objetos;
 namespace WK.Radar.Windows
 {
 	/// <summary>The employees of the company in a check list; Selecionados are those checked.</summary>
-	public class SelecaoFuncionariosControl : UserControl
+	public class SelecaoFuncionariosControl : UserControl, System.ComponentModel.ISupportInitialize
 	{
 		private readonly CheckedListBox lista = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
 		private Funcionario[] funcionarios = new Funcionario[0];
@@ -38,6 +38,28 @@ namespace WK.Radar.Windows
 			foreach (Funcionario funcionario in funcionarios)
 				this.lista.Items.Add(funcionario.Codigo + " - " + funcionario.Nome, selecionados.Contains(funcionario.Id));
 		}
+
+		public bool ExibirContextMenuDemitidos { get; set; }
+		public bool ExibirDemitidos { get; set; }
+		public bool IniciarSelecionados { get; set; }
+		public bool TreeCentroCusto { get; set; }
+		public bool TreeEscalas { get; set; }
+
+		/// <summary>The employees offered; null offers all of the company's.</summary>
+		public Funcionario[] Funcionarios
+		{
+			get { return funcionarios; }
+			set
+			{
+				if (value != null)
+					Carrega(value);
+			}
+		}
+
+		public void BeginInit() { }
+		public void EndInit() { }
+		public void BeginUpdate() { lista.BeginUpdate(); }
+		public void EndUpdate() { lista.EndUpdate(); }
 
 		public uint[] Selecionados
 		{

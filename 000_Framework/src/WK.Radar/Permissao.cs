@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using WK.Radar.Data;
-using WK.Radar.Ponto;
 
 namespace WK.Radar
 {
@@ -78,7 +77,7 @@ namespace WK.Radar
 		}
 	}
 }
-namespace WK.Radar.Ponto
+namespace WK.Radar
 {
 	/// <summary>The functions of the time-tracking module that a user may be allowed.</summary>
 	public enum TipoPermissaoPonto

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -26,6 +27,16 @@ namespace WK.Windows.Forms
 
 	public class WKSplitter : Splitter
 	{
+	}
+
+	/// <summary>A tab control; owner-drawn, it draws each tab's text.</summary>
+	public class WKTabControl : TabControl
+	{
+		protected override void OnDrawItem(DrawItemEventArgs e)
+		{
+			base.OnDrawItem(e);
+			TextRenderer.DrawText(e.Graphics, TabPages[e.Index].Text, Font, e.Bounds, SystemColors.ControlText);
+		}
 	}
 
 	/// <summary>The light of the status bar: green idle, yellow while a save runs, red after a failure.</summary>
@@ -127,6 +138,11 @@ namespace WK.Windows.Forms
 		public DialogResult MessageBox(string texto, MessageBoxIcon icone)
 		{
 			return MessageBox(texto, MessageBoxButtons.OK, icone);
+		}
+
+		public DialogResult MessageBox(string texto, MessageBoxIcon icone, MessageBoxButtons botoes)
+		{
+			return MessageBox(texto, botoes, icone);
 		}
 
 		public DialogResult MessageBox(string texto, MessageBoxButtons botoes, MessageBoxIcon icone)

@@ -36,6 +36,11 @@ namespace WK.Windows.Forms
 		public int DefaultWidth { get; set; }
 		public bool Visible { get; set; }
 		public GridHorizontalAlignment HorizontalAlignment { get; set; }
+		public bool FixedPosition { get; set; }
+		public int MinimumWidth { get; set; }
+		public int MaximumWidth { get; set; }
+		/// <summary>How the column's values are ordered.</summary>
+		public System.Collections.IComparer Comparer { get; set; }
 
 		/// <summary>The text of the mapped property of the record.</summary>
 		public string GetTexto(object registro)
@@ -75,6 +80,10 @@ namespace WK.Windows.Forms
 	{
 		public string Text { get; set; }
 		public Color TextColor { get; set; }
+		public Color BackColor { get; set; }
+		/// <summary>"CheckBox" shows CellValue ("1" checked) as a check box.</summary>
+		public string CellType { get; set; }
+		public object CellValue { get; set; }
 	}
 
 	public class LoadCellStyleEventArgs : EventArgs
@@ -107,6 +116,8 @@ namespace WK.Windows.Forms
 	public class WKGridControl : DataGridView
 	{
 		public new event GridCellClickEventHandler CellDoubleClick;
+		/// <summary>A check-box cell was clicked.</summary>
+		public event GridCellClickEventHandler CheckBoxClick;
 
 		public WKGridControl()
 		{
@@ -121,6 +132,18 @@ namespace WK.Windows.Forms
 		}
 
 		public bool ForcarLoadCellStyle { get; set; }
+
+		/// <summary>The rows shown (the owner grid's DataSource).</summary>
+		public new object DataSource
+		{
+			get { return Dono.DataSource; }
+			set { Dono.DataSource = value; }
+		}
+
+		internal void OnCheckBoxClick(int linha, int coluna)
+		{
+			CheckBoxClick?.Invoke(this, new GridCellClickEventArgs(linha, coluna));
+		}
 
 		internal WKGrid Dono { get; set; }
 
@@ -194,7 +217,14 @@ namespace WK.Windows.Forms
 			Selections = new GridSelections(GridControl);
 			GridControl.CellValueNeeded += (s, e) => e.Value = Estilo(e.RowIndex, e.ColumnIndex).Text;
 			GridControl.CellFormatting += OnCellFormatting;
-			GridControl.CellMouseClick += (s, e) => { if (e.RowIndex >= 0) SelecionouLinhas(); };
+			GridControl.CellMouseClick += (s, e) =>
+			{
+				if (e.RowIndex < 0)
+					return;
+				if (e.ColumnIndex >= 0 && Estilo(e.RowIndex, e.ColumnIndex).CellType == "CheckBox")
+					GridControl.OnCheckBoxClick(e.RowIndex + 1, e.ColumnIndex + 1);
+				SelecionouLinhas();
+			};
 			GridControl.KeyUp += (s, e) => { if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown) SelecionouLinhas(); };
 			GridControl.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) MostraMenuContexto(e.Location); };
 			Controls.Add(GridControl);
@@ -285,9 +315,11 @@ namespace WK.Windows.Forms
 		{
 			object registro = GetDataSourceFromRow(linha + 1);
 			WKGridColumn col = Columns[coluna];
-			var estilo = new GridStyleInfo { Text = col.GetTexto(registro), TextColor = SystemColors.WindowText };
+			var estilo = new GridStyleInfo { Text = col.GetTexto(registro), TextColor = SystemColors.WindowText, BackColor = SystemColors.Window };
 			if (registro != null)
 				LoadCellStyle?.Invoke(this, new LoadCellStyleEventArgs(registro, col, estilo));
+			if (estilo.CellType == "CheckBox")
+				estilo.Text = Equals(estilo.CellValue, "1") ? "X" : "";
 			return estilo;
 		}
 
@@ -298,6 +330,7 @@ namespace WK.Windows.Forms
 			GridStyleInfo estilo = Estilo(e.RowIndex, e.ColumnIndex);
 			e.Value = estilo.Text;
 			e.CellStyle.ForeColor = estilo.TextColor;
+			e.CellStyle.BackColor = estilo.BackColor;
 			e.FormattingApplied = true;
 		}
 
@@ -338,6 +371,24 @@ namespace WK.Windows.Forms
 		/// <summary>Fills the grid's context menu.</summary>
 		protected virtual void OnContextMenu(ContextMenu menu)
 		{
+		}
+	}
+}
+
+namespace WK.Windows.Forms.Grid
+{
+	/// <summary>Orders the texts of a column as dates (dd/MM/yy or dd/MM/yyyy).</summary>
+	public class DateTimeComparer : System.Collections.IComparer
+	{
+		public int Compare(object x, object y)
+		{
+			return Data(x).CompareTo(Data(y));
+		}
+
+		private static DateTime Data(object valor)
+		{
+			DateTime.TryParseExact(Convert.ToString(valor), new[] { "dd/MM/yy", "dd/MM/yyyy" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime data);
+			return data;
 		}
 	}
 }
