@@ -65,39 +65,63 @@ namespace Tests
 	/// <summary>Runs a form's handler, closing the modal windows it opens and keeping their texts.</summary>
 	public static class Dialogos
 	{
-		/// <summary>A window that is no message box is first handed to preenche (which may use it and close it).</summary>
+		/// <summary>
+		/// A window that is no message box is first handed to preenche (which may use it). A
+		/// watching thread asks every open window, on its own thread, whether it is a modal one.
+		/// </summary>
 		public static List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null)
 		{
 			var textos = new List<string>();
-			var emUso = new HashSet<Form>();
-			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+			var tratados = new HashSet<Form>();
+			bool fim = false;
+			var vigia = new Thread(() =>
 			{
-				timer.Tick += (s, e) =>
+				while (!Volatile.Read(ref fim))
 				{
-					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !emUso.Contains(f)).ToList())
+					Thread.Sleep(100);
+					Form[] abertos;
+					try
 					{
-						textos.Add(Texto(form));
-						if (preenche != null && form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) == null)
+						abertos = Application.OpenForms.Cast<Form>().ToArray();
+					}
+					catch (InvalidOperationException)
+					{
+						continue;
+					}
+					foreach (Form form in abertos.Where(f => f.IsHandleCreated && !f.IsDisposed))
+					{
+						try
 						{
-							// Filled after this tick returns, inside the window's own loop, so the
-							// windows it opens are closed by later ticks.
-							var antes = preenche;
-							preenche = null;
-							emUso.Add(form);
 							form.BeginInvoke((Action)(() =>
 							{
-								antes(form);
+								if (!form.Modal || !form.Visible || !tratados.Add(form))
+									return;
+								textos.Add(Texto(form));
+								if (preenche != null && form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) == null)
+								{
+									var usa = preenche;
+									preenche = null;
+									usa(form);
+								}
 								form.DialogResult = resposta;
 								form.Close();
 							}));
-							continue;
 						}
-						form.DialogResult = resposta;
-						form.Close();
+						catch (InvalidOperationException)
+						{
+						}
 					}
-				};
-				timer.Start();
+				}
+			}) { IsBackground = true };
+			vigia.Start();
+			try
+			{
 				acao();
+			}
+			finally
+			{
+				Volatile.Write(ref fim, true);
+				vigia.Join();
 			}
 			return textos;
 		}
@@ -113,6 +137,24 @@ namespace Tests
 	public sealed class Programa : IDisposable
 	{
 		private readonly Thread thread;
+
+		/// <summary>A form of a program run on its own thread, with the company already open.</summary>
+		public Programa(Func<Form> cria)
+		{
+			Form form = null;
+			thread = new Thread(() => { form = cria(); Application.Run(form); });
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			var limite = DateTime.Now.AddSeconds(30);
+			while (form == null || !form.Visible || !form.IsHandleCreated)
+			{
+				if (DateTime.Now > limite)
+					throw new TimeoutException("O formulário não abriu.");
+				Thread.Sleep(50);
+			}
+			Form = form;
+			Form.Invoke((Action)Application.DoEvents);
+		}
 
 		public Programa(Action main)
 		{

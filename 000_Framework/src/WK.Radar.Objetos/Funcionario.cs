@@ -118,6 +118,23 @@ namespace WK.Radar.Objetos
 	public class Situacao : Cadastro
 	{
 		public TipoSituacao Tipo { get; set; }
+		/// <summary>Whether the situation's hours credit (Soma) or debit (Subtracao) the hour bank.</summary>
+		public TipoOperacao OperacaoBancoHoras { get; set; }
+	}
+
+	public enum TipoOperacao
+	{
+		[EnumDescricao("(Nenhuma)")] Nenhuma,
+		[EnumDescricao("Soma")] Soma,
+		[EnumDescricao("Subtração")] Subtracao,
+	}
+
+	/// <summary>The company's personalization: which customer it is.</summary>
+	[Serializable]
+	public class InformacoesPersonalizacao
+	{
+		public uint Id { get; set; }
+		public int CodigoCliente { get; set; }
 	}
 
 	/// <summary>Which situations a list offers: those of the kinds added (all when none).</summary>

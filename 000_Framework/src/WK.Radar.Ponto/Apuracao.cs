@@ -103,9 +103,18 @@ namespace WK.Radar.Ponto.Objetos
 		}
 	}
 
-	/// <summary>Which results to read: calculations whose punch period meets this one.</summary>
+	/// <summary>Which results to read: of these calculations and employees (none: all), or of the
+	/// calculations whose punch period meets this one.</summary>
 	public class ApuracaoFiltro
 	{
+		public ApuracaoFiltro()
+		{
+			Calculos = new List<uint>();
+			Funcionarios = new List<uint>();
+		}
+
+		public List<uint> Calculos { get; }
+		public List<uint> Funcionarios { get; }
 		public DateTime InicioPeriodoPonto { get; set; }
 		public DateTime FimPeriodoPonto { get; set; }
 	}

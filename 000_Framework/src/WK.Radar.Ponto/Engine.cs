@@ -75,9 +75,14 @@ namespace WK.Radar.Ponto.Biz
 		/// <summary>The results of the calculations whose punch period meets the filter's.</summary>
 		public FuncionariosApuradosList[] Busca(ApuracaoFiltro filtro)
 		{
-			return new CalculoBiz(Empresa).Busca()
-				.Where(c => DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, filtro.InicioPeriodoPonto, filtro.FimPeriodoPonto))
+			var resultados = new CalculoBiz(Empresa).Busca()
+				.Where(c => filtro.Calculos.Count > 0 ? filtro.Calculos.Contains(c.Id)
+					: DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, filtro.InicioPeriodoPonto, filtro.FimPeriodoPonto))
 				.Select(c => Le(c.Id)).Where(a => a != null).ToArray();
+			if (filtro.Funcionarios.Count > 0)
+				foreach (FuncionariosApuradosList resultado in resultados)
+					resultado.RemoveAll(f => !filtro.Funcionarios.Contains(f.IdFuncionario));
+			return resultados;
 		}
 
 		/// <summary>
@@ -213,8 +218,7 @@ namespace WK.Radar.Ponto.Biz
 			var trabalhado = new List<Intervalo>();
 			for (int i = 0; i + 1 < batidas.Count; i += 2)
 				trabalhado.Add(new Intervalo(batidas[i], batidas[i + 1]));
-			var previsto = horario == null ? new List<Intervalo>() : horario.Turnos.Select(t => new Intervalo(data + t.HoraInicio.Valor,
-				data + t.HoraFim.Valor + (t.HoraFim.Valor <= t.HoraInicio.Valor ? TimeSpan.FromDays(1) : TimeSpan.Zero))).ToList();
+			var previsto = horario == null ? new List<Intervalo>() : horario.Turnos.Select(t => Turno(horario, t, data, batidas)).ToList();
 
 			List<Intervalo> normal = Intervalo.Interseccao(trabalhado, previsto);
 			List<Intervalo> extra = Intervalo.Diferenca(trabalhado, previsto);
@@ -240,6 +244,23 @@ namespace WK.Radar.Ponto.Biz
 				situacao.Horas.HorasNoturnas = Math.Round(situacao.Horas.HorasNoturnas, 4);
 			}
 			return dia;
+		}
+
+		/// <summary>
+		/// The shift on the date; with a flexible schedule an entry up to AposInicio moves the
+		/// whole shift by the delay.
+		/// </summary>
+		private static Intervalo Turno(Horario horario, TurnoHorario turno, DateTime data, List<DateTime> batidas)
+		{
+			DateTime inicio = data + turno.HoraInicio.Valor;
+			DateTime fim = data + turno.HoraFim.Valor + (turno.HoraFim.Valor <= turno.HoraInicio.Valor ? TimeSpan.FromDays(1) : TimeSpan.Zero);
+			if (horario.TipoMarcacao == TipoMarcacaoHorario.Flexivel && turno.AposInicio != null)
+			{
+				DateTime entrada = batidas.FirstOrDefault(b => b > inicio && b <= data + turno.AposInicio.Valor);
+				if (entrada != default(DateTime))
+					return new Intervalo(entrada, fim + (entrada - inicio));
+			}
+			return new Intervalo(inicio, fim);
 		}
 
 		private static bool Alcanca(Excedente regra, Funcionario funcionario, DateTime data)

@@ -7,7 +7,7 @@ using WK.Windows.Forms;
 namespace WK.Radar.Windows
 {
 	/// <summary>A program of the product: once its main form shows, it opens a company.</summary>
-	public class RadarWinApp : WinApp
+	public partial class RadarWinApp : WinApp
 	{
 		public static new RadarWinApp Current
 		{

@@ -28,6 +28,8 @@ namespace WK.Radar.Windows
 		public bool ZeroComoTodos { get; set; }
 		/// <summary>Whether F4 opens the list.</summary>
 		public bool TemBotaoF4 { get; set; }
+		/// <summary>Whether a record may be included from the box (the lists here only choose).</summary>
+		public bool PermiteInclusao { get; set; }
 
 		/// <summary>The records to choose from, each with Id and Codigo.</summary>
 		protected abstract IEnumerable<object> Registros();

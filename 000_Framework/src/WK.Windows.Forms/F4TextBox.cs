@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
@@ -55,7 +56,12 @@ namespace WK.Windows.Forms
 		public event LeRegistroEventHandler LeRegistro;
 		public event EventHandler Inicializa;
 
-		public F4TextBox() { GeneroMasculino = true; }
+		public F4TextBox() { GeneroMasculino = true; TemBotaoF4 = true; }
+
+		/// <summary>Whether F4 opens the list.</summary>
+		public bool TemBotaoF4 { get; set; }
+		/// <summary>Whether a record may be included from the box (the lists here only choose).</summary>
+		public bool PermiteInclusao { get; set; }
 
 		public string FormatoTexto { get; set; }
 		public string FormatoDescricao { get; set; }
@@ -82,13 +88,33 @@ namespace WK.Windows.Forms
 
 		/// <summary>The records chosen: the one shown, or those picked in multi-selection.</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public object[] ObjetosSelecionados
+		public IList ObjetosSelecionados
 		{
-			get { return objetosSelecionados ?? (registroSelecionado == null ? new object[0] : new[] { registroSelecionado }); }
-			set { objetosSelecionados = value; }
+			get { return selecaoMultipla ? objetosSelecionados : registroSelecionado == null ? new object[0] : new[] { registroSelecionado }; }
+			set
+			{
+				objetosSelecionados = new ArrayList(value ?? new object[0]);
+				if (selecaoMultipla)
+					MostraSelecionados();
+			}
 		}
 
-		private object[] objetosSelecionados;
+		private ArrayList objetosSelecionados = new ArrayList();
+		private bool selecaoMultipla;
+
+		/// <summary>From now on several records may be chosen: codes separated by commas, or checked in F4.</summary>
+		public void AtivaSelecaoMultipla()
+		{
+			selecaoMultipla = true;
+		}
+
+		private void MostraSelecionados()
+		{
+			Text = string.Join(",", objetosSelecionados.Cast<object>().Select(r => Propriedade(r, FormatoTexto)));
+			if (DescricaoLabel != null)
+				DescricaoLabel.Text = objetosSelecionados.Count == 1 ? Propriedade(objetosSelecionados[0], FormatoDescricao)
+					: objetosSelecionados.Count == 0 ? "" : objetosSelecionados.Count + " selecionados";
+		}
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public object IdRegistroSelecionado
@@ -129,6 +155,11 @@ namespace WK.Windows.Forms
 		protected override void OnValidating(CancelEventArgs e)
 		{
 			base.OnValidating(e);
+			if (selecaoMultipla)
+			{
+				ValidaSelecaoMultipla(e);
+				return;
+			}
 			if (Text.Trim() == "")
 			{
 				RegistroSelecionado = null;
@@ -158,10 +189,27 @@ namespace WK.Windows.Forms
 			e.Cancel = true;
 		}
 
+		/// <summary>Each code typed must be a record of the F4 list.</summary>
+		private void ValidaSelecaoMultipla(CancelEventArgs e)
+		{
+			var consulta = new F4EventArgs();
+			F4?.Invoke(this, consulta);
+			var registros = (consulta.DataSource as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
+			var codigos = Text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Trim()).ToList();
+			var invalidos = codigos.Where(c => !registros.Any(r => Propriedade(r, FormatoTexto) == c)).ToList();
+			if (invalidos.Count > 0)
+			{
+				MessageBox.Show(FindForm(), "Código(s) inválido(s): " + string.Join(",", invalidos) + ".", WinApp.Current != null ? WinApp.Current.Titulo : "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				e.Cancel = true;
+				return;
+			}
+			ObjetosSelecionados = registros.Where(r => codigos.Contains(Propriedade(r, FormatoTexto))).ToList();
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
-			if (e.KeyCode == Keys.F4)
+			if (e.KeyCode == Keys.F4 && TemBotaoF4)
 			{
 				e.Handled = true;
 				Consulta();
@@ -174,15 +222,41 @@ namespace WK.Windows.Forms
 			var args = new F4EventArgs();
 			F4?.Invoke(this, args);
 			object[] registros = (args.DataSource as IEnumerable)?.Cast<object>().ToArray() ?? new object[0];
+			if (selecaoMultipla)
+			{
+				object[] marcados = ConsultaForm.Marca(FindForm(), args.NomeConsulta ?? "Consulta", registros, objetosSelecionados.Cast<object>(), r => Propriedade(r, FormatoTexto) + " - " + Propriedade(r, FormatoDescricao));
+				if (marcados != null)
+					ObjetosSelecionados = marcados;
+				return;
+			}
 			object escolhido = ConsultaForm.Escolhe(FindForm(), args.NomeConsulta ?? "Consulta", args.Columns, registros);
 			if (escolhido != null)
 				RegistroSelecionado = escolhido;
 		}
 	}
 
-	/// <summary>The lookup window of the F4 boxes: the records in a list, one chosen.</summary>
+	/// <summary>The lookup windows of the F4 boxes: the records in a list, one chosen or several checked.</summary>
 	public static class ConsultaForm
 	{
+		/// <summary>The records checked, null on Cancel.</summary>
+		public static object[] Marca(IWin32Window owner, string titulo, object[] registros, IEnumerable<object> marcados, Func<object, string> texto)
+		{
+			using (var form = new Form { Text = titulo, Width = 420, Height = 420, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
+			{
+				var lista = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+				var jaMarcados = marcados.Select(texto).ToList();
+				foreach (object registro in registros)
+					lista.Items.Add(texto(registro), jaMarcados.Contains(texto(registro)));
+				var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+				form.Controls.Add(lista);
+				form.Controls.Add(ok);
+				form.AcceptButton = ok;
+				if (form.ShowDialog(owner) != DialogResult.OK)
+					return null;
+				return lista.CheckedIndices.Cast<int>().Select(i => registros[i]).ToArray();
+			}
+		}
+
 		public static object Escolhe(IWin32Window owner, string titulo, WKGridColumnCollection colunas, object[] registros)
 		{
 			using (var form = new Form { Text = titulo, Width = 480, Height = 360, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })

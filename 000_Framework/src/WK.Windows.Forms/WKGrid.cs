@@ -338,7 +338,8 @@ namespace WK.Windows.Forms
 		private void SelecionouLinhas()
 		{
 			int[] linhas = GetSelectedRows();
-			RowSelectionChanged?.Invoke(this, new RowSelectionChangedEventArgs(linhas));
+			if (linhas.Length > 0)
+				RowSelectionChanged?.Invoke(this, new RowSelectionChangedEventArgs(linhas));
 			if (editor == null)
 				return;
 			object[] registros = linhas.Select(GetDataSourceFromRow).Where(r => r != null).ToArray();

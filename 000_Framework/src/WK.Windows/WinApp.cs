@@ -25,8 +25,11 @@ namespace WK.Windows
 			Application.ThreadException += OnThreadException;
 			MainForm = (Form)Activator.CreateInstance(tipoMainForm, true);
 			MainForm.Text = Titulo;
-			// The company opens before the form shows, so its Load handlers find it open.
+			// The company opens before the form shows, so its Load handlers find it open; a check
+			// there may already have closed the program.
 			Iniciou();
+			if (MainForm.IsDisposed)
+				return;
 			Application.Run(MainForm);
 		}
 

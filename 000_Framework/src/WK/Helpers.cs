@@ -49,6 +49,11 @@ namespace WK
 
 	public static class Conversao
 	{
+		public static TimeSpan ParaTimeSpan(this Hora hora)
+		{
+			return hora.Valor;
+		}
+
 		/// <summary>"true"/"1"/"S" are true.</summary>
 		public static bool ParaBool(string texto)
 		{
@@ -104,6 +109,12 @@ namespace WK
 		public static bool DataNoPeriodo(DateTime data, DateTime inicio, DateTime fim)
 		{
 			return data.Date >= inicio.Date && data.Date <= fim.Date;
+		}
+
+		/// <summary>The first date from data on that falls on the day of the week.</summary>
+		public static DateTime LocalizaDiaSemanaSeguinte(DateTime data, DayOfWeek dia)
+		{
+			return data.Date.AddDays(((int)dia - (int)data.DayOfWeek + 7) % 7);
 		}
 
 		public static bool DataHoraNoPeriodo(this DateTime data, DateTime inicio, DateTime fim)

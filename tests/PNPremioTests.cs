@@ -1,0 +1,161 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using WK;
+using WK.Radar;
+using WK.Radar.Biz;
+using WK.Radar.Objetos;
+using WK.Radar.Ponto.Biz;
+using WK.Radar.Ponto.Objetos;
+using WK.Radar.Windows;
+using WK.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>001 PNPremio: the customer check, and behind it the bonus form on the sample company.</summary>
+	public sealed class PNPremioTests : IDisposable
+	{
+		private readonly Dados dados = new Dados();
+		private Programa programa;
+
+		public void Dispose()
+		{
+			programa?.Dispose();
+			dados.Dispose();
+		}
+
+		/// <summary>The bonus form with the company already open, as behind the customer check.</summary>
+		private void AbreFormulario()
+		{
+			programa = new Programa(() =>
+			{
+				new RadarWinApp { Titulo = "Calcula Premio Assiduidade", Nome = "Calcula Premio Assiduidade" };
+				RadarInstance.Modulo = Modulo.Ponto;
+				dados.Abre();
+				return new PNPremio.MainForm();
+			});
+		}
+
+		private T Controle<T>(string nome) { return programa.Campo<T>(nome); }
+
+		[Fact]
+		public void OutroClienteFechaOPrograma()
+		{
+			var thread = new Thread(() => PNPremio.EntryPoint.Main());
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			Assert.True(thread.Join(30000));
+			Assert.False(RadarInstance.TemEmpresaAberta);
+		}
+
+		[Fact]
+		public void ListaOsCalculosDoPeriodo()
+		{
+			AbreFormulario();
+			var grid = Controle<WKGrid>("periodosGrid");
+			Assert.Equal(1, programa.Le(() => grid.RowCount));
+			Assert.Equal("01/11/2026 até 30/11/2026", programa.Le(() => Convert.ToString(grid.GridControl.Rows[0].Cells[1].FormattedValue)));
+		}
+
+		[Fact]
+		public void SemCalculoEscolhidoAvisa()
+		{
+			AbreFormulario();
+			Assert.Equal("Um cálculo deve ser selecionado.", programa.Executa(() => Controle<Button>("premioButton").PerformClick()).Single());
+		}
+
+		[Fact]
+		public void RelatorioDoPremioEGuardaAsSituacoes()
+		{
+			AbreFormulario();
+			var periodos = Controle<WKGrid>("periodosGrid");
+			for (int i = 0; i < 100 && programa.Le(() => periodos.GridControl.Rows.Count) == 0; i++)
+				Thread.Sleep(50);
+			programa.Executa(() =>
+			{
+				var grid = periodos;
+				grid.GridControl.CurrentCell = grid.GridControl.Rows[0].Cells[0];
+				grid.GridControl.Rows[0].Selected = true;
+				Privado.Chama(grid, "SelecionouLinhas");
+				Controle<SituacaoTextBox>("situacaoTextBox").ObjetosSelecionados = new ArrayList { new SituacaoBiz().Le(6) };
+			});
+			var textos = programa.Executa(() => Controle<Button>("premioButton").PerformClick(), preenche: form => ((Button)form.AcceptButton).PerformClick());
+			Assert.Equal("Premio Assiduidade", textos.Last());
+
+			string relatorio = File.ReadAllText(Directory.GetFiles(Path.Combine(dados.Pasta, "0001", "Relatorios"), "PA-*.txt").Single());
+			Func<string, string> linha = nome => relatorio.Split('\n').Single(l => l.Contains(nome));
+			Assert.EndsWith("0.00", linha("Ana Souza").TrimEnd());
+			Assert.EndsWith("60.00", linha("Bruno Lima").TrimEnd());
+			Assert.EndsWith("15.00", linha("Carla Mendes").TrimEnd());
+			Assert.EndsWith("0.00", linha("Diego Rocha").TrimEnd());
+			Assert.EndsWith("30.00", linha("Eva Prado").TrimEnd());
+			Assert.Contains("Período: 01/11/2026 a 30/11/2026", relatorio);
+			Assert.Contains("Saldo negativo Horário Flexível", relatorio);
+			Assert.Contains("Hor. Flex: 16/11/2026 08:15 17/11/2026 08:20 18/11/2026 08:25", relatorio);
+			Assert.Contains("10/11/2026Hor. Obrg: 16:00", relatorio);
+			Assert.Contains("Situação: Falta", relatorio);
+
+			programa.Dispose();
+			AbreFormulario();
+			Assert.Equal(new ushort[] { 6 }, programa.Le(() => Controle<SituacaoTextBox>("situacaoTextBox").ObjetosSelecionados.Cast<Situacao>().Select(s => s.Id).ToArray()));
+		}
+	}
+
+	/// <summary>The hour bank and the bonus value that the bonus rests on.</summary>
+	public sealed class PremioRegrasTests : IDisposable
+	{
+		private readonly Dados dados = new Dados();
+
+		public PremioRegrasTests()
+		{
+			dados.Abre();
+		}
+
+		public void Dispose()
+		{
+			dados.Dispose();
+		}
+
+		[Fact]
+		public void BancoDeHorasFechaComOSaldo()
+		{
+			var apuracao = new ApuracaoBiz().Le(1);
+			var biz = new BuscaInfoApuracaoBiz(RadarInstance.EmpresaAtual);
+			Func<uint, MovimentoBancoDeHoras> saldo = id =>
+			{
+				var funcionario = new FuncionarioBiz().Le(id);
+				var fonte = new CachedApuracoesDataSource(RadarInstance.EmpresaAtual).GetMergedDataSource(funcionario, apuracao.GetFuncionarioApurado(id).DiasApurados);
+				return biz.GetMovimentosBH(fonte, new DateTime(2026, 11, 1), new DateTime(2026, 11, 30)).Last();
+			};
+			var bruno = saldo(2);
+			Assert.Equal(TipoMovimentoBH.PAR, bruno.Tipo);
+			Assert.Equal(TipoOperacao.Soma, bruno.TipoOperacaoSaldo);
+			Assert.Equal("05:30", bruno.SaldoCompensacao.TotalHoras.ToStringHorasMinutos());
+			var diego = saldo(4);
+			Assert.Equal(TipoOperacao.Subtracao, diego.TipoOperacaoSaldo);
+			Assert.Equal("88:00", diego.SaldoCompensacao.TotalHoras.ToStringHorasMinutos());
+		}
+
+		[Fact]
+		public void ValorDoPremioPorFaltas()
+		{
+			Type tipo = typeof(PNPremio.MainForm).Assembly.GetType("PNPremio.InformacaoPremio");
+			Type falta = typeof(PNPremio.MainForm).Assembly.GetType("PNPremio.Domain.FaltaBancoNegativo");
+			var adiciona = tipo.GetMethod("AdicionaFaltaPremio", new[] { falta.BaseType });
+			Func<int, bool, decimal> valor = (faltas, negativo) =>
+			{
+				object premio = Activator.CreateInstance(tipo, true);
+				tipo.GetProperty("BancoHorasNegativo").SetValue(premio, negativo);
+				for (int i = 0; i < faltas; i++)
+					adiciona.Invoke(premio, new[] { Activator.CreateInstance(falta, TimeSpan.Zero) });
+				return (decimal)tipo.GetProperty("ValorPremio").GetValue(premio);
+			};
+			Assert.Equal(new[] { 60m, 30m, 15m, 0m, 0m }, new[] { valor(0, false), valor(1, false), valor(2, false), valor(3, false), valor(0, true) });
+		}
+	}
+}
