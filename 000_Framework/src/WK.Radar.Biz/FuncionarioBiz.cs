@@ -11,6 +11,22 @@ namespace WK.Radar.Objetos
 		public FuncionarioFiltro(uint[] ids) { Ids = ids; }
 		public uint[] Ids { get; }
 	}
+
+	/// <summary>Which employees a list offers: those that pass every rule added.</summary>
+	public class FuncionarioFiltroEx
+	{
+		private readonly System.Collections.Generic.List<Func<Funcionario, bool>> regras = new System.Collections.Generic.List<Func<Funcionario, bool>>();
+
+		public void AdicionaRegra(Func<Funcionario, bool> regra) { regras.Add(regra); }
+
+		/// <summary>The employees the calculation holds results for.</summary>
+		public void CriaFiltroApuracaoLORLATRA(Calculo calculo)
+		{
+			AdicionaRegra(f => calculo.FuncionariosApuracao.Contains(f.Id));
+		}
+
+		public bool Aceita(Funcionario funcionario) { return regras.All(r => r(funcionario)); }
+	}
 }
 
 namespace WK.Radar.Biz

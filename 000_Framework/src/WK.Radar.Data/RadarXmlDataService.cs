@@ -80,6 +80,12 @@ namespace WK.Radar.Data
 			return (T[])Arquivo(empresa).GetAll(typeof(T));
 		}
 
+		/// <summary>The records of the system's standard table (&lt;RADAR_DADOS&gt;/sistema/&lt;module folder&gt;/).</summary>
+		public T[] BuscaPadrao()
+		{
+			return (T[])cache[RadarInstalacao.GetDiretorioModulo(modulo) + arquivo + ".xml"].GetAll(typeof(T));
+		}
+
 		public T Le(AbreEmpresaResult empresa, object id)
 		{
 			return Arquivo(empresa).Read(id) as T;

@@ -54,6 +54,12 @@ namespace WK.Radar.Objetos
 		/// <summary>The employees whose results the calculation holds.</summary>
 		public List<uint> FuncionariosApuracao { get; set; }
 
+		/// <summary>The employees who may take part: admitted by the end of the punch period and not dismissed before its start.</summary>
+		public Func<Funcionario, bool> CriaFiltroFuncionariosPodemParticipar()
+		{
+			return f => f.DataAdmissao.Date <= FinalPonto.Date && !f.EstaDemitido(InicioPonto);
+		}
+
 		protected override object CloneObject()
 		{
 			var copia = (Calculo)base.CloneObject();
@@ -91,10 +97,18 @@ namespace WK.Radar.Objetos
 	public class PeriodoMovimentacaoBloqueio
 	{
 		public uint Id { get; set; }
-		public DateTime InicioVisualizacao { get; set; }
-		public DateTime TerminoVisualizacao { get; set; }
-		public DateTime InicioMovimentacao { get; set; }
-		public DateTime TerminoMovimentacao { get; set; }
+		public PeriodoMovimentacaoBloqueio()
+		{
+			InicioVisualizacao = new MesAno(1, 1);
+			TerminoVisualizacao = new MesAno(1, 1);
+			InicioMovimentacao = new MesAno(1, 1);
+			TerminoMovimentacao = new MesAno(1, 1);
+		}
+
+		public MesAno InicioVisualizacao { get; set; }
+		public MesAno TerminoVisualizacao { get; set; }
+		public MesAno InicioMovimentacao { get; set; }
+		public MesAno TerminoMovimentacao { get; set; }
 		/// <summary>The last locked month.</summary>
 		public Competencia BloquearAte { get; set; }
 

@@ -120,6 +120,8 @@ namespace WK.Radar.Objetos
 		public TipoSituacao Tipo { get; set; }
 		/// <summary>Whether the situation's hours credit (Soma) or debit (Subtracao) the hour bank.</summary>
 		public TipoOperacao OperacaoBancoHoras { get; set; }
+		/// <summary>The payroll event that receives the situation's hours on transfer; 0 for none.</summary>
+		public ushort IdEvento { get; set; }
 	}
 
 	public enum TipoOperacao

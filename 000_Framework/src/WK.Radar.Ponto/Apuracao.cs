@@ -172,7 +172,7 @@ namespace WK.Radar.Biz
 		public PeriodosEmpresarial GetPeriodosEmpresarial()
 		{
 			PeriodoMovimentacaoBloqueio periodo = LePeriodoMovimentacaoBloqueio();
-			return new PeriodosEmpresarial { DataInferiorMovimentacao = periodo.InicioMovimentacao, DataSuperiorMovimentacao = periodo.TerminoMovimentacao };
+			return new PeriodosEmpresarial { DataInferiorMovimentacao = periodo.InicioMovimentacao.DataInicial, DataSuperiorMovimentacao = periodo.TerminoMovimentacao.DataFinal };
 		}
 
 		/// <summary>The company's periods; a company without them has an empty one.</summary>

@@ -10,6 +10,8 @@ namespace WK.Radar.Windows
 	{
 		Numerico,
 		Alfanumerico,
+		/// <summary>Only digits: the same as Numerico.</summary>
+		SoNumeros = Numerico,
 	}
 
 	/// <summary>A text box with a mask; Numerico lets only digits be typed.</summary>

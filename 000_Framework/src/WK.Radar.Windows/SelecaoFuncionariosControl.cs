@@ -56,6 +56,12 @@ namespace WK.Radar.Windows
 			}
 		}
 
+		/// <summary>Offers the company's employees that the filter accepts.</summary>
+		public void Mostra(FuncionarioFiltroEx filtro)
+		{
+			Carrega(new FuncionarioBiz(RadarInstance.EmpresaAtual).Busca().Where(filtro.Aceita).ToArray());
+		}
+
 		public void BeginInit() { }
 		public void EndInit() { }
 		public void BeginUpdate() { lista.BeginUpdate(); }

@@ -89,6 +89,12 @@ namespace WK.Radar
 				InicializouEmpresa?.Invoke(null, args);
 		}
 
+		/// <summary>The personalization of the company (the same for every module).</summary>
+		public static WK.Radar.Objetos.InformacoesPersonalizacao LePersonalizacaoEmpresaAtual(Modulo modulo, AbreEmpresaResult empresa)
+		{
+			return WK.Radar.Ponto.Biz.PontoBaseBiz.LeInformacoesPersonalizacao(empresa);
+		}
+
 		public static void FechaEmpresa()
 		{
 			if (EmpresaAtual == null)

@@ -66,7 +66,7 @@ namespace WK.Windows.Forms
 	public class WKGridColumnCollection : Collection<WKGridColumn>
 	{
 		public WKGridColumnCollection() { }
-		public WKGridColumnCollection(WKGridColumn[] colunas) { AddRange(colunas); }
+		public WKGridColumnCollection(params WKGridColumn[] colunas) { AddRange(colunas); }
 
 		public void AddRange(WKGridColumn[] colunas)
 		{

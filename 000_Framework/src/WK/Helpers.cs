@@ -15,7 +15,7 @@ namespace WK
 	public static class EnumHelper
 	{
 		/// <summary>The member's EnumDescricao, else its name.</summary>
-		public static string GetDescricao(Enum valor)
+		public static string GetDescricao(this Enum valor)
 		{
 			FieldInfo campo = valor.GetType().GetField(valor.ToString());
 			var atributo = campo == null ? null : (EnumDescricaoAttribute)Attribute.GetCustomAttribute(campo, typeof(EnumDescricaoAttribute));
@@ -103,7 +103,7 @@ namespace WK
 
 	public static class DateTimeHelper
 	{
-		public static bool EhDataZerada(DateTime data) { return data == DateTime.MinValue; }
+		public static bool EhDataZerada(this DateTime data) { return data == DateTime.MinValue; }
 
 		/// <summary>Whether the day of the date lies from inicio to fim (days only).</summary>
 		public static bool DataNoPeriodo(DateTime data, DateTime inicio, DateTime fim)
