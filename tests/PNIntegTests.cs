@@ -103,6 +103,15 @@ namespace Tests
 			Assert.Equal(new object[] { 4u, (ushort)7, new DateTime(2026, 11, 16), new DateTime(2026, 11, 20) },
 				new object[] { afastamento.IdFuncionario, afastamento.IdSituacao, afastamento.DataInicio, afastamento.DataFim });
 			Assert.Equal(1, Programados.Count(p => p.IdFuncionario == 5));
+
+			string arquivo = Path.Combine(dados.Pasta, "afastamentos.txt");
+			Escolhe(5);
+			programa.Executa(() => Controle<Command>("exportarAfastamentosCommand").Execute(), preenche: form =>
+			{
+				Privado.Campo<TextBox>(form, "arquivoTextBox").Text = arquivo;
+				Privado.Campo<Button>(form, "okButton").PerformClick();
+			});
+			Assert.Equal("4;7;16/11/2026;20/11/2026", File.ReadAllText(arquivo).Trim());
 		}
 
 		[Fact]
@@ -132,8 +141,10 @@ namespace Tests
 			Escolhe(2, 3, 5);
 			programa.Executa(() => Editor.Exclui(), DialogResult.No);
 			Assert.NotEmpty(Programados);
+			Assert.Equal(TipoFolhaGerada.Integracao, new CalculoBiz(RadarInstance.EmpresaAtual).Le(1).TipoFolhaGerada);
 			programa.Executa(() => Editor.Exclui(), DialogResult.Yes);
 			Assert.Empty(Programados);
+			Assert.Equal(TipoFolhaGerada.Normal, new CalculoBiz(RadarInstance.EmpresaAtual).Le(1).TipoFolhaGerada);
 
 			Integra(2, 3, 5);
 			var periodo = new CalculoBiz(RadarInstance.EmpresaAtual).LePeriodoMovimentacaoBloqueio();

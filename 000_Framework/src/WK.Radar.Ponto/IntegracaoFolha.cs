@@ -180,6 +180,7 @@ namespace WK.Radar.Ponto.Biz
 					}
 					GravaAfastamento(afastamento);
 				}
+				MarcaIntegracao(calculo.Id, TipoFolhaGerada.Normal, TipoFolhaGerada.Integracao);
 			}
 			catch (Exception e)
 			{
@@ -198,7 +199,19 @@ namespace WK.Radar.Ponto.Biz
 				AfastamentoBiz.dados.Grava(Empresa, ref afastamento);
 		}
 
-		/// <summary>Removes the programmed events and leaves that the calculation's transfer made.</summary>
+		/// <summary>The stored calculation records that it was transferred (or no longer is).</summary>
+		private void MarcaIntegracao(uint idCalculo, TipoFolhaGerada de, TipoFolhaGerada para)
+		{
+			var calculoBiz = new CalculoBiz(Empresa);
+			Calculo gravado = calculoBiz.Le(idCalculo);
+			if (gravado != null && gravado.TipoFolhaGerada == de)
+			{
+				gravado.TipoFolhaGerada = para;
+				calculoBiz.GravaSimplificado(ref gravado);
+			}
+		}
+
+		/// <summary>Removes the programmed events and leaves that the calculation's transfer made, and its mark.</summary>
 		public void DesfazIntegracao(Calculo calculo)
 		{
 			VerificaTemEmpresaAberta();
@@ -206,6 +219,7 @@ namespace WK.Radar.Ponto.Biz
 				EvtoProgramadoBiz.dados.Exclui(Empresa, programado.Id);
 			foreach (Afastamento afastamento in new AfastamentoBiz(Empresa).Busca(new AfastamentoFiltro { IdCalculoIntegracao = calculo.Id }))
 				AfastamentoBiz.dados.Exclui(Empresa, afastamento.Id);
+			MarcaIntegracao(calculo.Id, TipoFolhaGerada.Integracao, TipoFolhaGerada.Normal);
 		}
 	}
 }
