@@ -129,7 +129,7 @@ namespace WK.Radar.Ponto.Biz
 				FuncionariosApuradosList apuracao = new ApuracaoBiz(Empresa).Le(calculo.Id);
 				if (apuracao == null)
 					throw new WKConsistenciaException("O cálculo ainda não foi apurado.");
-				DesfazIntegracao(calculo);
+				ExcluiRegistrosIntegracao(calculo.Id);
 				var situacoes = new SituacaoBiz(Empresa).Busca().ToDictionary(s => s.Id);
 				var funcionarioBiz = new FuncionarioBiz(Empresa);
 				for (int i = 0; i < calculo.FuncionariosApuracao.Count; i++)
@@ -215,11 +215,17 @@ namespace WK.Radar.Ponto.Biz
 		public void DesfazIntegracao(Calculo calculo)
 		{
 			VerificaTemEmpresaAberta();
-			foreach (EvtoProgramado programado in new EvtoProgramadoBiz(Empresa).Busca(new EvtosProgramadosFiltro { IdCalculoIntegracao = calculo.Id }))
-				EvtoProgramadoBiz.dados.Exclui(Empresa, programado.Id);
-			foreach (Afastamento afastamento in new AfastamentoBiz(Empresa).Busca(new AfastamentoFiltro { IdCalculoIntegracao = calculo.Id }))
-				AfastamentoBiz.dados.Exclui(Empresa, afastamento.Id);
+			ExcluiRegistrosIntegracao(calculo.Id);
 			MarcaIntegracao(calculo.Id, TipoFolhaGerada.Integracao, TipoFolhaGerada.Normal);
+		}
+
+		/// <summary>The programmed events and leaves that the calculation's transfer made are removed; a new transfer replaces them.</summary>
+		private void ExcluiRegistrosIntegracao(uint idCalculo)
+		{
+			foreach (EvtoProgramado programado in new EvtoProgramadoBiz(Empresa).Busca(new EvtosProgramadosFiltro { IdCalculoIntegracao = idCalculo }))
+				EvtoProgramadoBiz.dados.Exclui(Empresa, programado.Id);
+			foreach (Afastamento afastamento in new AfastamentoBiz(Empresa).Busca(new AfastamentoFiltro { IdCalculoIntegracao = idCalculo }))
+				AfastamentoBiz.dados.Exclui(Empresa, afastamento.Id);
 		}
 	}
 }
