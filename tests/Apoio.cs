@@ -164,7 +164,7 @@ namespace Tests
 			thread.Start();
 			var limite = DateTime.Now.AddSeconds(30);
 			while (!(RadarInstance.TemEmpresaAberta && WK.Windows.WinApp.Current != anterior && WK.Windows.WinApp.Current.MainForm != null
-				&& WK.Windows.WinApp.Current.MainForm.Visible))
+				&& WK.Windows.WinApp.Current.MainForm.Visible && WK.Windows.WinApp.Current.MainForm.IsHandleCreated))
 			{
 				if (DateTime.Now > limite)
 					throw new TimeoutException("O programa não abriu a empresa.");
