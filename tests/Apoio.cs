@@ -66,10 +66,10 @@ namespace Tests
 	public static class Dialogos
 	{
 		/// <summary>
-		/// A window that is no message box is first handed to preenche (which may use it). A
+		/// A window that is no message box (and that qual accepts) is first handed to preenche (which may use it). A
 		/// watching thread asks every open window, on its own thread, whether it is a modal one.
 		/// </summary>
-		public static List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null)
+		public static List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null, Func<Form, bool> qual = null)
 		{
 			var textos = new List<string>();
 			var tratados = new HashSet<Form>();
@@ -97,7 +97,7 @@ namespace Tests
 								if (!form.Modal || !form.Visible || !tratados.Add(form))
 									return;
 								textos.Add(Texto(form));
-								if (preenche != null && form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) == null)
+								if (preenche != null && form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) == null && (qual == null || qual(form)))
 								{
 									var usa = preenche;
 									preenche = null;
@@ -178,11 +178,11 @@ namespace Tests
 		public Form Form { get; }
 
 		/// <summary>Runs the action on the program's thread; the texts of the windows it opened.</summary>
-		public List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null)
+		public List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null, Func<Form, bool> qual = null)
 		{
 			try
 			{
-				return (List<string>)Form.Invoke((Func<List<string>>)(() => Dialogos.Executa(acao, resposta, preenche)));
+				return (List<string>)Form.Invoke((Func<List<string>>)(() => Dialogos.Executa(acao, resposta, preenche, qual)));
 			}
 			catch (TargetInvocationException e)
 			{

@@ -104,6 +104,13 @@ namespace WK.Radar.Objetos
 	[Serializable]
 	public class CentroCusto : Cadastro { }
 
+	/// <summary>The order in which reports list the employees.</summary>
+	public enum TipoOrdenacaoFuncionario
+	{
+		[EnumDescricao("Código")] Codigo,
+		[EnumDescricao("Nome")] Nome,
+	}
+
 	/// <summary>The kinds of situation, by which lists of situations are filtered.</summary>
 	public enum TipoSituacao
 	{

@@ -117,3 +117,29 @@ namespace WK.Radar.Ponto.Windows
 		}
 	}
 }
+
+namespace WK.Radar.Ponto.Windows
+{
+	/// <summary>The company's REPs that the filter accepts, in a check list; RepsSelecionados are those checked.</summary>
+	public class SelecaoRepUserControl : UserControl
+	{
+		private readonly CheckedListBox lista = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+		private readonly Rep[] reps;
+
+		public SelecaoRepUserControl(Func<Rep, bool> filtro)
+		{
+			Height = 100;
+			reps = new WK.Radar.Ponto.Biz.RepBiz(RadarInstance.EmpresaAtual).Busca().Where(filtro).OrderBy(r => r.Codigo).ToArray();
+			foreach (Rep rep in reps)
+				lista.Items.Add(rep.Codigo + " - " + rep.Descricao);
+			Controls.Add(lista);
+			Controls.Add(new Label { Text = "REPs:", Dock = DockStyle.Top, Height = 16 });
+		}
+
+		public Rep[] RepsSelecionados
+		{
+			get { return lista.CheckedIndices.Cast<int>().Select(i => reps[i]).ToArray(); }
+		}
+	}
+}
+

@@ -29,12 +29,59 @@ namespace WK.Radar.Relatorio
 		Imprime,
 		NaoImprime,
 		RepReg1510,
+		MarcacaoPonto,
 	}
 
 	/// <summary>A document that writes a report file; the path of the file written.</summary>
 	public interface IGeradorWKRel
 	{
 		string GeraRelatorio(AbreEmpresaResult empresa, string nomeRelatorio, string arquivoSaida);
+	}
+
+	/// <summary>A document whose report ExibeRelatoriosWKRel makes from a filter, once per company of the filter.</summary>
+	public interface IDocumentoWKRel
+	{
+		Modulo GetModulo();
+		string GetFuncao();
+		/// <summary>Fills the report's columns and lines with the company's data that the filter asks for.</summary>
+		void Preenche(AbreEmpresaResult empresa, FiltroWKRel filtro, ReflectionGeradorRelatorios gerador);
+	}
+
+	/// <summary>How the companies of a report are taken.</summary>
+	public enum TipoFiltroBaseWKRel
+	{
+		/// <summary>One report for each company.</summary>
+		SomenteUmaEmpresa,
+	}
+
+	/// <summary>What every report filter carries: the companies, and the layout of the module's function.</summary>
+	public class FiltroBaseWKRel
+	{
+		public FiltroBaseWKRel(TipoFiltroBaseWKRel tipo, AbreEmpresaResult[] empresas, Modulo modulo, string funcao, string nomeRelatorio)
+		{
+			Tipo = tipo;
+			Empresas = empresas;
+			Modulo = modulo;
+			Funcao = funcao;
+			NomeRelatorio = nomeRelatorio;
+		}
+
+		public TipoFiltroBaseWKRel Tipo { get; }
+		public AbreEmpresaResult[] Empresas { get; }
+		public Modulo Modulo { get; }
+		public string Funcao { get; }
+		public string NomeRelatorio { get; }
+	}
+
+	/// <summary>The filter of an IDocumentoWKRel.</summary>
+	public abstract class FiltroWKRel
+	{
+		public FiltroBaseWKRel FiltroBase { get; private set; }
+
+		public void SetDadosFiltroBase(FiltroBaseWKRel filtroBase)
+		{
+			FiltroBase = filtroBase;
+		}
 	}
 
 	/// <summary>A field of a report layout: its code, its title and its width.</summary>

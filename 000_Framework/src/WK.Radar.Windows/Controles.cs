@@ -48,6 +48,17 @@ namespace WK.Radar.Windows
 		}
 	}
 
+	public class TipoOrdenacaoFuncionarioComboBox : BaseEnumComboBox
+	{
+		public TipoOrdenacaoFuncionarioComboBox() : base(typeof(WK.Radar.Objetos.TipoOrdenacaoFuncionario)) { }
+
+		public WK.Radar.Objetos.TipoOrdenacaoFuncionario TipoOrdenacaoFuncionarioSelecionado
+		{
+			get { return (WK.Radar.Objetos.TipoOrdenacaoFuncionario)Selecionado; }
+			set { Selecionado = value; }
+		}
+	}
+
 	/// <summary>An F4 box of the open company.</summary>
 	public class RadarF4TextBox : F4TextBox
 	{
@@ -99,6 +110,36 @@ namespace WK.Radar.Windows
 				e.Columns.AddRange(new WKGridColumn("Código", 50, GridHorizontalAlignment.Center, "Codigo"), new WKGridColumn("Descrição", 250, "Descricao"));
 			};
 			LeRegistro += (s, e) => e.Registro = new FilialBiz(Empresa).Le(Convert.ToUInt16(e.Id));
+		}
+	}
+
+	/// <summary>Chooses a calculation of the company by its code.</summary>
+	public class CalculoTextBox : RadarF4TextBox
+	{
+		public CalculoTextBox()
+		{
+			FormatoTexto = "Codigo";
+			FormatoDescricao = "Competencia";
+			PropriedadeId = "Id";
+			Numerico = true;
+			F4 += (s, e) =>
+			{
+				e.DataSource = new CalculoBiz(Empresa).Busca();
+				e.NomeConsulta = "Consulta Cálculos";
+				e.Columns.AddRange(new WKGridColumn("Código", 50, GridHorizontalAlignment.Center, "Codigo"), new WKGridColumn("Competência", 80, "Competencia"),
+					new WKGridColumn("Início ponto", 80, "InicioPonto"), new WKGridColumn("Final ponto", 80, "FinalPonto"));
+			};
+			LeRegistro += (s, e) => e.Registro = new CalculoBiz(Empresa).Le(Convert.ToUInt32(e.Id));
+		}
+
+		public uint IdCalculo
+		{
+			get { return Convert.ToUInt32(IdRegistroSelecionado ?? 0); }
+		}
+
+		public WK.Radar.Objetos.Calculo CalculoSelecionado
+		{
+			get { return (WK.Radar.Objetos.Calculo)RegistroSelecionado; }
 		}
 	}
 }

@@ -93,6 +93,18 @@ namespace WK.Radar.Windows
 			ExibeRelatoriosWKRel(configurador, documento.GeraRelatorio(empresa, configurador.nomeRelatorio, arquivoSaida));
 		}
 
+		/// <summary>Makes and shows the document's report for each company of the filter, with the filter's layout.</summary>
+		public static void ExibeRelatoriosWKRel(ExibeConfiguradorResult configurador, IDocumentoWKRel documento, FiltroWKRel filtro)
+		{
+			FiltroBaseWKRel filtroBase = filtro.FiltroBase;
+			foreach (AbreEmpresaResult empresa in filtroBase.Empresas)
+			{
+				var gerador = new GeradorRelatorios(empresa, filtroBase.Modulo, filtroBase.Funcao, filtroBase.NomeRelatorio, null);
+				documento.Preenche(empresa, filtro, new ReflectionGeradorRelatorios(gerador));
+				ExibeRelatoriosWKRel(configurador, gerador.GeraRelatorio());
+			}
+		}
+
 		/// <summary>Shows a report file in the viewer.</summary>
 		public static void ExibeRelatoriosWKRel(ExibeConfiguradorResult configurador, string arquivo)
 		{

@@ -41,6 +41,8 @@ namespace WK.Radar.Windows
 
 		public bool ExibirContextMenuDemitidos { get; set; }
 		public bool ExibirDemitidos { get; set; }
+		/// <summary>Whether employees of other companies may be chosen (only the open company's are offered).</summary>
+		public bool HabilitarMultiEmpresa { get; set; }
 		public bool IniciarSelecionados { get; set; }
 		public bool TreeCentroCusto { get; set; }
 		public bool TreeEscalas { get; set; }

@@ -12,6 +12,16 @@ namespace WK.Windows.Forms
 		object BindValue { get; set; }
 	}
 
+	/// <summary>A control of a data form, with its own checks (OnControleValido).</summary>
+	public class DataUserControl : UserControl
+	{
+		/// <summary>Whether the control's values may be used; a check that fails shows its message.</summary>
+		protected virtual bool OnControleValido()
+		{
+			return true;
+		}
+	}
+
 	/// <summary>A text box; Numerico lets only digits be typed.</summary>
 	public class WKTextBox : TextBox
 	{

@@ -55,6 +55,8 @@ namespace WK.Windows.Forms
 		public event F4EventHandler F4;
 		public event LeRegistroEventHandler LeRegistro;
 		public event EventHandler Inicializa;
+		/// <summary>The record shown changed.</summary>
+		public event EventHandler RegistroChanged;
 
 		public F4TextBox() { GeneroMasculino = true; TemBotaoF4 = true; }
 
@@ -83,6 +85,7 @@ namespace WK.Windows.Forms
 					DescricaoLabel.Text = Propriedade(value, FormatoDescricao);
 					DescricaoLabel.Height = Math.Max(DescricaoLabel.Height, DescricaoLabel.PreferredHeight);
 				}
+				RegistroChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
 
@@ -106,6 +109,14 @@ namespace WK.Windows.Forms
 		public void AtivaSelecaoMultipla()
 		{
 			selecaoMultipla = true;
+		}
+
+		/// <summary>In multi-selection a numeric box also takes the commas between codes.</summary>
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if (selecaoMultipla && e.KeyChar == ',')
+				return;
+			base.OnKeyPress(e);
 		}
 
 		private void MostraSelecionados()
