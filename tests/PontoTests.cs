@@ -10,6 +10,7 @@ using WK.Radar.Biz;
 using WK.Radar.Objetos;
 using WK.Radar.Ponto.Biz;
 using WK.Radar.Ponto.Biz.Relatorios;
+using WK.Radar.Ponto.Objetos;
 using WK.Radar.Ponto.Windows;
 using WK.Radar.Relatorio;
 using WK.Radar.Windows;
@@ -168,21 +169,36 @@ namespace Tests
 			Assert.Equal(new MarcacaoBiz(empresa).Busca().Count(m => m.IdRep == 1), linhas.Count(l => l.StartsWith("    ")));
 		}
 
+		/// <summary>The day lines of employee 1's calculation report in the period, with these situations (none: all).</summary>
+		private string[] DiasDaApuracao(DateTime inicio, DateTime fim, ushort[] situacoes)
+		{
+			var filtro = new FiltroApuracoes { DataInicial = inicio, DataFinal = fim, HoraInicial = new WK.Hora(),
+				HoraFinal = new WK.Hora(23, 59, 0), Situacoes = situacoes, IdsFuncionarios = new uint[] { 1 } };
+			var gerador = new GeradorRelatorios(empresa, Modulo.Ponto, DocumentoApuracoes.FUNCAO, "Relação de Apurações", null);
+			new DocumentoApuracoes().Preenche(empresa, filtro, new ReflectionGeradorRelatorios(gerador));
+			return File.ReadAllLines(gerador.GeraRelatorio()).Where(l => l.StartsWith("    ")).ToArray();
+		}
+
 		[Fact]
 		public void ApuracaoSemFiltroMostraOsDiasComMarcacoesEComSituacaoEscolhidaSoOsDela()
 		{
-			Func<ushort[], string[]> linhas = situacoes =>
-			{
-				var filtro = new FiltroApuracoes { DataInicial = new DateTime(2026, 11, 1), DataFinal = new DateTime(2026, 11, 5), HoraInicial = new WK.Hora(),
-					HoraFinal = new WK.Hora(23, 59, 0), Situacoes = situacoes, IdsFuncionarios = new uint[] { 1 } };
-				var gerador = new GeradorRelatorios(empresa, Modulo.Ponto, DocumentoApuracoes.FUNCAO, "Relação de Apurações", null);
-				new DocumentoApuracoes().Preenche(empresa, filtro, new ReflectionGeradorRelatorios(gerador));
-				return File.ReadAllLines(gerador.GeraRelatorio()).Where(l => l.StartsWith("    ") && !l.StartsWith("        ")).ToArray();
-			};
 			Assert.Equal(new[] { "    02/11/2026 08:00 12:00 13:00 17:00", "    03/11/2026 08:20 12:00 13:00 17:00", "    04/11/2026 08:05 12:00 13:00 17:00",
-				"    05/11/2026 08:00 12:00 13:00 19:00" }, linhas(new ushort[0]));
-			ushort horaExtra = new SituacaoBiz(empresa).Busca().Single(s => s.Descricao == "Hora extra 50%").Id;
-			Assert.Equal(new[] { "    05/11/2026 08:00 12:00 13:00 19:00" }, linhas(new[] { horaExtra }));
+				"    05/11/2026 08:00 12:00 13:00 19:00" }, DiasDaApuracao(new DateTime(2026, 11, 1), new DateTime(2026, 11, 5), new ushort[0]).Where(l => !l.StartsWith("        ")));
+			Assert.Equal(new[] { "    05/11/2026 08:00 12:00 13:00 19:00", "        50   Hora extra 50%            02:00  00:00" },
+				DiasDaApuracao(new DateTime(2026, 11, 1), new DateTime(2026, 11, 5), new ushort[] { 3 }));
+		}
+
+		[Fact]
+		public void ApuracaoDeixaForaOsResultadosDoCalculoSimulado()
+		{
+			var dia = new DiaApurado { Data = new DateTime(2026, 12, 2) };
+			dia.SituacoesApuradas.Add(new SituacaoApurada { IdSituacao = 3, Horas = new HorasApuradas { HorasDiurnas = 2 } });
+			var funcionario = new FuncionarioApurado { IdFuncionario = 1 };
+			funcionario.DiasApurados.Add(dia);
+			var simulado = new FuncionariosApuradosList { IdCalculo = 2 };
+			simulado.Add(funcionario);
+			new ApuracaoBiz(empresa).Grava(new CalculoBiz(empresa).Le(2), simulado, null);
+			Assert.Empty(DiasDaApuracao(new DateTime(2026, 12, 1), new DateTime(2026, 12, 5), new ushort[] { 3 }));
 		}
 	}
 }

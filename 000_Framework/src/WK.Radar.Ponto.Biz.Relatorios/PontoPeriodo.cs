@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using WK.Radar.Biz;
+using WK.Radar.Objetos;
 using WK.Radar.Ponto.Objetos;
 
 namespace WK.Radar.Ponto.Biz.Relatorios
 {
-	/// <summary>The punches counted and the calculated situations of some employees in a period, by employee and day.</summary>
+	/// <summary>
+	/// The punches counted and the calculated situations of some employees in a period, by employee
+	/// and day; simulated calculations are left out (they may overlap the real ones).
+	/// </summary>
 	internal class PontoPeriodo
 	{
 		private readonly ILookup<(uint, DateTime), Marcacao> marcacoes;
@@ -18,7 +23,9 @@ namespace WK.Radar.Ponto.Biz.Relatorios
 				.ToLookup(m => (m.IdFuncionario, m.Data.Date));
 			var filtro = new ApuracaoFiltro { InicioPeriodoPonto = inicio, FimPeriodoPonto = fim };
 			filtro.Funcionarios.AddRange(idsFuncionarios);
+			var simulados = new HashSet<uint>(new CalculoBiz(empresa).Busca().Where(c => c.TipoFolhaGerada == TipoFolhaGerada.Simulada).Select(c => c.Id));
 			situacoes = (from resultado in new ApuracaoBiz(empresa).Busca(filtro)
+						 where !simulados.Contains(resultado.IdCalculo)
 						 from funcionario in resultado
 						 from dia in funcionario.DiasApurados
 						 from situacao in dia.SituacoesApuradas
