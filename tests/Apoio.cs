@@ -146,7 +146,7 @@ namespace Tests
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
 			var limite = DateTime.Now.AddSeconds(30);
-			while (form == null || !form.Visible || !form.IsHandleCreated)
+			while (form == null || !Carregado(form))
 			{
 				if (DateTime.Now > limite)
 					throw new TimeoutException("O formulário não abriu.");
@@ -164,7 +164,7 @@ namespace Tests
 			thread.Start();
 			var limite = DateTime.Now.AddSeconds(30);
 			while (!(RadarInstance.TemEmpresaAberta && WK.Windows.WinApp.Current != anterior && WK.Windows.WinApp.Current.MainForm != null
-				&& WK.Windows.WinApp.Current.MainForm.Visible && WK.Windows.WinApp.Current.MainForm.IsHandleCreated))
+				&& Carregado(WK.Windows.WinApp.Current.MainForm)))
 			{
 				if (DateTime.Now > limite)
 					throw new TimeoutException("O programa não abriu a empresa.");
@@ -173,6 +173,12 @@ namespace Tests
 			Form = WK.Windows.WinApp.Current.MainForm;
 			// What the window's first showing queued (layout, focus) runs before the test.
 			Form.Invoke((Action)Application.DoEvents);
+		}
+
+		/// <summary>Shown, with its Load run to the end (Mono shows the form and creates its handle before Load).</summary>
+		private static bool Carregado(Form form)
+		{
+			return form.Visible && form.IsHandleCreated && (bool)typeof(Form).GetField("is_loaded", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
 		public Form Form { get; }

@@ -78,7 +78,7 @@ namespace WK.Radar.Ponto.Biz
 			var resultados = new CalculoBiz(Empresa).Busca()
 				.Where(c => filtro.Calculos.Count > 0 ? filtro.Calculos.Contains(c.Id)
 					: DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, filtro.InicioPeriodoPonto, filtro.FimPeriodoPonto))
-				.Select(c => Le(c.Id)).Where(a => a != null).ToArray();
+				.Select(c => Le(c.Id) ?? new FuncionariosApuradosList { IdCalculo = c.Id }).ToArray();
 			if (filtro.Funcionarios.Count > 0)
 				foreach (FuncionariosApuradosList resultado in resultados)
 					resultado.RemoveAll(f => !filtro.Funcionarios.Contains(f.IdFuncionario));

@@ -17,9 +17,8 @@ namespace PNPremio.Domain
 
         public override string Descricao
         {
-            // The minus sign is fixed text, so the balance is expected as a positive size. Hours
-            // leaves out whole days, so 26 hours shows as 02.
-            get { return string.Format("Saldo negativo Horário Flexível (-{0:00}:{1:00})", saldo.Hours, saldo.Minutes); }
+            // The minus sign is fixed text, so the balance is expected as a positive size.
+            get { return string.Format("Saldo negativo Horário Flexível (-{0:00}:{1:00})", (int)saldo.TotalHours, saldo.Minutes); }
         }
     }
 }

@@ -15,8 +15,7 @@ namespace PNPremio.Services
 
         public SituacaoNaoPermitidaService(IEnumerable<Situacao> situacoesNaoPermitidas)
         {
-            // Copies the list so that enumerating it once per situation stays stable.
-            this.situacoesNaoPermitidas = new List<Situacao>(situacoesNaoPermitidas);
+            this.situacoesNaoPermitidas = situacoesNaoPermitidas;
         }
 
         public IEnumerable<FaltaSituacaoEspecifica> ApuraFaltas(DateTime data, IEnumerable<SituacaoApurada> situacoesApuradas)
