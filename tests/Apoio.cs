@@ -69,7 +69,7 @@ namespace Tests
 		/// A window that is no message box (and that qual accepts) is first handed to preenche (which may use it). A
 		/// watching thread asks every open window, on its own thread, whether it is a modal one.
 		/// </summary>
-		public static List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null, Func<Form, bool> qual = null)
+		public static List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null, Func<Form, bool> qual = null, Func<string, DialogResult> respostaPara = null)
 		{
 			var textos = new List<string>();
 			var tratados = new HashSet<Form>();
@@ -96,14 +96,15 @@ namespace Tests
 							{
 								if (!form.Modal || !form.Visible || !tratados.Add(form))
 									return;
-								textos.Add(Texto(form));
+								string texto = Texto(form);
+								textos.Add(texto);
 								if (preenche != null && form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) == null && (qual == null || qual(form)))
 								{
 									var usa = preenche;
 									preenche = null;
 									usa(form);
 								}
-								form.DialogResult = resposta;
+								form.DialogResult = respostaPara?.Invoke(texto) ?? resposta;
 								form.Close();
 							}));
 						}
@@ -184,11 +185,11 @@ namespace Tests
 		public Form Form { get; }
 
 		/// <summary>Runs the action on the program's thread; the texts of the windows it opened.</summary>
-		public List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null, Func<Form, bool> qual = null)
+		public List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null, Func<Form, bool> qual = null, Func<string, DialogResult> respostaPara = null)
 		{
 			try
 			{
-				return (List<string>)Form.Invoke((Func<List<string>>)(() => Dialogos.Executa(acao, resposta, preenche, qual)));
+				return (List<string>)Form.Invoke((Func<List<string>>)(() => Dialogos.Executa(acao, resposta, preenche, qual, respostaPara)));
 			}
 			catch (TargetInvocationException e)
 			{

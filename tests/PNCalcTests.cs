@@ -93,7 +93,9 @@ namespace Tests
 		public void ImportaMarcacoesPorPis()
 		{
 			string arquivo = Path.Combine(dados.Pasta, "marcacoes.txt");
-			File.WriteAllLines(arquivo, new[] { "12033445566;28/11/2026;14:00", "12033445566;28/11/2026;14:03", "12033445566;28/11/2026;18:00" });
+			File.WriteAllLines(arquivo, new[] { "12033445566;28/11/2026;14:00", "12033445566;28/11/2026;14:03", "12033445566;28/11/2026;18:00",
+				"12033445566;28/11/2026;25:00", "12033445566;28/11/2026;08:75", "12033445566;28/11/2026;-01:00" });
+			int antes = new MarcacaoBiz().Busca().Count(m => m.IdFuncionario == 3);
 			Action<Form> informa = form =>
 			{
 				var campos = Privado.Campo<DataGridView>(form, "camposGrid");
@@ -102,7 +104,10 @@ namespace Tests
 				Privado.Campo<TextBox>(form, "arquivoTextBox").Text = arquivo;
 				Privado.Campo<Button>(form, "okButton").PerformClick();
 			};
-			Assert.Contains("3 registro(s) importado(s).", programa.Executa(() => Privado.Chama(programa.Form, "ImportaMarcacoes"), preenche: informa));
+			var textos = programa.Executa(() => Privado.Chama(programa.Form, "ImportaMarcacoes"), preenche: informa);
+			Assert.Contains("3 registro(s) importado(s).", textos);
+			Assert.Contains("Ocorrências", textos);
+			Assert.Equal(antes + 3, new MarcacaoBiz().Busca().Count(m => m.IdFuncionario == 3));
 			var carla = new MarcacaoBiz().Busca().Where(m => m.IdFuncionario == 3 && m.Data.Date == new DateTime(2026, 11, 28)).OrderBy(m => m.Data).ToList();
 			Assert.Equal(new[] { "14:00", "14:03", "18:00" }, carla.Select(m => m.Data.ToString("HH:mm")));
 			Assert.Equal(TipoMarcacao.Desconsiderada, carla[1].Tipo);

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using WK;
 using WK.Radar;
 using WK.Radar.Biz;
 using WK.Radar.Data;
@@ -59,10 +60,15 @@ namespace Tests
 
 		private void Escolhe(params uint[] funcionarios)
 		{
+			EscolheCalculo(1, funcionarios);
+		}
+
+		private void EscolheCalculo(uint idCalculo, params uint[] funcionarios)
+		{
 			Linhas(() => Controle<TreeView>("treeView").Nodes[0]);
 			programa.Executa(() =>
 			{
-				Editor.EditaRegistros(((IList)Editor.DataSource).Cast<Calculo>().Single(c => c.Id == 1));
+				Editor.EditaRegistros(((IList)Editor.DataSource).Cast<Calculo>().Single(c => c.Id == idCalculo));
 				Controle<SelecaoFuncionariosControl>("selecaoFuncionariosControl").Selecionados = funcionarios;
 			});
 		}
@@ -112,6 +118,12 @@ namespace Tests
 				Privado.Campo<Button>(form, "okButton").PerformClick();
 			});
 			Assert.Equal("4;7;16/11/2026;20/11/2026", File.ReadAllText(arquivo).Trim());
+
+			// A calculation never calculated: the transfer's error reaches the user, nothing is marked.
+			EscolheCalculo(2, 1);
+			var erro = Assert.Throws<WKConsistenciaException>(() => programa.Executa(() => Controle<Button>("okButton").PerformClick()));
+			Assert.Equal("O cálculo ainda não foi apurado.", erro.Message);
+			Assert.Equal(TipoFolhaGerada.Simulada, new CalculoBiz(RadarInstance.EmpresaAtual).Le(2).TipoFolhaGerada);
 		}
 
 		[Fact]

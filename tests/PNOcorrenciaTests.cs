@@ -93,7 +93,10 @@ namespace Tests
 			var ocorrencia = Inclui("Atraso do ônibus", 1);
 			programa.Executa(() =>
 			{
-				Editor.EditaRegistros(((IList)Editor.DataSource)[0]);
+				var grid = Controle<WKGrid>("ocorrenciasGrid").GridControl;
+				grid.CurrentCell = grid.Rows[0].Cells[0];
+				grid.Rows[0].Selected = true;
+				programa.Campo<RadarCommandList>("radarCommandList").AlterarCommand.Execute();
 				Controle<TextBox>("descricaoTextBox").Text = "Atraso do trem";
 			});
 			Assert.Empty(Ok());
@@ -107,19 +110,23 @@ namespace Tests
 		public void ExcluiSoComResposta()
 		{
 			Inclui("Feriado local", 3);
+			Inclui("Ponte", 2);
 			Action exclui = () =>
 			{
-				Editor.EditaRegistros(((IList)Editor.DataSource)[0]);
+				Editor.EditaRegistros(((IList)Editor.DataSource).Cast<object>().ToArray(), true);
 				programa.Campo<RadarCommandList>("radarCommandList").ExcluirCommand.Execute();
 			};
+			Func<int> linhas = () => programa.Le(() => Controle<WKGrid>("ocorrenciasGrid").RowCount);
 
-			Assert.Equal("Tem certeza que deseja excluir a ocorrência Feriado local?", programa.Executa(exclui, DialogResult.No).Single());
-			Assert.Single(Ocorrencias);
-			Assert.Equal(1, programa.Le(() => Controle<WKGrid>("ocorrenciasGrid").RowCount));
+			Assert.Equal(2, programa.Executa(exclui, DialogResult.No).Count);
+			Assert.Equal(2, Ocorrencias.Length);
+			Assert.Equal(2, linhas());
 
-			programa.Executa(exclui, DialogResult.Yes);
-			Assert.Empty(Ocorrencias);
-			Assert.Equal(0, programa.Le(() => Controle<WKGrid>("ocorrenciasGrid").RowCount));
+			// Yes to the first, No to the last: only the first leaves the store and the grid.
+			programa.Executa(exclui, respostaPara: texto => texto.Contains("Feriado local") ? DialogResult.Yes : DialogResult.No);
+			Assert.Equal("Ponte", Ocorrencias.Single().Descricao);
+			Assert.Equal(1, linhas());
+			Assert.Equal("Ponte", Celula(0, 0));
 			Assert.Contains("Feriado local", Log.Single(l => l.Acao == RadarLog.TipoAcaoLog.Exclusao).Mensagem);
 		}
 

@@ -69,6 +69,14 @@ namespace Tests
 			Assert.Contains(log, l => l.Acao == RadarLog.TipoAcaoLog.Inclusao && l.Mensagem.Contains("REP Recepção"));
 			Assert.Contains(log, l => l.Acao == RadarLog.TipoAcaoLog.AlteracaoDe && l.Mensagem.Contains("Codigo: 3;"));
 			Assert.Contains(log, l => l.Acao == RadarLog.TipoAcaoLog.AlteracaoPara && l.Mensagem.Contains("Codigo: 30;"));
+
+			// Switched to Digicon, its Trilobit password does not stand for the readers.
+			programa.Executa(() =>
+			{
+				Editor.EditaRegistros(((IList)Editor.DataSource).Cast<Rep>().Single(r => r.Codigo == 30));
+				Controle<TipoIntegracaoRepComboBox>("tipoIntegracaoRepComboBox").TipoIntegracaoSelecionado = TipoIntegracaoRep.Digicon;
+			});
+			Assert.Equal("É necessário verificar os leitores antes de gravar.", Ok().Single());
 		}
 
 		[Fact]

@@ -44,10 +44,11 @@ namespace PNOcorrencia
         }
 
         /// <summary>
-        /// Holds only the answer to the last occurrence asked about, and OnRegistrosExcluidos reads
-        /// it for the whole batch.
+        /// Holds the answer to the occurrence being asked about; the ones answered Yes are kept in
+        /// idsExcluidos, which OnRegistrosExcluidos removes from the list.
         /// </summary>
         private DialogResult dialogResultExclusao;
+        private readonly List<uint> idsExcluidos = new List<uint>();
         private readonly ArrayList list = new ArrayList();
 
         public OcorrenciaPontoRegistroEditor()
@@ -95,6 +96,7 @@ namespace PNOcorrencia
         private void OnExcluiRegistros(object sender, RegistroEventArgs e)
         {
             var registros = e.Registros.GetEditados();
+            idsExcluidos.Clear();
             foreach (OcorrenciaPonto registro in registros)
             {
                 dialogResultExclusao = MessageBox.Show(
@@ -105,6 +107,7 @@ namespace PNOcorrencia
                 if (dialogResultExclusao == DialogResult.Yes)
                 {
                     OcorrenciaPontoBiz.Exclui(registro.Id);
+                    idsExcluidos.Add(registro.Id);
                     LogExclusao(registro.GetHashCode(), RadarLog.TipoProcessoLog.Ocorrencia, MontaTextoLog(registro));
                 }
             }
@@ -112,17 +115,13 @@ namespace PNOcorrencia
 
         private void OnRegistrosExcluidos(object sender, RegistroEventArgs e)
         {
-            // The grid list is pruned only if the last answer was Yes, so an earlier Yes followed
-            // by a final No leaves the deleted rows in the list.
-            if (dialogResultExclusao == DialogResult.Yes)
+            var list = ArrayList.Synchronized(this.list);
+            foreach (Registro registro in e.Registros)
             {
-                var list = ArrayList.Synchronized(this.list);
-                foreach (Registro registro in e.Registros)
-                {
-                    // Removes by the initial object, so the entry must be the same instance or
-                    // equal to it.
+                // Removes by the initial object, so the entry must be the same instance or
+                // equal to it.
+                if (idsExcluidos.Contains(((OcorrenciaPonto)registro.Inicial).Id))
                     list.Remove(registro.Inicial);
-                }
             }
         }
 

@@ -210,11 +210,12 @@ namespace PNCalc
 					return Conversao.ParaDataHora(valor, "yyyyMMdd");
 			}
 			else if (campoDisponivel.Codigo == 6) {
-				// A four-digit time such as "0830" becomes "08:30" before parsing.
+				// A four-digit time such as "0830" becomes "08:30" before parsing; a time of day
+				// outside 00:00-23:59 is refused.
 				if (valor.Length == 4)
 					valor = valor.Insert(2, ":");
 
-				return Conversao.ParaHora(valor).ToTimeSpan();
+				return DateTime.ParseExact(valor.Trim(), new[] { "H:mm", "H:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None).TimeOfDay;
 			}
 			else
 				return base.ConverteValorStringParaValorPropriedade(propertyType, campoDisponivel, campoEscolhido, valor);

@@ -1208,6 +1208,8 @@ namespace PNInteg
 					{
 						Application.DoEvents();
 					}
+					// Raises here what the transfer threw, so the user sees it.
+					gravaIntegracaoEventHandler.EndInvoke(asyncResult);
 
 					// Returns the screen to inclusion mode after a transfer, which disables OK and
 					// the employee selection again.

@@ -371,9 +371,9 @@ namespace PNRep
 				e.IsValid = true;
 				return;
 			}
-			// Digicon devices need InfoAdicional, which is set only by collecting readers
-			// (OnVerificaLeitores).
-			e.IsValid = rep.InfoAdicional != null; 
+			// Digicon devices need their readers in InfoAdicional, which are set only by collecting
+			// them (OnVerificaLeitores); a Trilobit password kept there is not enough.
+			e.IsValid = rep.InfoAdicional is InfoAdicionalDigicon;
 		}
 
 		private void IpCustomValidator_CustomValidation(object sender, CustomValidationEventArgs e) {

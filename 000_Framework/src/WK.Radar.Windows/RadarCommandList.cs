@@ -34,7 +34,7 @@ namespace WK.Radar.Windows
 			FechaEmpresaCommand = Cria("Fechar Empresa", () => RadarWinApp.Current.FechaEmpresa());
 			SairCommand = Cria("Sair", () => form?.Close());
 			IncluirCommand = Cria("Incluir", () => EditorComEmpresa()?.OnInclusao());
-			AlterarCommand = Cria("Alterar", () => { });
+			AlterarCommand = Cria("Alterar", () => { if (EditorComEmpresa() != null) Grid?.SelecionouLinhas(); });
 			ExcluirCommand = Cria("Excluir", Exclui);
 			LimparCommand = Cria("Limpar", Limpa);
 			AtualizarCommand = Cria("Atualizar", () => RadarWinApp.Current.Atualiza());

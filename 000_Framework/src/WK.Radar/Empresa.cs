@@ -12,9 +12,6 @@ namespace WK.Radar
 	{
 		public string Codigo { get; set; }
 		public string Nome { get; set; }
-		/// <summary>The licence (LUT) validity, first and last month; none is shipped.</summary>
-		public MesAno InicioLUT { get; set; }
-		public MesAno TerminoLUT { get; set; }
 
 		public override string ToString() { return Codigo + " - " + Nome; }
 
@@ -49,12 +46,13 @@ namespace WK.Radar
 
 		public Empresa Empresa { get; }
 
-		/// <summary>Whether the month lies in the company's licence (LUT) period.</summary>
+		/// <summary>
+		/// Whether the month lies in the company's licence (LUT) period. Stand-in for the licence
+		/// check: no licence can be had here, so it always refuses.
+		/// </summary>
 		public bool VerificaLimiteLUT(MesAno mesAno)
 		{
-			if (Empresa.InicioLUT == null || Empresa.TerminoLUT == null)
-				return false;
-			return mesAno.CompareTo(Empresa.InicioLUT) >= 0 && mesAno.CompareTo(Empresa.TerminoLUT) <= 0;
+			return false;
 		}
 	}
 

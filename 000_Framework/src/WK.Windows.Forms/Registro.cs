@@ -138,11 +138,17 @@ namespace WK.Windows.Forms
 		public virtual bool Grava(object tag)
 		{
 			OnIniciouGravacao();
-			var args = new RegistroEventArgs(new RegistroCollection(Selecionados), tag);
-			GravaRegistros?.Invoke(this, args);
-			Selecionados = args.Registros;
-			RegistrosGravados?.Invoke(this, args);
-			AtualizaStatus();
+			try
+			{
+				var args = new RegistroEventArgs(new RegistroCollection(Selecionados), tag);
+				GravaRegistros?.Invoke(this, args);
+				Selecionados = args.Registros;
+				RegistrosGravados?.Invoke(this, args);
+			}
+			finally
+			{
+				AtualizaStatus();
+			}
 			return true;
 		}
 

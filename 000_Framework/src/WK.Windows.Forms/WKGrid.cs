@@ -334,8 +334,8 @@ namespace WK.Windows.Forms
 			e.FormattingApplied = true;
 		}
 
-		/// <summary>The user chose rows: the editor edits their records.</summary>
-		private void SelecionouLinhas()
+		/// <summary>The user chose rows (or the Alterar command ran): the editor edits their records.</summary>
+		internal void SelecionouLinhas()
 		{
 			int[] linhas = GetSelectedRows();
 			if (linhas.Length > 0)

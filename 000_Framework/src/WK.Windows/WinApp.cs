@@ -13,8 +13,15 @@ namespace WK.Windows
 			Current = this;
 		}
 
+		private string titulo;
+
 		public string Nome { get; set; }
-		public string Titulo { get; set; }
+		/// <summary>The title of the program's windows; a program that sets only Nome has that as its title.</summary>
+		public string Titulo
+		{
+			get { return titulo ?? Nome; }
+			set { titulo = value; }
+		}
 		public Form MainForm { get; private set; }
 
 		/// <summary>Creates the main form of the given type and runs the program until it closes.</summary>
