@@ -132,6 +132,7 @@ namespace Tests
 			Assert.All(novas, m => Assert.Equal(rep.Id, m.IdRep));
 			var calculo = new CalculoBiz().Busca().Single(c => c.InicioPonto == new DateTime(2026, 12, 1) && c.TipoFolhaGerada != TipoFolhaGerada.Simulada);
 			Assert.Equal(new DateTime(2026, 12, 31), calculo.FinalPonto);
+			Assert.Equal(3, calculo.Codigo);
 			var situacao = new ApuracaoBiz().Le(calculo.Id).GetFuncionarioApurado(1).DiasApurados.Single(d => d.Data == dia).SituacoesApuradas.Single();
 			Assert.Equal(3, situacao.IdSituacao);
 			Assert.Equal(1.5, situacao.Horas.HorasDiurnas, 4);
@@ -165,6 +166,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EventoDentroDeCalculoExistenteViraOcorrencia()
+		{
+			ushort ex = DataEx(new DateTime(2026, 11, 10));
+			Arquivo("Apuracao/Apu" + ex + ".DAT", 14, w => { w.Write(1u); w.Write((ushort)0); w.Write(new byte[8]); });
+			Arquivo("Apuracao/ASt" + ex + ".dat", 10, w => { w.Write(1u); w.Write((ushort)3); w.Write((ushort)130); w.Write((ushort)0); });
+			Assert.Empty(Mapeia("150", 3, TipoHoras.Horas));
+
+			Assert.Equal("Ocorrências", Converte("01/11/2026", "30/11/2026", false, false, true).Single());
+			Assert.True(File.Exists(Path.Combine(PastaAntiga, "Apuracao", "ASt" + ex + ".dat")));
+			Assert.Equal(2, new CalculoBiz().Busca().Length);
+		}
+
+		[Fact]
 		public void RubricaPontoIdaEVoltaEmXmlComAtributoAntigo()
 		{
 			string arquivo = Path.Combine(dados.Pasta, "0001", "Ponto", "evPonto.xml");
@@ -195,7 +209,13 @@ namespace Tests
 		[Fact]
 		public void SemPeriodoDeMovimentacaoFecha()
 		{
-			File.Delete(Path.Combine(dados.Pasta, "0001", "Ponto", "periodo.xml"));
+			// Only the end month is left unset.
+			string periodo = Path.Combine(dados.Pasta, "0001", "Ponto", "periodo.xml");
+			var doc = new XmlDocument();
+			doc.Load(periodo);
+			XmlNode termino = doc.SelectSingleNode("//TerminoMovimentacao");
+			termino.ParentNode.RemoveChild(termino);
+			doc.Save(periodo);
 			var textos = new List<string>();
 			var thread = new System.Threading.Thread(() => textos = Dialogos.Executa(PNConv1.EntryPoint.Main));
 			thread.SetApartmentState(System.Threading.ApartmentState.STA);

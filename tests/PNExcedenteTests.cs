@@ -53,13 +53,28 @@ namespace Tests
 			return programa.Executa(() => Controle<Button>("okButton").PerformClick());
 		}
 
-		private Excedente Inclui(string descricao, ushort departamento)
+		private Excedente Inclui(string descricao, ushort departamento, string termino = "12/2026")
 		{
-			Preenche(descricao, "01/2026", "12/2026", departamento);
+			Preenche(descricao, "01/2026", termino, departamento);
 			Assert.Empty(Faixa("00:00", 3));
 			Assert.Empty(Faixa("02:00", 4));
 			Assert.Empty(Ok());
 			return Regras.Single(r => r.Descricao == descricao);
+		}
+
+		/// <summary>Types the code of a stored rule, which the editor then edits (a copy read by code).</summary>
+		private void DigitaCodigo(ushort codigo)
+		{
+			programa.Executa(() =>
+			{
+				Controle<TextBox>("codigoTextBox").Text = codigo.ToString();
+				Privado.Chama(programa.Form, "codigoTextBox_Leave", null, EventArgs.Empty);
+			});
+		}
+
+		private string Celula(int linha, int coluna)
+		{
+			return programa.Le(() => Convert.ToString(Controle<WKGrid>("excedetesGrid").GridControl.Rows[linha].Cells[coluna].FormattedValue));
 		}
 
 		[Fact]
@@ -74,13 +89,11 @@ namespace Tests
 			Assert.Equal(new uint[] { 2, 3 }, regra.Funcionarios.Keys.Select(f => f.Id).OrderBy(i => i));
 			Assert.Equal("2", programa.Le(() => Controle<TextBox>("codigoTextBox").Text));
 
-			programa.Executa(() =>
-			{
-				Editor.EditaRegistros(((IList)Editor.DataSource)[0]);
-				Controle<TextBox>("descricaoTextBox").Text = "Produção semana";
-			});
+			DigitaCodigo(1);
+			programa.Executa(() => Controle<TextBox>("descricaoTextBox").Text = "Produção semana");
 			Assert.Empty(Ok());
 			Assert.Equal("Produção semana", Regras.Single().Descricao);
+			Assert.Equal("Produção semana", Celula(0, 1));
 		}
 
 		[Fact]
@@ -126,6 +139,11 @@ namespace Tests
 			Assert.Equal("Administração", ((Excedente)((IList)Editor.DataSource)[0]).Descricao);
 			Assert.True(((DataForm)programa.Form).Editor.StatusBar.ExibirFiltro);
 
+			// A rule hidden by the filter still counts for the overlap check.
+			Preenche("Produção sobreposta", "06/2026", "", 2);
+			Assert.Empty(Faixa("00:00", 3));
+			Assert.Equal("Não podem existir mais de uma Hora Extra diferenciada incidindo para o mesmo empregado.", Ok().Single());
+
 			programa.Executa(() =>
 			{
 				control("vlr_cod").Text = "";
@@ -162,8 +180,9 @@ namespace Tests
 		[Fact]
 		public void ExcluiSalvoQuandoUmCalculoUsouARegra()
 		{
-			var usada = Inclui("Produção", 2);
+			var usada = Inclui("Produção", 2, "");
 			var livre = Inclui("Comercial", 3);
+			Assert.Equal("", Celula(0, 5));
 			var calculo = new Calculo { Competencia = new Competencia(3, 2026), InicioPonto = new DateTime(2026, 3, 1), FinalPonto = new DateTime(2026, 3, 31) };
 			new RadarXmlDataService<Calculo>(Modulo.Ponto, "calculos", "calculo").Grava(RadarInstance.EmpresaAtual, ref calculo);
 			var situacao = new SituacaoApurada { IdSituacao = 4, IdCustomExcedenteUtilizado = "Diario|" + usada.Id };
@@ -171,19 +190,23 @@ namespace Tests
 			var apuracao = new ApuracaoArmazenada { Id = calculo.Id, Funcionarios = { new FuncionarioApurado { IdFuncionario = 2, DiasApurados = { dia } } } };
 			new RadarXmlDataService<ApuracaoArmazenada>(Modulo.Ponto, "apuracoes", "apuracao").Grava(RadarInstance.EmpresaAtual, ref apuracao);
 
-			Func<ushort, DialogResult, List<string>> exclui = (id, resposta) => programa.Executa(() =>
+			Func<Excedente, DialogResult, List<string>> exclui = (regra, resposta) =>
 			{
-				Editor.EditaRegistros(((IList)Editor.DataSource).Cast<Excedente>().Single(r => r.Id == id));
-				Controle<RadarCommandList>("radarCommandList").ExcluirCommand.Execute();
-			}, resposta);
+				DigitaCodigo(regra.Codigo);
+				return programa.Executa(() => Controle<RadarCommandList>("radarCommandList").ExcluirCommand.Execute(), resposta);
+			};
 
-			Assert.Equal(2, exclui(usada.Id, DialogResult.Yes).Count);
-			Assert.Single(exclui(livre.Id, DialogResult.No));
+			// The rule has no end of validity: the calculation of 03/2026 used it.
+			Assert.Equal(2, exclui(usada, DialogResult.Yes).Count);
+			Assert.Single(exclui(livre, DialogResult.No));
 			Assert.Equal(2, Regras.Length);
 
-			exclui(livre.Id, DialogResult.Yes);
+			exclui(livre, DialogResult.Yes);
 			Assert.Equal(new[] { usada.Id }, Regras.Select(r => r.Id));
-			Assert.Equal(1, programa.Le(() => Controle<WKGrid>("excedetesGrid").RowCount));
+			Func<int> linhas = () => programa.Le(() => Controle<WKGrid>("excedetesGrid").RowCount);
+			Assert.Equal(1, linhas());
+			programa.Executa(() => Privado.Campo<FiltroHelper<Excedente>>(programa.Form, "<FiltroHelper>k__BackingField").FiltrarCampos());
+			Assert.Equal(1, linhas());
 		}
 	}
 }

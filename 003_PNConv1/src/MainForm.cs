@@ -19,6 +19,8 @@ namespace PNConv1
 		private List<ApuracaoParaGravacao> apuracoes = new List<ApuracaoParaGravacao>();
 		private List<MapeamentoEvPonto> mapeamentos = new List<MapeamentoEvPonto>();
 		private List<FuncionarioSelecao> selecoes = new List<FuncionarioSelecao>();
+		/// <summary>What the running conversion reports to the user.</summary>
+		private OcorrenciaCollection ocorrencias;
 
 		private const int MARCACAO_APU_REGISTRO_LENGTH = 24;
 		private const int MARCACAO_ORIG_REGISTRO_LENGTH = 24;
@@ -206,7 +208,7 @@ namespace PNConv1
 				return;
 			}
 			
-			OcorrenciaCollection ocorrencias = new OcorrenciaCollection();
+			ocorrencias = new OcorrenciaCollection();
 
 			try
 			{
@@ -256,8 +258,11 @@ namespace PNConv1
 					}
 					
 					// Old files are deleted only after every selected conversion has completed
-					// without throwing; a thrown exception skips this step.
-					DeletaTudoPontoAntigo(localPN);
+					// without throwing or reporting an occurrence; either skips this step.
+					if (ocorrencias.Count == 0)
+					{
+						DeletaTudoPontoAntigo(localPN);
+					}
 				}
 			}
 			finally
@@ -910,8 +915,9 @@ namespace PNConv1
 					apuracaoParaGravacao.FuncionariosApurados = new FuncionariosApuradosList();
 					apuracaoParaGravacao.FuncionariosApurados.IdCalculo = calculo.Id;
 				}
-				catch (WKConsistenciaException)
+				catch (WKConsistenciaException e)
 				{
+					ocorrencias.Add(new OcorrenciaException(e.Message, string.Format("{0} ({1})", calculo.Competencia, calculo.TipoFolha)));
 				}
 			}
 			

@@ -194,7 +194,7 @@ namespace PNExcedente
 			foreach (Registro registro in e.Registros)
 			{
 				var excessao = (Excedente)registro.Inicial;
-				int index = localList.IndexOf(excessao);
+				int index = GetDataSource().FindIndex(x => x.Id == excessao.Id);
 				if (index != -1)
 				{
 					localList.RemoveAt(index);
@@ -217,7 +217,7 @@ namespace PNExcedente
 				}
 				else
 				{
-					int index = localList.IndexOf(registro.Inicial);
+					int index = GetDataSource().FindIndex(x => x.Id == excessao.Id);
 					if (index != -1)
 					{
 						localList[index] = registro.Editado;

@@ -47,6 +47,8 @@ namespace PNExcedente
 			Editor.MostraRegistros += OnMostraRegistros;
 			Editor.RecuperaRegistros += OnRecuperaRegistros;
 			Editor.RegistrosGravados += OnRegistrosGravados;
+			// The filter keeps its own list of the rules, so a deleted one leaves it too.
+			Editor.RegistrosExcluidos += (sender, e) => FiltroHelper.SetDataSource(Editor.ExcedenteBiz.Busca());
 
 			radarCommandList.Grid = excedetesGrid;
 
@@ -397,9 +399,10 @@ namespace PNExcedente
             var incidenciaEmEdicao = (Excedente)Editor.Selecionados[0].Editado;
             // Rejects the record when any other rule shares its validity, has a day in common and
             // has overlapping incidences. All three conditions must hold together. Its own Id is
-            // excluded so that editing a rule doesn't compare it with itself.
+            // excluded so that editing a rule doesn't compare it with itself. Every stored rule is
+            // checked, also those the filter hides.
             if(
-                Editor.GetDataSource().Where(x => x.Id != incidenciaEmEdicao.Id)
+                Editor.ExcedenteBiz.Busca().Where(x => x.Id != incidenciaEmEdicao.Id)
                     .Any(x => x.VigenciasSeIntersectam(incidenciaEmEdicao) &&
                         x.TemDiasEmComum(incidenciaEmEdicao) &&
                         x.IncidenciasExcedente.IncidenciasSeSobrepoem(incidenciaEmEdicao.IncidenciasExcedente)))

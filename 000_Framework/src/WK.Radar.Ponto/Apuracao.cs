@@ -158,14 +158,20 @@ namespace WK.Radar.Biz
 			return dados.Le(Empresa, id);
 		}
 
-		/// <summary>Saves the calculation's own data (a new one gets its id); its punch period may not meet another's.</summary>
+		/// <summary>
+		/// Saves the calculation's own data (a new one gets its id, and the next free code when it
+		/// has none); its punch period may not meet another's.
+		/// </summary>
 		public void GravaSimplificado(ref Calculo calculo)
 		{
 			VerificaTemEmpresaAberta();
 			Calculo novo = calculo;
-			if (Busca().Any(c => c.Id != novo.Id && c.TipoFolha == novo.TipoFolha && c.TipoFolhaGerada != TipoFolhaGerada.Simulada
+			Calculo[] calculos = Busca();
+			if (calculos.Any(c => c.Id != novo.Id && c.TipoFolha == novo.TipoFolha && c.TipoFolhaGerada != TipoFolhaGerada.Simulada
 				&& DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, novo.InicioPonto, novo.FinalPonto)))
 				throw new WKConsistenciaException("O período ponto do cálculo coincide com o de outro cálculo.");
+			if (calculo.Id == 0 && calculo.Codigo == 0)
+				calculo.Codigo = (ushort)(calculos.Select(c => (int)c.Codigo).DefaultIfEmpty(0).Max() + 1);
 			dados.Grava(Empresa, ref calculo);
 		}
 

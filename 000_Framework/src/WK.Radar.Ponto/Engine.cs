@@ -72,12 +72,13 @@ namespace WK.Radar.Ponto.Biz
 			return lista;
 		}
 
-		/// <summary>The results of the calculations whose punch period meets the filter's.</summary>
+		/// <summary>The results of the calculations whose punch period meets the filter's (open when its end is zeroed).</summary>
 		public FuncionariosApuradosList[] Busca(ApuracaoFiltro filtro)
 		{
+			DateTime fim = filtro.FimPeriodoPonto.EhDataZerada() ? DateTime.MaxValue : filtro.FimPeriodoPonto;
 			var resultados = new CalculoBiz(Empresa).Busca()
 				.Where(c => filtro.Calculos.Count > 0 ? filtro.Calculos.Contains(c.Id)
-					: DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, filtro.InicioPeriodoPonto, filtro.FimPeriodoPonto))
+					: DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, filtro.InicioPeriodoPonto, fim))
 				.Select(c => Le(c.Id) ?? new FuncionariosApuradosList { IdCalculo = c.Id }).ToArray();
 			if (filtro.Funcionarios.Count > 0)
 				foreach (FuncionariosApuradosList resultado in resultados)

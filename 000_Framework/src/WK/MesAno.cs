@@ -15,9 +15,12 @@ namespace WK
 		public int Ano { get; set; }
 		public int Mes { get; set; }
 
-		/// <summary>The month's first and last days (month 13 is dated as December).</summary>
+		/// <summary>
+		/// The month's first and last days (month 13 is dated as December). MinValue is no month:
+		/// both are zeroed dates (DateTime.MinValue) and its text is blank.
+		/// </summary>
 		public DateTime DataInicial { get { return new DateTime(Ano, Math.Min(Mes, 12), 1); } }
-		public DateTime DataFinal { get { return DataInicial.AddMonths(1).AddDays(-1); } }
+		public DateTime DataFinal { get { return this == MinValue ? DateTime.MinValue : DataInicial.AddMonths(1).AddDays(-1); } }
 
 		public int CompareTo(object obj)
 		{
@@ -27,7 +30,7 @@ namespace WK
 
 		public override bool Equals(object obj) { return obj is MesAno m && m.Ano == Ano && m.Mes == Mes; }
 		public override int GetHashCode() { return Ano * 12 + Mes; }
-		public override string ToString() { return string.Format("{0:00}/{1:0000}", Mes, Ano); }
+		public override string ToString() { return this == MinValue ? "" : string.Format("{0:00}/{1:0000}", Mes, Ano); }
 
 		public static bool operator ==(MesAno a, MesAno b) { return ReferenceEquals(a, b) || (a is object && a.Equals(b)); }
 		public static bool operator !=(MesAno a, MesAno b) { return !(a == b); }
