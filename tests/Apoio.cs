@@ -233,6 +233,9 @@ namespace Tests
 			dados.Dispose();
 		}
 
+		/// <summary>The audit log of the open company.</summary>
+		protected RadarLog.Entrada[] Log { get { return new WK.Radar.Data.RadarXmlDataService<RadarLog.Entrada>(Modulo.Default, "log", "entrada").Busca(RadarInstance.EmpresaAtual); } }
+
 		protected WK.Windows.Forms.RegistroEditor Editor { get { return ((WK.Windows.Forms.DataForm)programa.Form).Editor; } }
 		protected T Controle<T>(string nome) { return programa.Campo<T>(nome); }
 	}

@@ -54,8 +54,12 @@ namespace Tests
 		[Fact]
 		public void VisualizaOResultadoGravado()
 		{
-			var textos = programa.Executa(() => Privado.Chama(Controle<WKGrid>("calculoGrid").GridControl, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, 0)));
+			var linhas = new List<string>();
+			var textos = programa.Executa(() => Privado.Chama(Controle<WKGrid>("calculoGrid").GridControl, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, 0)),
+				preenche: form => linhas.AddRange(Privado.Campo<DataGridView>(form, "grid").Rows.Cast<DataGridViewRow>().Select(r => string.Join(";", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value)))));
 			Assert.Equal("Resultado da apuração 1 - 01/11/2026 até 30/11/2026", textos.Single());
+			Assert.Contains("1 - Ana Souza;03/11/2026;1 - Horas normais;07:40;00:00;", linhas);
+			Assert.Contains("1 - Ana Souza;03/11/2026;20 - Falta;00:20;00:00;", linhas);
 		}
 
 		[Fact]

@@ -131,7 +131,7 @@ namespace Tests
 			Assert.Empty(Ok());
 
 			var filtro = Privado.Campo<FiltroHelper<Excedente>>(programa.Form, "<FiltroHelper>k__BackingField");
-			Func<string, Control> control = nome => filtro.Campos.Single(c => c.NomeControl == nome).Control;
+			Func<string, Control> control = nome => Privado.Campo<Form>(programa.Form, "filtroForm").Controls[nome];
 			Func<int> linhas = () => programa.Le(() => Controle<WKGrid>("excedetesGrid").RowCount);
 
 			programa.Executa(() => { control("vlr_cod").Text = "2"; filtro.FiltrarCampos(); });

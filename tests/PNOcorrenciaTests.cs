@@ -19,7 +19,6 @@ namespace Tests
 		public PNOcorrenciaTests() : base(PNOcorrencia.EntryPoint.Main) { }
 
 		private OcorrenciaPonto[] Ocorrencias { get { return new OcorrenciaPontoBiz(RadarInstance.EmpresaAtual).Busca(); } }
-		private RadarLog.Entrada[] Log { get { return RadarLog.Le(RadarInstance.EmpresaAtual); } }
 
 		private List<string> Marcacao(string hora)
 		{

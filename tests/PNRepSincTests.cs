@@ -161,7 +161,11 @@ namespace Tests
 		public void StatusDoRep()
 		{
 			Marca(2);
-			Assert.Equal("Status do REP", Clica("statusButton").Single());
+			var valores = new List<string>();
+			Assert.Equal("Status do REP", programa.Executa(() => NaAba<Button>("statusButton").PerformClick(), preenche: form =>
+				valores.AddRange(((ListView)form.Controls.OfType<UserControl>().Single().Controls[0]).Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text))).Single());
+			Assert.Contains("fabricacao=00000000000000001", valores);
+			Assert.Contains("Leitor 1=Entrada", valores);
 			producao.Dispose();
 			Assert.Equal("Ocorrências", Clica("statusButton").Single());
 		}
@@ -177,13 +181,36 @@ namespace Tests
 			Assert.Equal(new[] { "12011223344;Ana Souza;" }, File.ReadAllLines(Path.Combine(pasta, "REP1_Dimep.txt")));
 			Assert.Equal("012011223344" + "Ana Souza".PadRight(52) + "".PadRight(20), File.ReadAllLines(Path.Combine(pasta, "REP1_Telematica.txt")).Single());
 		}
+	}
+
+	/// <summary>008 started with -COL on its command line.</summary>
+	public sealed class PNRepSincColetaTests : IDisposable
+	{
+		private readonly Dados dados = new Dados();
+
+		/// <summary>Mono's own: the arguments that Environment.GetCommandLineArgs answers.</summary>
+		[System.Runtime.InteropServices.DllImport("__Internal")]
+		private static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
 		[Fact]
-		public void RepParadoViraOcorrencia()
+		public void ComColAbreAAbaDeColeta()
 		{
-			portaria.Dispose();
-			Marca(1);
-			Assert.Equal("Ocorrências", Sincroniza("horaAtualCheckBox").Single());
+			string[] argumentos = Environment.GetCommandLineArgs();
+			mono_runtime_set_main_args(2, new[] { argumentos[0], "-col" });
+			try
+			{
+				using (var programa = new Programa(PNRepSinc.EntryPoint.Main))
+					Assert.Equal("coletaTabPage", programa.Le(() => programa.Campo<TabControl>("wkTabControl").SelectedTab.Name));
+			}
+			finally
+			{
+				mono_runtime_set_main_args(argumentos.Length, argumentos);
+			}
+		}
+
+		public void Dispose()
+		{
+			dados.Dispose();
 		}
 	}
 }

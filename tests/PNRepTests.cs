@@ -65,7 +65,7 @@ namespace Tests
 			Rep alterado = Reps.Single(r => r.Id == incluido.Id);
 			Assert.Equal(30, alterado.Codigo);
 			Assert.Equal("REP Recepção Nova", alterado.Descricao);
-			var log = RadarLog.Le(RadarInstance.EmpresaAtual);
+			var log = Log;
 			Assert.Contains(log, l => l.Acao == RadarLog.TipoAcaoLog.Inclusao && l.Mensagem.Contains("REP Recepção"));
 			Assert.Contains(log, l => l.Acao == RadarLog.TipoAcaoLog.AlteracaoDe && l.Mensagem.Contains("Codigo: 3;"));
 			Assert.Contains(log, l => l.Acao == RadarLog.TipoAcaoLog.AlteracaoPara && l.Mensagem.Contains("Codigo: 30;"));
@@ -94,7 +94,7 @@ namespace Tests
 			Assert.Equal(2, lista.Count);
 			Assert.DoesNotContain(inicial, lista);
 			Assert.Equal("REP Portaria", lista.Single(r => r.Id == inicial.Id).Descricao);
-			Assert.Empty(RadarLog.Le(RadarInstance.EmpresaAtual));
+			Assert.Empty(Log);
 		}
 
 		[Fact]

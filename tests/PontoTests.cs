@@ -99,25 +99,23 @@ namespace Tests
 			Assert.Equal(30 * 3, linhas.Count(l => l.StartsWith("        ")));
 			Assert.Contains("        03/11/2026 ter 08:20 12:00 13:00 17:00        07:40  00:00  00:20", linhas);
 			Assert.Contains("        05/11/2026 qui 08:00 12:00 13:00 19:00        08:00  02:00  00:00", linhas);
+			// Every punch prints, however many the day has.
+			Assert.Contains(linhas, l => l.StartsWith("        10/11/2026 ter 14:00 16:00 16:05 18:00 19:00 23:00"));
 		}
 
 		[Fact]
 		public void ApuracaoSoDasOcorrenciasComAsMarcacoesDasHoras()
 		{
-			var textos = Relatorio(() => RelatorioApuracao.FazRelatorioApuracao("Relação de Apurações"), form =>
+			Relatorio(() => RelatorioApuracao.FazRelatorioApuracao("Relação de Apurações"), form =>
 			{
 				var controle = Privado.Campo<Control>(form, "control");
 				Privado.Campo<DataTextBox>(controle, "inicioApuracaoTextBox").Text = "02/11/2026";
 				Privado.Campo<DataTextBox>(controle, "finalApuracaoTextBox").Text = "06/11/2026";
 				Privado.Campo<HoraTextBox>(controle, "inicioMarcacoesTextBox").Text = "13:00";
-				Privado.Campo<HoraTextBox>(controle, "finalMarcacoesTextBox").Text = "12:00";
 				form.SelecaoFuncionariosControl.Selecionados = new uint[] { 1 };
-				Ok(form);
-				Privado.Campo<HoraTextBox>(controle, "finalMarcacoesTextBox").Text = "23:59";
 				Privado.Campo<CheckBox>(controle, "somenteOcorrenciasCheckBox").Checked = true;
 				Ok(form);
 			});
-			Assert.Equal("A hora final das marcações deve ser maior ou igual à inicial.", textos[2]);
 			Assert.Equal(new[] { "1      Ana Souza", "    03/11/2026 13:00 17:00", "        20   Falta                     00:20  00:00",
 				"    05/11/2026 13:00 19:00", "        50   Hora extra 50%            02:00  00:00", "    06/11/2026", "        20   Falta                     08:00  00:00" },
 				Arquivo("APU").Skip(5));

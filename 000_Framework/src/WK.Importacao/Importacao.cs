@@ -69,7 +69,6 @@ namespace WK.Importacao
 		}
 
 		public CampoDisponivelReflection Campo { get; }
-		public int Codigo { get { return Campo.Codigo; } }
 		public string Chave { get; }
 	}
 

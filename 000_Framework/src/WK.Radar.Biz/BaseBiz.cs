@@ -42,14 +42,19 @@ namespace WK.Radar.Biz
 		}
 	}
 
-	/// <summary>The records of a plain register of the company (&lt;arquivo&gt;.xml).</summary>
-	public class CadastroBiz<T> : BaseBiz where T : Cadastro
+	/// <summary>The records of one type of the company, kept by a data service (&lt;arquivo&gt;.xml).</summary>
+	public class CadastroBiz<T> : BaseBiz where T : class
 	{
 		private readonly RadarXmlDataService<T> dados;
 
-		protected CadastroBiz(AbreEmpresaResult empresa, string arquivo, string elemento, Modulo modulo = Modulo.Default) : base(empresa)
+		protected CadastroBiz(AbreEmpresaResult empresa, RadarXmlDataService<T> dados) : base(empresa)
 		{
-			dados = new RadarXmlDataService<T>(modulo, arquivo, elemento);
+			this.dados = dados;
+		}
+
+		protected CadastroBiz(AbreEmpresaResult empresa, string arquivo, string elemento, Modulo modulo = Modulo.Default)
+			: this(empresa, new RadarXmlDataService<T>(modulo, arquivo, elemento))
+		{
 		}
 
 		public T[] Busca()
@@ -58,7 +63,7 @@ namespace WK.Radar.Biz
 			return dados.Busca(Empresa);
 		}
 
-		public T Le(ushort id)
+		public T Le(object id)
 		{
 			VerificaTemEmpresaAberta();
 			return dados.Le(Empresa, id);

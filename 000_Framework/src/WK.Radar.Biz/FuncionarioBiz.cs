@@ -31,24 +31,12 @@ namespace WK.Radar.Objetos
 
 namespace WK.Radar.Biz
 {
-	public class FuncionarioBiz : BaseBiz
+	public class FuncionarioBiz : CadastroBiz<Funcionario>
 	{
 		private static readonly RadarXmlDataService<Funcionario> dados = new RadarXmlDataService<Funcionario>(Modulo.Default, "funcionarios", "funcionario");
 
-		public FuncionarioBiz() { }
-		public FuncionarioBiz(AbreEmpresaResult empresa) : base(empresa) { }
-
-		public Funcionario[] Busca()
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa);
-		}
-
-		public Funcionario Le(uint id)
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Le(Empresa, id);
-		}
+		public FuncionarioBiz() : this(null) { }
+		public FuncionarioBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		public Funcionario[] Busca(FuncionarioFiltro filtro)
 		{

@@ -19,17 +19,17 @@ namespace WK.Radar.Data
 	public class XmlCacheAssistant<T> : IXmlCacheAssistant
 	{
 		private static readonly PropertyInfo propriedadeId = typeof(T).GetProperty("Id");
-		private readonly System.Xml.Serialization.XmlSerializer serializer;
+		private readonly System.Xml.Serialization.XmlSerializer serializador;
 
-		public XmlCacheAssistant(string elementName)
+		public XmlCacheAssistant(string nomeElemento)
 		{
-			serializer = new System.Xml.Serialization.XmlSerializer(typeof(T), new XmlRootAttribute(elementName));
+			serializador = new System.Xml.Serialization.XmlSerializer(typeof(T), new XmlRootAttribute(nomeElemento));
 		}
 
 		public object FromXml(string xml, object userData)
 		{
 			using (var leitor = new StringReader(xml))
-				return serializer.Deserialize(leitor);
+				return serializador.Deserialize(leitor);
 		}
 
 		public string ToXml(string xml, object objectData, object userData)
@@ -39,7 +39,7 @@ namespace WK.Radar.Data
 			{
 				var ns = new XmlSerializerNamespaces();
 				ns.Add("", "");
-				serializer.Serialize(escritor, objectData, ns);
+				serializador.Serialize(escritor, objectData, ns);
 			}
 			return doc.DocumentElement.OuterXml;
 		}
@@ -59,20 +59,20 @@ namespace WK.Radar.Data
 	public class RadarXmlDataService<T> : RadarBaseDataService where T : class
 	{
 		private static readonly PropertyInfo propriedadeId = typeof(T).GetProperty("Id");
-		private readonly XmlObjectCacheAllControl cache;
+		private readonly XmlObjectCacheAllControl armazenamento;
 		private readonly Modulo modulo;
 		private readonly string arquivo;
 
-		public RadarXmlDataService(Modulo modulo, string arquivo, string elementName)
+		public RadarXmlDataService(Modulo modulo, string arquivo, string nomeElemento)
 		{
 			this.modulo = modulo;
 			this.arquivo = arquivo;
-			cache = new XmlObjectCacheAllControl(new XmlCacheAssistant<T>(elementName), elementName + "s", elementName, "id");
+			armazenamento = new XmlObjectCacheAllControl(new XmlCacheAssistant<T>(nomeElemento), nomeElemento + "s", nomeElemento, "id");
 		}
 
 		private XmlObjectCacheAllControl.XmlObjectCache Arquivo(AbreEmpresaResult empresa)
 		{
-			return cache[RadarInstalacao.GetDiretorioDados(modulo, empresa.Empresa) + arquivo + ".xml"];
+			return armazenamento[RadarInstalacao.GetDiretorioDados(modulo, empresa.Empresa) + arquivo + ".xml"];
 		}
 
 		public T[] Busca(AbreEmpresaResult empresa)
@@ -83,7 +83,7 @@ namespace WK.Radar.Data
 		/// <summary>The records of the system's standard table (&lt;RADAR_DADOS&gt;/sistema/&lt;module folder&gt;/).</summary>
 		public T[] BuscaPadrao()
 		{
-			return (T[])cache[RadarInstalacao.GetDiretorioModulo(modulo) + arquivo + ".xml"].GetAll(typeof(T));
+			return (T[])armazenamento[RadarInstalacao.GetDiretorioModulo(modulo) + arquivo + ".xml"].GetAll(typeof(T));
 		}
 
 		public T Le(AbreEmpresaResult empresa, object id)

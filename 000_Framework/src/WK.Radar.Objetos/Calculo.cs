@@ -6,8 +6,6 @@ namespace WK.Radar.Objetos
 	public enum TipoFolha
 	{
 		[EnumDescricao("Efetiva")] Efetiva,
-		[EnumDescricao("Adiantamento")] Adiantamento,
-		[EnumDescricao("Complementar")] Complementar,
 	}
 
 	/// <summary>How the calculation came to be.</summary>
@@ -23,7 +21,6 @@ namespace WK.Radar.Objetos
 	{
 		[EnumDescricao("Aberto")] Aberto,
 		[EnumDescricao("Calculado")] Calculado,
-		[EnumDescricao("Fechado")] Fechado,
 	}
 
 	/// <summary>A calculation of the company: its competences and the periods of punches and payroll.</summary>

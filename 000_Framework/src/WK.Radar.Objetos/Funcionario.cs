@@ -142,7 +142,6 @@ namespace WK.Radar.Objetos
 	[Serializable]
 	public class InformacoesPersonalizacao
 	{
-		public uint Id { get; set; }
 		public int CodigoCliente { get; set; }
 	}
 
@@ -167,7 +166,6 @@ namespace WK.Radar.Objetos
 	[Serializable]
 	public class PropriedadesRH
 	{
-		public uint Id { get; set; }
 		public ushort IdGrupoHistoricoPontoPadrao { get; set; }
 	}
 }

@@ -103,8 +103,8 @@ namespace WK.Radar.Ponto.Biz.Relatorios
 					var linhaDia = new LinhaRelatorio(new DiaApuracao { Data = data, Marcacoes = PontoPeriodo.Texto(marcacoes) });
 					foreach (SituacaoApurada situacao in situacoesDia)
 						linhaDia.AdicionaLinhaSubordinada(new LinhaRelatorio(new SituacaoDia { Codigo = situacoes[situacao.IdSituacao].Codigo,
-							Descricao = situacoes[situacao.IdSituacao].Descricao, HorasDiurnas = PontoPeriodo.Horas(situacao.Horas.HorasDiurnas),
-							HorasNoturnas = PontoPeriodo.Horas(situacao.Horas.HorasNoturnas) }));
+							Descricao = situacoes[situacao.IdSituacao].Descricao, HorasDiurnas = Hora.DasHoras(situacao.Horas.HorasDiurnas),
+							HorasNoturnas = Hora.DasHoras(situacao.Horas.HorasNoturnas) }));
 					linha.AdicionaLinhaSubordinada(linhaDia);
 				}
 				gerador.AdicionaLinha(linha);

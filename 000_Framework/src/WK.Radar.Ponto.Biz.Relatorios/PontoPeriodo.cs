@@ -45,13 +45,7 @@ namespace WK.Radar.Ponto.Biz.Relatorios
 		/// <summary>The day and night hours of the situations.</summary>
 		public static Hora Horas(IEnumerable<SituacaoApurada> situacoes)
 		{
-			return Horas(situacoes.Sum(s => s.Horas.HorasDiurnas + s.Horas.HorasNoturnas));
-		}
-
-		/// <summary>Hours as stored (4 decimals), to the nearest minute.</summary>
-		public static Hora Horas(double horas)
-		{
-			return new Hora(TimeSpan.FromMinutes(Math.Round(horas * 60)));
+			return Hora.DasHoras(situacoes.Sum(s => s.Horas.HorasDiurnas + s.Horas.HorasNoturnas));
 		}
 
 		/// <summary>The punch times, "HH:mm" separated by spaces.</summary>

@@ -34,18 +34,13 @@ namespace WK.Radar.Ponto.Windows.Processos
 								funcionarios.TryGetValue(funcionario.IdFuncionario, out var f) ? f.Codigo + " - " + f.Nome : funcionario.IdFuncionario.ToString(),
 								dia.Data.ToString("dd/MM/yyyy"),
 								situacoes.TryGetValue(situacao.IdSituacao, out var s) ? s.Codigo + " - " + s.Descricao : situacao.IdSituacao.ToString(),
-								Horas(situacao.Horas.HorasDiurnas),
-								Horas(situacao.Horas.HorasNoturnas),
+								Hora.DasHoras(situacao.Horas.HorasDiurnas).ToStringHorasMinutos(),
+								Hora.DasHoras(situacao.Horas.HorasNoturnas).ToStringHorasMinutos(),
 								situacao.IdCustomExcedenteUtilizado);
 			var fechar = new Button { Text = "Fechar", Dock = DockStyle.Bottom, DialogResult = DialogResult.Cancel };
 			Controls.Add(grid);
 			Controls.Add(fechar);
 			CancelButton = fechar;
-		}
-
-		private static string Horas(double horas)
-		{
-			return new Hora(TimeSpan.FromMinutes(Math.Round(horas * 60))).ToStringHorasMinutos();
 		}
 
 		/// <summary>Shows the stored result of the calculation of the open company.</summary>

@@ -133,29 +133,17 @@ namespace WK.Radar.Ponto.Objetos
 namespace WK.Radar.Biz
 {
 	/// <summary>The calculations of the company (calculos.xml) and its periods (periodo.xml).</summary>
-	public class CalculoBiz : BaseBiz
+	public class CalculoBiz : CadastroBiz<Calculo>
 	{
 		private static readonly RadarXmlDataService<Calculo> dados = new RadarXmlDataService<Calculo>(Modulo.Ponto, "calculos", "calculo");
 		private static readonly RadarXmlDataService<PeriodoMovimentacaoBloqueio> periodo = new RadarXmlDataService<PeriodoMovimentacaoBloqueio>(Modulo.Ponto, "periodo", "periodo");
 
-		public CalculoBiz() { }
-		public CalculoBiz(AbreEmpresaResult empresa) : base(empresa) { }
-
-		public Calculo[] Busca()
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa);
-		}
+		public CalculoBiz() : this(null) { }
+		public CalculoBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		public Calculo[] Busca(CalculoFiltro filtro)
 		{
 			return Busca().Where(filtro.Aceita).ToArray();
-		}
-
-		public Calculo Le(uint id)
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Le(Empresa, id);
 		}
 
 		/// <summary>

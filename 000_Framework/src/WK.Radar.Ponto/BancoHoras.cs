@@ -12,7 +12,6 @@ namespace WK.Radar.Ponto.Objetos
 	/// <summary>The calculated days the hour bank is computed from.</summary>
 	public interface ICalculoBhDataSource
 	{
-		Funcionario Funcionario { get; }
 		IEnumerable<DiaApurado> DiasApurados { get; }
 	}
 
@@ -65,7 +64,6 @@ namespace WK.Radar.Ponto.Biz
 	{
 		private class DataSource : ICalculoBhDataSource
 		{
-			public Funcionario Funcionario { get; set; }
 			public IEnumerable<DiaApurado> DiasApurados { get; set; }
 		}
 
@@ -84,7 +82,7 @@ namespace WK.Radar.Ponto.Biz
 			var apuracaoBiz = new ApuracaoBiz(empresa);
 			var anteriores = new CalculoBiz(empresa).Busca().Where(c => c.FinalPonto < primeiro)
 				.Select(c => apuracaoBiz.Le(c.Id)?.GetFuncionarioApurado(funcionario.Id)).Where(f => f != null).SelectMany(f => f.DiasApurados);
-			return new DataSource { Funcionario = funcionario, DiasApurados = anteriores.Concat(diasDados).OrderBy(d => d.Data).ToList() };
+			return new DataSource { DiasApurados = anteriores.Concat(diasDados).OrderBy(d => d.Data).ToList() };
 		}
 	}
 
@@ -164,7 +162,7 @@ namespace WK.Radar.Ponto.Biz
 				Data = data,
 				Tipo = tipo,
 				TipoOperacaoSaldo = horas < 0 ? TipoOperacao.Subtracao : TipoOperacao.Soma,
-				SaldoCompensacao = new SaldoBancoHoras { TotalHoras = new Hora(TimeSpan.FromMinutes(Math.Round(Math.Abs(horas) * 60))) },
+				SaldoCompensacao = new SaldoBancoHoras { TotalHoras = Hora.DasHoras(Math.Abs(horas)) },
 			};
 		}
 	}

@@ -397,18 +397,12 @@ namespace WK.Radar.Ponto.Biz
 	}
 
 	/// <summary>The programmings of schedules (programacoes.xml).</summary>
-	public class ProgramacaoBiz : BaseBiz
+	public class ProgramacaoBiz : CadastroBiz<Programacao>
 	{
 		private static readonly RadarXmlDataService<Programacao> dados = new RadarXmlDataService<Programacao>(Modulo.Ponto, "programacoes", "programacao");
 
-		public ProgramacaoBiz() { }
-		public ProgramacaoBiz(AbreEmpresaResult empresa) : base(empresa) { }
-
-		public Programacao[] Busca()
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa);
-		}
+		public ProgramacaoBiz() : this(null) { }
+		public ProgramacaoBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		public void Grava(ref Programacao programacao)
 		{

@@ -214,18 +214,12 @@ namespace WK.Radar.Ponto.Objetos
 namespace WK.Radar.Ponto.Biz
 {
 	/// <summary>The special overtime rules of the company (excedentes.xml).</summary>
-	public class ExcedenteBiz : BaseBiz, ISupportImportacao
+	public class ExcedenteBiz : CadastroBiz<Excedente>, ISupportImportacao
 	{
 		private static readonly RadarXmlDataService<Excedente> dados = new RadarXmlDataService<Excedente>(Modulo.Ponto, "excedentes", "excedente");
 
-		public ExcedenteBiz() { }
-		public ExcedenteBiz(AbreEmpresaResult empresa) : base(empresa) { }
-
-		public Excedente[] Busca()
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa);
-		}
+		public ExcedenteBiz() : this(null) { }
+		public ExcedenteBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		public Excedente[] Busca(ExcedenteFiltro filtro)
 		{

@@ -145,7 +145,6 @@ namespace WK.Radar.Ponto.Objetos
 		[EnumDescricao("Manual")] Manual,
 		[EnumDescricao("Tentativa")] Tentativa,
 		[EnumDescricao("Desconsiderada")] Desconsiderada,
-		[EnumDescricao("Ocorrência")] Ocorrencia,
 	}
 
 	/// <summary>A punch of an employee.</summary>
@@ -179,7 +178,6 @@ namespace WK.Radar.Ponto.Objetos
 			FimNoturno = new Hora(5, 0, 0);
 		}
 
-		public uint Id { get; set; }
 		public ushort IdSituacaoNormal { get; set; }
 		public ushort IdSituacaoNoturna { get; set; }
 		public ushort IdSituacaoExtra { get; set; }

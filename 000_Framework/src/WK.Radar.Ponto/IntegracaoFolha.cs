@@ -51,32 +51,30 @@ namespace WK.Radar.Biz
 	}
 
 	/// <summary>The payroll's programmed events (Folha/evtosProgramados.xml).</summary>
-	public class EvtoProgramadoBiz : BaseBiz
+	public class EvtoProgramadoBiz : CadastroBiz<EvtoProgramado>
 	{
 		internal static readonly RadarXmlDataService<EvtoProgramado> dados = new RadarXmlDataService<EvtoProgramado>(Modulo.FolhaPagamento, "evtosProgramados", "evtoProgramado");
 
-		public EvtoProgramadoBiz() { }
-		public EvtoProgramadoBiz(AbreEmpresaResult empresa) : base(empresa) { }
+		public EvtoProgramadoBiz() : this(null) { }
+		public EvtoProgramadoBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		public EvtoProgramado[] Busca(EvtosProgramadosFiltro filtro)
 		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa).Where(e => e.IdCalculoIntegracao == filtro.IdCalculoIntegracao).ToArray();
+			return Busca().Where(e => e.IdCalculoIntegracao == filtro.IdCalculoIntegracao).ToArray();
 		}
 	}
 
 	/// <summary>The payroll's leaves (Folha/afastamentos.xml).</summary>
-	public class AfastamentoBiz : BaseBiz
+	public class AfastamentoBiz : CadastroBiz<Afastamento>
 	{
 		internal static readonly RadarXmlDataService<Afastamento> dados = new RadarXmlDataService<Afastamento>(Modulo.FolhaPagamento, "afastamentos", "afastamento");
 
-		public AfastamentoBiz() { }
-		public AfastamentoBiz(AbreEmpresaResult empresa) : base(empresa) { }
+		public AfastamentoBiz() : this(null) { }
+		public AfastamentoBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		public Afastamento[] Busca(AfastamentoFiltro filtro)
 		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa).Where(a => a.IdCalculoIntegracao == filtro.IdCalculoIntegracao).ToArray();
+			return Busca().Where(a => a.IdCalculoIntegracao == filtro.IdCalculoIntegracao).ToArray();
 		}
 	}
 }

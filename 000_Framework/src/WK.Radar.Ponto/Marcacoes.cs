@@ -10,19 +10,13 @@ using WK.Radar.Ponto.Objetos;
 namespace WK.Radar.Ponto.Biz
 {
 	/// <summary>The punches of the company (marcacoes.xml) and its time-tracking settings.</summary>
-	public class MarcacaoBiz : BaseBiz, ISupportImportacao
+	public class MarcacaoBiz : CadastroBiz<Marcacao>, ISupportImportacao
 	{
 		private static readonly RadarXmlDataService<Marcacao> dados = new RadarXmlDataService<Marcacao>(Modulo.Ponto, "marcacoes", "marcacao");
 		private static readonly RadarXmlDataService<PropriedadesPonto> propriedades = new RadarXmlDataService<PropriedadesPonto>(Modulo.Ponto, "propriedadesPonto", "propriedadesPonto");
 
-		public MarcacaoBiz() { }
-		public MarcacaoBiz(AbreEmpresaResult empresa) : base(empresa) { }
-
-		public Marcacao[] Busca()
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa);
-		}
+		public MarcacaoBiz() : this(null) { }
+		public MarcacaoBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		public void Adiciona(Marcacao marcacao)
 		{

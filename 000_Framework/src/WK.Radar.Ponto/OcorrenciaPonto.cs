@@ -51,17 +51,11 @@ namespace WK.Radar.Ponto.Objetos
 namespace WK.Radar.Ponto.Biz
 {
 	/// <summary>The occurrences of the company (ocorrencias.xml).</summary>
-	public class OcorrenciaPontoBiz : BaseBiz
+	public class OcorrenciaPontoBiz : CadastroBiz<OcorrenciaPonto>
 	{
 		private static readonly RadarXmlDataService<OcorrenciaPonto> dados = new RadarXmlDataService<OcorrenciaPonto>(Modulo.Ponto, "ocorrencias", "ocorrencia");
 
-		public OcorrenciaPontoBiz(AbreEmpresaResult empresa) : base(empresa) { }
-
-		public OcorrenciaPonto[] Busca()
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa);
-		}
+		public OcorrenciaPontoBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		/// <summary>Saves the occurrence (a new one gets its id); it becomes the stored instance.</summary>
 		public void Grava(ref OcorrenciaPonto ocorrencia)

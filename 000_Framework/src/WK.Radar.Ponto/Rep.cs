@@ -106,24 +106,12 @@ namespace WK.Radar.Ponto.Objetos.REPs
 namespace WK.Radar.Ponto.Biz
 {
 	/// <summary>The REPs of the company (reps.xml).</summary>
-	public class RepBiz : BaseBiz
+	public class RepBiz : CadastroBiz<Rep>
 	{
 		private static readonly RadarXmlDataService<Rep> dados = new RadarXmlDataService<Rep>(Modulo.Ponto, "reps", "rep");
 
-		public RepBiz() { }
-		public RepBiz(AbreEmpresaResult empresa) : base(empresa) { }
-
-		public Rep[] Busca()
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa);
-		}
-
-		public Rep Le(ushort id)
-		{
-			VerificaTemEmpresaAberta();
-			return dados.Le(Empresa, id);
-		}
+		public RepBiz() : this(null) { }
+		public RepBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		public Rep[] Busca(RepFiltro filtro)
 		{

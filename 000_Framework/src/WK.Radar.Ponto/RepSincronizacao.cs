@@ -91,16 +91,15 @@ namespace WK.Radar.Ponto.Objetos.REPs
 namespace WK.Radar.Ponto.Biz
 {
 	/// <summary>The REPs' event logs (logsRep.xml), one per REP.</summary>
-	public class LogBiz : BaseBiz
+	public class LogBiz : CadastroBiz<LogRep>
 	{
 		private static readonly RadarXmlDataService<LogRep> dados = new RadarXmlDataService<LogRep>(Modulo.Ponto, "logsRep", "logRep");
 
-		public LogBiz(AbreEmpresaResult empresa) : base(empresa) { }
+		public LogBiz(AbreEmpresaResult empresa) : base(empresa, dados) { }
 
 		public LogRep[] LeTodos()
 		{
-			VerificaTemEmpresaAberta();
-			return dados.Busca(Empresa);
+			return Busca();
 		}
 
 		/// <summary>The logs of the REPs.</summary>

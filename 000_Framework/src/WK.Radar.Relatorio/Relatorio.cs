@@ -20,14 +20,12 @@ namespace WK.Radar.Relatorio
 	{
 		NenhumaData,
 		Unica,
-		Periodo,
 	}
 
 	/// <summary>How the sub-lines of a report are used.</summary>
 	public enum TipoUtilizacaoLinhaSub
 	{
 		Imprime,
-		NaoImprime,
 		RepReg1510,
 		MarcacaoPonto,
 	}
@@ -41,8 +39,6 @@ namespace WK.Radar.Relatorio
 	/// <summary>A document whose report ExibeRelatoriosWKRel makes from a filter, once per company of the filter.</summary>
 	public interface IDocumentoWKRel
 	{
-		Modulo GetModulo();
-		string GetFuncao();
 		/// <summary>Fills the report's columns and lines with the company's data that the filter asks for.</summary>
 		void Preenche(AbreEmpresaResult empresa, FiltroWKRel filtro, ReflectionGeradorRelatorios gerador);
 	}
@@ -129,7 +125,7 @@ namespace WK.Radar.Relatorio
 		public int Largura { get; }
 		public bool Visivel { get; }
 
-		/// <summary>The value of the object's property, cut or padded to the width.</summary>
+		/// <summary>The value of the object's property, padded to the width; a longer value is not cut, so all of it prints.</summary>
 		public string Texto(object objeto)
 		{
 			object valor = Tipo.GetProperty(Propriedade, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objeto, null);
@@ -142,7 +138,7 @@ namespace WK.Radar.Relatorio
 				case Enum valorEnum: texto = EnumHelper.GetDescricao(valorEnum); break;
 				default: texto = Convert.ToString(valor, CultureInfo.InvariantCulture); break;
 			}
-			return texto.Length > Largura ? texto.Substring(0, Largura) : texto.PadRight(Largura);
+			return texto.PadRight(Largura);
 		}
 	}
 

@@ -6,7 +6,7 @@ using WK.Windows.Forms;
 
 namespace WK.Radar.Windows
 {
-	/// <summary>A program of the product: once its main form shows, it opens a company.</summary>
+	/// <summary>A program of the product: once its main form is created, before it shows, it opens a company.</summary>
 	public partial class RadarWinApp : WinApp
 	{
 		public static new RadarWinApp Current

@@ -10,26 +10,18 @@ using WK.Windows.Forms;
 namespace WK.Radar.Windows
 {
 	/// <summary>
-	/// Chooses several records of the company by their codes, typed as "1,3,5-7" (with
+	/// Chooses several records of the company by their codes, typed separated by commas (with
 	/// ZeroComoTodos, "0" is all of them) or picked from the F4 list; DescricaoLabel shows the one
 	/// chosen or how many.
 	/// </summary>
-	public abstract class TextBoxSelecaoMultipla : WKTextBox, IDataBindControl
+	public abstract class TextBoxSelecaoMultipla : ConsultaTextBox, IDataBindControl
 	{
 		private uint[] selecionados = new uint[0];
 
 		/// <summary>The chosen records changed.</summary>
 		public event EventHandler RegistroChanged;
 
-		protected TextBoxSelecaoMultipla() { GeneroMasculino = true; TemBotaoF4 = true; }
-
-		public Label DescricaoLabel { get; set; }
-		public bool GeneroMasculino { get; set; }
 		public bool ZeroComoTodos { get; set; }
-		/// <summary>Whether F4 opens the list.</summary>
-		public bool TemBotaoF4 { get; set; }
-		/// <summary>Whether a record may be included from the box (the lists here only choose).</summary>
-		public bool PermiteInclusao { get; set; }
 
 		/// <summary>The records to choose from, each with Id and Codigo.</summary>
 		protected abstract IEnumerable<object> Registros();
@@ -86,72 +78,28 @@ namespace WK.Radar.Windows
 			set { Selecionados = (uint[])value; }
 		}
 
-		/// <summary>The codes typed; null when the text is not a list of codes and ranges.</summary>
-		private List<uint> Codigos()
-		{
-			var codigos = new List<uint>();
-			foreach (string parte in Text.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
-			{
-				string[] faixa = parte.Split('-');
-				if (faixa.Length > 2 || !uint.TryParse(faixa[0].Trim(), out uint inicio))
-					return null;
-				uint fim = inicio;
-				if (faixa.Length == 2 && (!uint.TryParse(faixa[1].Trim(), out fim) || fim < inicio))
-					return null;
-				for (uint codigo = inicio; codigo <= fim; codigo++)
-					codigos.Add(codigo);
-			}
-			return codigos;
-		}
-
 		protected override void OnValidating(CancelEventArgs e)
 		{
 			base.OnValidating(e);
-			List<uint> codigos = Codigos();
 			var registros = Todos();
-			if (codigos != null && ZeroComoTodos && codigos.Count == 1 && codigos[0] == 0)
+			if (ZeroComoTodos && Text.Trim() == "0")
 			{
 				Selecionados = registros.Select(Id).ToArray();
 				return;
 			}
-			var invalidos = codigos == null ? new List<uint>() : codigos.Where(c => !registros.Any(r => Codigo(r) == c)).ToList();
-			if (codigos == null || invalidos.Count > 0)
-			{
-				string mensagem = codigos == null ? "Informe os códigos separados por vírgula ou faixas como 1-5."
-					: "Código(s) inexistente(s): " + string.Join(",", invalidos) + ".";
-				MessageBox.Show(FindForm(), mensagem, WK.Windows.WinApp.Current?.Titulo ?? "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			var escolhidos = ConsultaForm.PorCodigos(this, registros, r => Codigo(r).ToString());
+			if (escolhidos == null)
 				e.Cancel = true;
-				return;
-			}
-			Selecionados = registros.Where(r => codigos.Contains(Codigo(r))).Select(Id).ToArray();
-		}
-
-		protected override void OnKeyDown(KeyEventArgs e)
-		{
-			base.OnKeyDown(e);
-			if (e.KeyCode == Keys.F4 && TemBotaoF4)
-			{
-				e.Handled = true;
-				Consulta();
-			}
+			else
+				Selecionados = escolhidos.Select(Id).ToArray();
 		}
 
 		/// <summary>Lists the records with check boxes and takes the ones checked.</summary>
-		public void Consulta()
+		public override void Consulta()
 		{
-			var registros = Todos();
-			using (var form = new Form { Text = "Consulta " + DescricaoPlural, Width = 420, Height = 420, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
-			{
-				var lista = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
-				foreach (object registro in registros)
-					lista.Items.Add(Codigo(registro) + " - " + registro, selecionados.Contains(Id(registro)));
-				var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
-				form.Controls.Add(lista);
-				form.Controls.Add(ok);
-				form.AcceptButton = ok;
-				if (form.ShowDialog(FindForm()) == DialogResult.OK)
-					Selecionados = lista.CheckedIndices.Cast<int>().Select(i => Id(registros[i])).ToArray();
-			}
+			object[] marcados = ConsultaForm.Marca(FindForm(), "Consulta " + DescricaoPlural, Todos().ToArray(), ObjetosSelecionados, r => Codigo(r) + " - " + r);
+			if (marcados != null)
+				Selecionados = marcados.Select(Id).ToArray();
 		}
 	}
 

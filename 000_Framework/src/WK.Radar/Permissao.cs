@@ -10,7 +10,6 @@ namespace WK.Radar
 		public PermissaoAcesso() { }
 		public PermissaoAcesso(Modulo modulo, TipoPermissaoPonto permissao) { Modulo = modulo; Permissao = permissao; }
 
-		public uint Id { get; set; }
 		public string Usuario { get; set; }
 		public Modulo Modulo { get; set; }
 		public TipoPermissaoPonto Permissao { get; set; }
@@ -69,11 +68,6 @@ namespace WK.Radar
 		{
 			var entrada = new Entrada { Data = DateTime.Now, Usuario = RadarInstalacao.Usuario, Processo = processo, Acao = acao, Registro = registro, Mensagem = mensagem };
 			dados.Grava(empresa, ref entrada);
-		}
-
-		public static Entrada[] Le(AbreEmpresaResult empresa)
-		{
-			return dados.Busca(empresa);
 		}
 	}
 }

@@ -27,8 +27,6 @@ namespace WK.Windows.Filtro.Enums
 
 	public enum TamanhoTelaFiltro
 	{
-		Pequeno,
-		Medio,
 		Grande,
 	}
 
@@ -234,7 +232,6 @@ namespace WK.Windows.Filtro
 
 		public string Nome { get; }
 		public AbreEmpresaResult EmpresaAtual { get; }
-		public IEnumerable<CampoFiltro<T>> Campos { get { return campos; } }
 
 		public CampoFiltro<T> AdicionaCampo<TP>(Expression<Func<T, TP>> propriedade)
 		{
@@ -274,7 +271,7 @@ namespace WK.Windows.Filtro
 		/// <summary>The filter form: one line per field (description, operator, control).</summary>
 		public Form MontarForm(string titulo, string diretorioAjuda, string contextoAjuda, TamanhoTelaFiltro tamanho)
 		{
-			int largura = tamanho == TamanhoTelaFiltro.Grande ? 560 : tamanho == TamanhoTelaFiltro.Medio ? 460 : 360;
+			const int largura = 560;
 			var form = new Form { Text = titulo, Name = Nome, Width = largura, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false, FormBorderStyle = FormBorderStyle.FixedDialog };
 			int y = 12;
 			foreach (CampoFiltro<T> campo in campos.Where(c => c.Control != null))

@@ -47,8 +47,6 @@ namespace WK.Windows.Forms.Validators
 	public enum NumericDataType
 	{
 		Int32,
-		Decimal,
-		Double,
 	}
 
 	/// <summary>Fails when the text is not a number of its type within MinValue..MaxValue; empty passes.</summary>

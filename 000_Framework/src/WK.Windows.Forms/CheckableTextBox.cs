@@ -69,21 +69,10 @@ namespace WK.Windows.Forms
 		/// <summary>Opens the check list below the box.</summary>
 		public void Escolhe()
 		{
-			var disponiveis = Disponiveis.ToList();
-			using (var form = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual })
-			{
-				var lista = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
-				foreach (T valor in disponiveis)
-					lista.Items.Add(EnumHelper.GetDescricao(valor), selecionados.Contains(valor));
-				var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
-				form.Controls.Add(lista);
-				form.Controls.Add(ok);
-				form.AcceptButton = ok;
-				form.Location = PointToScreen(new Point(0, Height));
-				form.Size = new Size(Width * Math.Max(1, RazaoTamanho), lista.ItemHeight * (disponiveis.Count + 1) + ok.Height + 8);
-				if (form.ShowDialog(FindForm()) == DialogResult.OK)
-					Selecionados = lista.CheckedIndices.Cast<int>().Select(i => disponiveis[i]).ToList();
-			}
+			object[] marcados = ConsultaForm.Marca(FindForm(), "", Disponiveis.Cast<object>().ToArray(), selecionados.Cast<object>(), v => EnumHelper.GetDescricao((T)v),
+				new Rectangle(PointToScreen(new Point(0, Height)), new Size(Width * Math.Max(1, RazaoTamanho), 0)));
+			if (marcados != null)
+				Selecionados = marcados.Cast<T>().ToList();
 		}
 	}
 }

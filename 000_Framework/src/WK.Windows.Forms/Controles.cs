@@ -160,12 +160,7 @@ namespace WK.Windows.Forms
 			return System.Windows.Forms.MessageBox.Show(this, texto, WinApp.Current != null ? WinApp.Current.Titulo : Text, botoes, icone);
 		}
 
-		/// <summary>Focuses the first control in tab order that can take focus.</summary>
-		public void SetFocusInPrimeiroControle()
-		{
-			SetFocusInPrimeiroControle(this);
-		}
-
+		/// <summary>Focuses the first control under pai, in tab order, that can take focus.</summary>
 		protected static bool SetFocusInPrimeiroControle(Control pai)
 		{
 			foreach (Control controle in pai.Controls.Cast<Control>().OrderBy(c => c.TabIndex))
@@ -197,7 +192,7 @@ namespace WK.Windows.Forms
 			return true;
 		}
 
-		public new void SetFocusInPrimeiroControle()
+		public void SetFocusInPrimeiroControle()
 		{
 			SetFocusInPrimeiroControle(DataControlsParent ?? this);
 		}
@@ -252,11 +247,6 @@ namespace WK.Windows.Forms
 				propriedades.Remove(controle);
 			else
 				propriedades[controle] = propriedade;
-		}
-
-		public string GetBindProperty(Control controle)
-		{
-			return propriedades.TryGetValue(controle, out string propriedade) ? propriedade : "";
 		}
 
 		public void Mostra(RegistroCollection registros)
@@ -361,11 +351,7 @@ namespace WK.Windows.Forms
 				form.Width = 640;
 				form.Height = 360;
 				form.StartPosition = FormStartPosition.CenterParent;
-				var grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false };
-				foreach (WKGridColumn coluna in colunas)
-					grid.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = coluna.Text, Width = coluna.DefaultWidth });
-				foreach (OcorrenciaException ocorrencia in ocorrencias)
-					grid.Rows.Add(colunas.Select(c => (object)c.GetTexto(ocorrencia)).ToArray());
+				var grid = ConsultaForm.Grade(colunas, ocorrencias);
 				var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
 				form.Controls.Add(grid);
 				form.Controls.Add(ok);

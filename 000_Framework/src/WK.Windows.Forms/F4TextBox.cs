@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Drawing;
 using System.Windows.Forms;
 using Syncfusion.Windows.Forms.Grid;
 
@@ -43,11 +44,38 @@ namespace WK.Windows.Forms
 
 	public delegate void LeRegistroEventHandler(object sender, LeRegistroEventArgs e);
 
+	/// <summary>A code box whose F4 key opens the list of its records (Consulta); DescricaoLabel shows what was chosen.</summary>
+	public abstract class ConsultaTextBox : WKTextBox
+	{
+		protected ConsultaTextBox() { GeneroMasculino = true; TemBotaoF4 = true; }
+
+		/// <summary>Whether F4 opens the list.</summary>
+		public bool TemBotaoF4 { get; set; }
+		/// <summary>Whether a record may be included from the box (the lists here only choose).</summary>
+		public bool PermiteInclusao { get; set; }
+		public Label DescricaoLabel { get; set; }
+		/// <summary>The gender of the record's name, for the messages.</summary>
+		public bool GeneroMasculino { get; set; }
+
+		/// <summary>Lists the records and takes the ones chosen.</summary>
+		public abstract void Consulta();
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (e.KeyCode == Keys.F4 && TemBotaoF4)
+			{
+				e.Handled = true;
+				Consulta();
+			}
+		}
+	}
+
 	/// <summary>
 	/// A code box with an F4 lookup: the typed code is checked through ValidaTexto, F4 lists the
 	/// records to choose from, and the chosen record's description shows in DescricaoLabel.
 	/// </summary>
-	public class F4TextBox : WKTextBox, IDataBindControl
+	public class F4TextBox : ConsultaTextBox, IDataBindControl
 	{
 		private object registroSelecionado;
 
@@ -58,19 +86,9 @@ namespace WK.Windows.Forms
 		/// <summary>The record shown changed.</summary>
 		public event EventHandler RegistroChanged;
 
-		public F4TextBox() { GeneroMasculino = true; TemBotaoF4 = true; }
-
-		/// <summary>Whether F4 opens the list.</summary>
-		public bool TemBotaoF4 { get; set; }
-		/// <summary>Whether a record may be included from the box (the lists here only choose).</summary>
-		public bool PermiteInclusao { get; set; }
-
 		public string FormatoTexto { get; set; }
 		public string FormatoDescricao { get; set; }
 		public string PropriedadeId { get; set; }
-		public Label DescricaoLabel { get; set; }
-		/// <summary>The gender of the record's name, for the messages.</summary>
-		public bool GeneroMasculino { get; set; }
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public object RegistroSelecionado
@@ -206,29 +224,15 @@ namespace WK.Windows.Forms
 			var consulta = new F4EventArgs();
 			F4?.Invoke(this, consulta);
 			var registros = (consulta.DataSource as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
-			var codigos = Text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Trim()).ToList();
-			var invalidos = codigos.Where(c => !registros.Any(r => Propriedade(r, FormatoTexto) == c)).ToList();
-			if (invalidos.Count > 0)
-			{
-				MessageBox.Show(FindForm(), "Código(s) inválido(s): " + string.Join(",", invalidos) + ".", WinApp.Current != null ? WinApp.Current.Titulo : "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			var escolhidos = ConsultaForm.PorCodigos(this, registros, r => Propriedade(r, FormatoTexto));
+			if (escolhidos == null)
 				e.Cancel = true;
-				return;
-			}
-			ObjetosSelecionados = registros.Where(r => codigos.Contains(Propriedade(r, FormatoTexto))).ToList();
-		}
-
-		protected override void OnKeyDown(KeyEventArgs e)
-		{
-			base.OnKeyDown(e);
-			if (e.KeyCode == Keys.F4 && TemBotaoF4)
-			{
-				e.Handled = true;
-				Consulta();
-			}
+			else
+				ObjetosSelecionados = escolhidos;
 		}
 
 		/// <summary>Lists the records (F4) and takes the chosen one.</summary>
-		public void Consulta()
+		public override void Consulta()
 		{
 			var args = new F4EventArgs();
 			F4?.Invoke(this, args);
@@ -249,8 +253,11 @@ namespace WK.Windows.Forms
 	/// <summary>The lookup windows of the F4 boxes: the records in a list, one chosen or several checked.</summary>
 	public static class ConsultaForm
 	{
-		/// <summary>The records checked, null on Cancel.</summary>
-		public static object[] Marca(IWin32Window owner, string titulo, object[] registros, IEnumerable<object> marcados, Func<object, string> texto)
+		/// <summary>
+		/// The records checked, null on Cancel. With local (a place on the screen and a width), the
+		/// list opens there without a window's border, as tall as its items.
+		/// </summary>
+		public static object[] Marca(IWin32Window owner, string titulo, object[] registros, IEnumerable<object> marcados, Func<object, string> texto, Rectangle? local = null)
 		{
 			using (var form = new Form { Text = titulo, Width = 420, Height = 420, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
 			{
@@ -262,6 +269,13 @@ namespace WK.Windows.Forms
 				form.Controls.Add(lista);
 				form.Controls.Add(ok);
 				form.AcceptButton = ok;
+				if (local.HasValue)
+				{
+					form.FormBorderStyle = FormBorderStyle.None;
+					form.ShowInTaskbar = false;
+					form.StartPosition = FormStartPosition.Manual;
+					form.Bounds = new Rectangle(local.Value.Location, new Size(local.Value.Width, lista.ItemHeight * (registros.Length + 1) + ok.Height + 8));
+				}
 				if (form.ShowDialog(owner) != DialogResult.OK)
 					return null;
 				return lista.CheckedIndices.Cast<int>().Select(i => registros[i]).ToArray();
@@ -272,11 +286,9 @@ namespace WK.Windows.Forms
 		{
 			using (var form = new Form { Text = titulo, Width = 480, Height = 360, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
 			{
-				var grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false };
-				foreach (WKGridColumn coluna in colunas)
-					grid.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = coluna.Text, Width = coluna.DefaultWidth });
-				foreach (object registro in registros)
-					grid.Rows.Add(colunas.Select(c => (object)c.GetTexto(registro)).ToArray());
+				var grid = Grade(colunas, registros);
+				grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+				grid.MultiSelect = false;
 				var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
 				grid.CellDoubleClick += (s, e) => form.DialogResult = DialogResult.OK;
 				form.Controls.Add(grid);
@@ -286,6 +298,33 @@ namespace WK.Windows.Forms
 					return null;
 				return registros[grid.CurrentRow.Index];
 			}
+		}
+
+		/// <summary>A read-only grid of the records, one column per WKGridColumn.</summary>
+		public static DataGridView Grade(WKGridColumnCollection colunas, IEnumerable registros)
+		{
+			var grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false };
+			foreach (WKGridColumn coluna in colunas)
+				grid.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = coluna.Text, Width = coluna.DefaultWidth });
+			foreach (object registro in registros)
+				grid.Rows.Add(colunas.Select(c => (object)c.GetTexto(registro)).ToArray());
+			return grid;
+		}
+
+		/// <summary>
+		/// The records whose code is among those typed in the box, separated by commas; null after
+		/// saying which codes no record has.
+		/// </summary>
+		public static List<object> PorCodigos(Control caixa, IEnumerable<object> registros, Func<object, string> codigo)
+		{
+			var codigos = caixa.Text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Trim()).ToList();
+			var invalidos = codigos.Where(c => !registros.Any(r => codigo(r) == c)).ToList();
+			if (invalidos.Count > 0)
+			{
+				MessageBox.Show(caixa.FindForm(), "Código(s) inexistente(s): " + string.Join(",", invalidos) + ".", WinApp.Current != null ? WinApp.Current.Titulo : "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return null;
+			}
+			return registros.Where(r => codigos.Contains(codigo(r))).ToList();
 		}
 	}
 }

@@ -28,17 +28,17 @@ namespace WK.Xml
 	/// </summary>
 	public class XmlObjectCacheAllControl
 	{
-		private readonly IXmlCacheAssistant assistant;
-		private readonly string rootName;
-		private readonly string elementName;
-		private readonly string idAttribute;
+		private readonly IXmlCacheAssistant assistente;
+		private readonly string nomeRaiz;
+		private readonly string nomeElemento;
+		private readonly string atributoId;
 
-		public XmlObjectCacheAllControl(IXmlCacheAssistant assistant, string rootName, string elementName, string idAttribute)
+		public XmlObjectCacheAllControl(IXmlCacheAssistant assistente, string nomeRaiz, string nomeElemento, string atributoId)
 		{
-			this.assistant = assistant;
-			this.rootName = rootName;
-			this.elementName = elementName;
-			this.idAttribute = idAttribute;
+			this.assistente = assistente;
+			this.nomeRaiz = nomeRaiz;
+			this.nomeElemento = nomeElemento;
+			this.atributoId = atributoId;
 		}
 
 		public XmlObjectCache this[string arquivo]
@@ -65,14 +65,14 @@ namespace WK.Xml
 				if (File.Exists(arquivo))
 					doc.Load(arquivo);
 				else
-					doc.AppendChild(doc.CreateElement(dono.rootName));
+					doc.AppendChild(doc.CreateElement(dono.nomeRaiz));
 				return doc;
 			}
 
 			private IEnumerable<XmlElement> Elementos(XmlDocument doc)
 			{
 				foreach (XmlNode node in doc.DocumentElement.ChildNodes)
-					if (node is XmlElement el && el.Name == dono.elementName)
+					if (node is XmlElement el && el.Name == dono.nomeElemento)
 						yield return el;
 			}
 
@@ -80,7 +80,7 @@ namespace WK.Xml
 			{
 				string texto = Convert.ToString(id, System.Globalization.CultureInfo.InvariantCulture);
 				foreach (XmlElement el in Elementos(doc))
-					if (el.GetAttribute(dono.idAttribute) == texto)
+					if (el.GetAttribute(dono.atributoId) == texto)
 						return el;
 				return null;
 			}
@@ -90,7 +90,7 @@ namespace WK.Xml
 				lock (trava)
 				{
 					XmlElement el = Localiza(Carrega(), id);
-					return el == null ? null : dono.assistant.FromXml(el.OuterXml, null);
+					return el == null ? null : dono.assistente.FromXml(el.OuterXml, null);
 				}
 			}
 
@@ -100,7 +100,7 @@ namespace WK.Xml
 				{
 					var lista = new ArrayList();
 					foreach (XmlElement el in Elementos(Carrega()))
-						lista.Add(dono.assistant.FromXml(el.OuterXml, null));
+						lista.Add(dono.assistente.FromXml(el.OuterXml, null));
 					return lista.ToArray(tipo);
 				}
 			}
@@ -111,28 +111,28 @@ namespace WK.Xml
 				lock (trava)
 				{
 					XmlDocument doc = Carrega();
-					XmlElement el = dono.assistant.EhInclusao(id, objeto) ? null : Localiza(doc, id);
+					XmlElement el = dono.assistente.EhInclusao(id, objeto) ? null : Localiza(doc, id);
 					if (el == null)
 					{
 						long novoId = 1;
 						foreach (XmlElement existente in Elementos(doc))
 						{
-							long.TryParse(existente.GetAttribute(dono.idAttribute), out long n);
+							long.TryParse(existente.GetAttribute(dono.atributoId), out long n);
 							novoId = Math.Max(novoId, n + 1);
 						}
-						if (!dono.assistant.EhInclusao(id, objeto))
+						if (!dono.assistente.EhInclusao(id, objeto))
 							novoId = Convert.ToInt64(id);
 						else
-							dono.assistant.SetId(novoId, ref objeto);
-						el = doc.CreateElement(dono.elementName);
-						el.SetAttribute(dono.idAttribute, novoId.ToString());
+							dono.assistente.SetId(novoId, ref objeto);
+						el = doc.CreateElement(dono.nomeElemento);
+						el.SetAttribute(dono.atributoId, novoId.ToString());
 						doc.DocumentElement.AppendChild(el);
 						id = novoId;
 					}
 					var novo = new XmlDocument();
-					novo.LoadXml(dono.assistant.ToXml(el.OuterXml, objeto, objeto));
+					novo.LoadXml(dono.assistente.ToXml(el.OuterXml, objeto, objeto));
 					XmlElement atualizado = (XmlElement)doc.ImportNode(novo.DocumentElement, true);
-					atualizado.SetAttribute(dono.idAttribute, Convert.ToString(id, System.Globalization.CultureInfo.InvariantCulture));
+					atualizado.SetAttribute(dono.atributoId, Convert.ToString(id, System.Globalization.CultureInfo.InvariantCulture));
 					doc.DocumentElement.ReplaceChild(atualizado, el);
 					Grava(doc);
 				}

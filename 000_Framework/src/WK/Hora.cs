@@ -24,6 +24,9 @@ namespace WK
 
 		public TimeSpan ToTimeSpan() { return Valor; }
 
+		/// <summary>A number of hours as stored (4 decimals), to the nearest minute.</summary>
+		public static Hora DasHoras(double horas) { return new Hora(TimeSpan.FromMinutes(Math.Round(horas * 60))); }
+
 		/// <summary>"HH:mm", hours counted past 24.</summary>
 		public string ToStringHorasMinutos()
 		{
@@ -38,12 +41,9 @@ namespace WK
 
 		/// <summary>The hours as a number of hours.</summary>
 		public static implicit operator double(Hora hora) { return hora.Valor.TotalHours; }
-		public static Hora operator +(Hora a, Hora b) { return new Hora(a.Valor + b.Valor); }
 		public static Hora operator *(Hora a, double fator) { return new Hora(TimeSpan.FromTicks((long)(a.Valor.Ticks * fator))); }
 
 		public static bool operator >(Hora a, Hora b) { return a.Valor > b.Valor; }
 		public static bool operator <(Hora a, Hora b) { return a.Valor < b.Valor; }
-		public static bool operator >=(Hora a, Hora b) { return a.Valor >= b.Valor; }
-		public static bool operator <=(Hora a, Hora b) { return a.Valor <= b.Valor; }
 	}
 }

@@ -76,7 +76,7 @@ namespace Ponto.Relatorios {
             return OnControleValido();
         }
 
-        /// <summary>Both dates must be given, and the punch hours in order.</summary>
+        /// <summary>Both dates must be given.</summary>
         protected override bool OnControleValido() {
             if (inicioApuracaoTextBox.Data == DateTime.MinValue) {
                 ((BaseForm)FindForm()).MessageBox("O início do Período de Apuração deve ser informado.");
@@ -86,11 +86,6 @@ namespace Ponto.Relatorios {
             if (finalApuracaoTextBox.Data == DateTime.MinValue) {
                 ((BaseForm)FindForm()).MessageBox("O final do Período de Apuração deve ser informado.");
                 finalApuracaoTextBox.Focus();
-                return false;
-            }
-            if (InicioMarcacoes > FinalMarcacoes) {
-                ((BaseForm)FindForm()).MessageBox("A hora final das marcações deve ser maior ou igual à inicial.");
-                finalMarcacoesTextBox.Focus();
                 return false;
             }
             return base.OnControleValido();
