@@ -23,7 +23,7 @@ namespace Tests
 	public sealed class PNRepSincTests : TesteDePrograma
 	{
 		private readonly Simulador portaria = new Simulador();
-		private readonly Simulador producao = new Simulador("--leitores", "1:Entrada");
+		private readonly Simulador producao = new Simulador("--fabricacao", "98765432109876543", "--leitores", "1:Entrada");
 
 		public PNRepSincTests() : base(PNRepSinc.EntryPoint.Main)
 		{
@@ -164,7 +164,7 @@ namespace Tests
 			var valores = new List<string>();
 			Assert.Equal("Status do REP", programa.Executa(() => NaAba<Button>("statusButton").PerformClick(), preenche: form =>
 				valores.AddRange(((ListView)form.Controls.OfType<UserControl>().Single().Controls[0]).Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text))).Single());
-			Assert.Contains("fabricacao=00000000000000001", valores);
+			Assert.Contains("fabricacao=98765432109876543", valores);
 			Assert.Contains("Leitor 1=Entrada", valores);
 			producao.Dispose();
 			Assert.Equal("Ocorrências", Clica("statusButton").Single());

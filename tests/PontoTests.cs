@@ -97,10 +97,10 @@ namespace Tests
 			Assert.True(indice("2      Produção") < indice("    3      Alice Mendes"));
 			Assert.True(indice("    3      Alice Mendes") < indice("    2      Bruno Lima"));
 			Assert.Equal(30 * 3, linhas.Count(l => l.StartsWith("        ")));
-			Assert.Contains("        03/11/2026 ter 08:20 12:00 13:00 17:00        07:40  00:00  00:20", linhas);
-			Assert.Contains("        05/11/2026 qui 08:00 12:00 13:00 19:00        08:00  02:00  00:00", linhas);
-			// Every punch prints, however many the day has.
-			Assert.Contains(linhas, l => l.StartsWith("        10/11/2026 ter 14:00 16:00 16:05 18:00 19:00 23:00"));
+			// Every punch prints, however many the day has: the column is as wide as its longest value.
+			Assert.Contains("        03/11/2026 ter 08:20 12:00 13:00 17:00             07:40  00:00  00:20", linhas);
+			Assert.Contains("        05/11/2026 qui 08:00 12:00 13:00 19:00             08:00  02:00  00:00", linhas);
+			Assert.Contains("        10/11/2026 ter 14:00 16:00 16:05 18:00 19:00 23:00 07:55  00:00  00:00", linhas);
 		}
 
 		[Fact]

@@ -125,7 +125,7 @@ namespace WK.Radar.Relatorio
 		public int Largura { get; }
 		public bool Visivel { get; }
 
-		/// <summary>The value of the object's property, padded to the width; a longer value is not cut, so all of it prints.</summary>
+		/// <summary>The value of the object's property as text.</summary>
 		public string Texto(object objeto)
 		{
 			object valor = Tipo.GetProperty(Propriedade, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objeto, null);
@@ -138,7 +138,7 @@ namespace WK.Radar.Relatorio
 				case Enum valorEnum: texto = EnumHelper.GetDescricao(valorEnum); break;
 				default: texto = Convert.ToString(valor, CultureInfo.InvariantCulture); break;
 			}
-			return texto.PadRight(Largura);
+			return texto;
 		}
 	}
 
@@ -194,9 +194,12 @@ namespace WK.Radar.Relatorio
 			if (!string.IsNullOrEmpty(Periodo))
 				texto.AppendLine("Período: " + Periodo);
 			texto.AppendLine();
-			Escreve(texto, campos, null, c => (c.Titulo ?? "").PadRight(Colunas[c.Codigo].Largura).Substring(0, Colunas[c.Codigo].Largura), "");
+			// A column is as wide as the layout says, or as its longest value, so every value prints whole.
+			var larguras = campos.ToDictionary(c => c.Codigo, c => Todas(Linhas).Where(l => Colunas[c.Codigo].Tipo.IsInstanceOfType(l.Objeto))
+				.Select(l => Colunas[c.Codigo].Texto(l.Objeto).Length).Concat(new[] { Colunas[c.Codigo].Largura }).Max());
+			Escreve(texto, campos, null, c => (c.Titulo ?? "").PadRight(larguras[c.Codigo]).Substring(0, larguras[c.Codigo]), "");
 			foreach (LinhaRelatorio linha in Linhas)
-				EscreveLinha(texto, campos, linha, "");
+				EscreveLinha(texto, campos, larguras, linha, "");
 			string arquivo = arquivoSaida;
 			if (string.IsNullOrEmpty(arquivo))
 			{
@@ -208,11 +211,16 @@ namespace WK.Radar.Relatorio
 			return arquivo;
 		}
 
-		private void EscreveLinha(StringBuilder texto, List<CampoLeiaute> campos, LinhaRelatorio linha, string recuo)
+		private static IEnumerable<LinhaRelatorio> Todas(IEnumerable<LinhaRelatorio> linhas)
 		{
-			Escreve(texto, campos, linha.Objeto, c => Colunas[c.Codigo].Texto(linha.Objeto), recuo);
+			return linhas.SelectMany(l => new[] { l }.Concat(Todas(l.LinhasSubordinadas)));
+		}
+
+		private void EscreveLinha(StringBuilder texto, List<CampoLeiaute> campos, Dictionary<ushort, int> larguras, LinhaRelatorio linha, string recuo)
+		{
+			Escreve(texto, campos, linha.Objeto, c => Colunas[c.Codigo].Texto(linha.Objeto).PadRight(larguras[c.Codigo]), recuo);
 			foreach (LinhaRelatorio sub in linha.LinhasSubordinadas)
-				EscreveLinha(texto, campos, sub, recuo + "    ");
+				EscreveLinha(texto, campos, larguras, sub, recuo + "    ");
 		}
 
 		/// <summary>One line with the fields whose column reads the object's type (all for the titles).</summary>

@@ -312,19 +312,20 @@ namespace WK.Windows.Forms
 		}
 
 		/// <summary>
-		/// The records whose code is among those typed in the box, separated by commas; null after
-		/// saying which codes no record has.
+		/// The records whose code is among those typed in the box, separated by commas (leading
+		/// zeros aside); null after saying which codes no record has.
 		/// </summary>
 		public static List<object> PorCodigos(Control caixa, IEnumerable<object> registros, Func<object, string> codigo)
 		{
+			Func<string, string> semZeros = texto => texto.Trim().TrimStart('0');
 			var codigos = caixa.Text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Trim()).ToList();
-			var invalidos = codigos.Where(c => !registros.Any(r => codigo(r) == c)).ToList();
+			var invalidos = codigos.Where(c => !registros.Any(r => semZeros(codigo(r)) == semZeros(c))).ToList();
 			if (invalidos.Count > 0)
 			{
 				MessageBox.Show(caixa.FindForm(), "Código(s) inexistente(s): " + string.Join(",", invalidos) + ".", WinApp.Current != null ? WinApp.Current.Titulo : "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return null;
 			}
-			return registros.Where(r => codigos.Contains(codigo(r))).ToList();
+			return registros.Where(r => codigos.Any(c => semZeros(c) == semZeros(codigo(r)))).ToList();
 		}
 	}
 }
