@@ -67,7 +67,8 @@ namespace Tests
 	{
 		/// <summary>
 		/// A window that is no message box (and that qual accepts) is first handed to preenche (which may use it). A
-		/// watching thread asks every open window, on its own thread, whether it is a modal one.
+		/// watching thread asks every open window, on its own thread, whether it is a modal one; a progress window
+		/// is left to close by itself.
 		/// </summary>
 		public static List<string> Executa(Action acao, DialogResult resposta = DialogResult.OK, Action<Form> preenche = null, Func<Form, bool> qual = null, Func<string, DialogResult> respostaPara = null)
 		{
@@ -94,7 +95,7 @@ namespace Tests
 						{
 							form.BeginInvoke((Action)(() =>
 							{
-								if (!form.Modal || !form.Visible || !tratados.Add(form))
+								if (!form.Modal || !form.Visible || form is WK.Radar.Windows.ProgressBarForm || !tratados.Add(form))
 									return;
 								string texto = Texto(form);
 								textos.Add(texto);

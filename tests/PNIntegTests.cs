@@ -127,6 +127,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ResultadoNaJanelaPrincipalDepoisDeFecharOProgresso()
+		{
+			// Situation 50 without an event: every transfer lists problems.
+			var situacoes = new RadarXmlDataService<Situacao>(Modulo.Default, "situacoes", "situacao");
+			Situacao situacao = situacoes.Le(RadarInstance.EmpresaAtual, 3u);
+			situacao.IdEvento = 0;
+			situacoes.Grava(RadarInstance.EmpresaAtual, ref situacao);
+			int principal = programa.Le(() => Thread.CurrentThread.ManagedThreadId);
+			for (int i = 0; i < 5; i++)
+			{
+				var threads = new System.Collections.Generic.List<int>();
+				Escolhe(2, 3, 5);
+				var textos = programa.Executa(() => Controle<Button>("okButton").PerformClick(), respostaPara: t => { threads.Add(Thread.CurrentThread.ManagedThreadId); return DialogResult.OK; });
+				Assert.Equal(new[] { principal }, threads);
+				Assert.Equal(new[] { programa.Form }, programa.Le(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray()));
+				Assert.True(programa.Le(() => programa.Form.Enabled));
+			}
+		}
+
+		[Fact]
 		public void ExportaSoDepoisDeIntegrarEDeEscolherCalculo()
 		{
 			string arquivo = Path.Combine(dados.Pasta, "programados.txt");

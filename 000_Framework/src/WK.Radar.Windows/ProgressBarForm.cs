@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using WK.Remoting;
 using WK.Windows.Forms;
@@ -17,7 +18,8 @@ namespace WK.Radar.Windows
 
 	/// <summary>
 	/// Shows the progress that a job on another thread reports through GetRemoteEventHandler;
-	/// it closes itself when the job reports that it ended (also when that came before it showed).
+	/// it closes itself when the job reports that it ended (also when that came before it showed), and the job's
+	/// thread goes on only once it has closed.
 	/// </summary>
 	public class ProgressBarForm : BaseForm
 	{
@@ -25,6 +27,8 @@ namespace WK.Radar.Windows
 		private readonly ProgressBar progressBar = new ProgressBar { Left = 12, Top = 48, Width = 396, Height = 20 };
 		private readonly Button abortarButton = new Button { Text = "Abortar", Left = 333, Top = 78, Width = 75 };
 		private readonly object trava = new object();
+		private readonly Thread criador = Thread.CurrentThread;
+		private readonly ManualResetEvent fechou = new ManualResetEvent(false);
 		private bool terminou;
 
 		public ProgressBarForm()
@@ -63,10 +67,11 @@ namespace WK.Radar.Windows
 			{
 				if (e.Terminou)
 					terminou = true;
-				if (!IsHandleCreated)
-					return;
+				if (IsHandleCreated)
+					BeginInvoke((Action)(() => Mostra(e)));
 			}
-			BeginInvoke((Action)(() => Mostra(e)));
+			if (e.Terminou && Thread.CurrentThread != criador)
+				fechou.WaitOne();
 		}
 
 		/// <summary>Closes the window now, or as soon as it shows.</summary>
@@ -86,6 +91,12 @@ namespace WK.Radar.Windows
 			}
 			if (e.Terminou && Visible)
 				Close();
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			base.OnFormClosed(e);
+			fechou.Set();
 		}
 
 		protected override void OnShown(EventArgs e)

@@ -137,19 +137,28 @@ namespace WK.Windows.Forms
 		/// <summary>Saves the edited records; the handlers may replace them in the event's list.</summary>
 		public virtual bool Grava(object tag)
 		{
-			OnIniciouGravacao();
+			NaTela(OnIniciouGravacao);
 			try
 			{
 				var args = new RegistroEventArgs(new RegistroCollection(Selecionados), tag);
 				GravaRegistros?.Invoke(this, args);
 				Selecionados = args.Registros;
-				RegistrosGravados?.Invoke(this, args);
+				NaTela(() => RegistrosGravados?.Invoke(this, args));
 			}
 			finally
 			{
 				AtualizaStatus();
 			}
 			return true;
+		}
+
+		/// <summary>Runs on the status bar's thread what a save run on another thread shows.</summary>
+		private void NaTela(Action acao)
+		{
+			if (StatusBar != null && StatusBar.InvokeRequired)
+				StatusBar.Invoke(acao);
+			else
+				acao();
 		}
 
 		/// <summary>Runs when a save starts.</summary>
