@@ -139,7 +139,7 @@ namespace Tests
 			{
 				var threads = new System.Collections.Generic.List<int>();
 				Escolhe(2, 3, 5);
-				var textos = programa.Executa(() => Controle<Button>("okButton").PerformClick(), respostaPara: t => { threads.Add(Thread.CurrentThread.ManagedThreadId); return DialogResult.OK; });
+				programa.Executa(() => Controle<Button>("okButton").PerformClick(), respostaPara: t => { threads.Add(Thread.CurrentThread.ManagedThreadId); return DialogResult.OK; });
 				Assert.Equal(new[] { principal }, threads);
 				Assert.Equal(new[] { programa.Form }, programa.Le(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray()));
 				Assert.True(programa.Le(() => programa.Form.Enabled));
