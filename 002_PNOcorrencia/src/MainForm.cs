@@ -176,6 +176,9 @@ namespace PNOcorrencia
         private void OnInicializouEmpresa(object sender, EmpresaEventArgs e)
         {
             this.SetGrupoHistoricoPadrao();
+            // The pair of the previous company, if any, is released before the new pair replaces it.
+            this.FuncionarioBiz?.Dispose();
+            this.HistoricoBiz?.Dispose();
             this.FuncionarioBiz = new FuncionarioBiz(e.Empresa);
             this.HistoricoBiz = new HistoricoBiz(e.Empresa);
             this.Editor.FuncionarioBiz = this.FuncionarioBiz;
