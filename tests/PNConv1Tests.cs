@@ -199,6 +199,28 @@ namespace Tests
 			Assert.Equal("9", gravado["eventosFolha"]["eventoFolha"].GetAttribute("id"));
 			Assert.Equal(new ushort[] { 9 }, biz.Le(1).BuscaIdsEventosFolha());
 		}
+
+		[Fact]
+		public void RestauraRubricasPontoDoSistema()
+		{
+			// The system's event 1 has a table entry with no payroll event; the company's event 1 comes from it.
+			string sistema = Path.Combine(dados.Pasta, "sistema", "Ponto", "evPonto.xml");
+			var doc = new XmlDocument();
+			doc.Load(sistema);
+			doc.DocumentElement.SelectSingleNode("eventoPonto[@id='1']").InnerXml = "<eventosFolhaTabela><eventoFolhaTabela id=\"1\" idTabela=\"2\" /></eventosFolhaTabela>";
+			doc.Save(sistema);
+			string arquivo = Path.Combine(dados.Pasta, "0001", "Ponto", "evPonto.xml");
+			doc.Load(arquivo);
+			var no = (XmlElement)doc.DocumentElement.SelectSingleNode("eventoPonto[@id='1']");
+			no.SetAttribute("idPadrao", "1");
+			no.SetAttribute("descricao", "Alterada");
+			doc.Save(arquivo);
+
+			var biz = new PNConv1.EventoPontoBiz(RadarInstance.EmpresaAtual);
+			biz.Restaura();
+			Assert.Equal("Horas normais", biz.Le(1).Descricao);
+			Assert.Equal((ushort)2, biz.Le(1).GetEventosFolhaTabela().Single().IdTabela);
+		}
 	}
 
 	/// <summary>003 PNConv1 without a movement period: the message, and the window closes.</summary>

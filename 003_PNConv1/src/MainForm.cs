@@ -526,6 +526,7 @@ namespace PNConv1
 		private void CarregaFuncionariosSelecao(string localPN)
 		{
 			string selFilePath = localPN + "PNSelFu.dat";
+			selecoes.Clear();
 			
 			if (File.Exists(selFilePath))
 			{

@@ -154,7 +154,8 @@ public class EventoPonto
 			this.Id = src.Id;
 			this.IdTabela = src.IdTabela;
 
-			this.AdicionaIdEventoFolha(src.idsEventosFolha);
+			if (src.idsEventosFolha != null)
+				this.AdicionaIdEventoFolha(src.idsEventosFolha);
 		}
 
 		private ushort id;
@@ -522,7 +523,7 @@ public class EventoPontoDataService
 	public EventoPontoDataService()
 	{
 		this.cache = new XmlObjectCacheAllControl(new EventoPontoCacheAssistant(), "eventosPonto", "eventoPonto", "id");
-		this.cacheSistema = new XmlObjectCacheAllControl(new EventoPontoCacheAssistant(), "eventosPonto", "eventosPonto", "id");
+		this.cacheSistema = new XmlObjectCacheAllControl(new EventoPontoCacheAssistant(), "eventosPonto", "eventoPonto", "id");
 	}
 
 	private string LocalArquivo(AbreEmpresaResult empresa)
