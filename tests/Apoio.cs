@@ -46,7 +46,7 @@ namespace Tests
 			return RadarInstance.EmpresaAtual;
 		}
 
-		private static void Copia(string origem, string destino)
+		internal static void Copia(string origem, string destino)
 		{
 			Directory.CreateDirectory(destino);
 			foreach (string arquivo in Directory.GetFiles(origem))

@@ -103,6 +103,7 @@ namespace Tests
 			Assert.Equal("Ao menos um intervalo de apuração deve ser informado.", Ok().Single());
 
 			Assert.Empty(Faixa("00:00", 3));
+			Assert.Equal("O limite informado não pode ser igual a hora início de um intervalo já existente.", Faixa("00:00", 5).Single());
 			Assert.Empty(Faixa("02:00", 4));
 			Assert.Equal("O limite informado não pode ser igual a hora início de um intervalo já existente.", Faixa("02:00", 5).Single());
 
@@ -120,6 +121,14 @@ namespace Tests
 			var erro = Assert.Throws<WKConsistenciaException>(() => Ok());
 			Assert.Equal("O código \"1\" já está sendo utilizado", erro.Message);
 			Assert.Single(Regras);
+
+			// Text that is no code leaves the box without a search; OK then asks for the code.
+			programa.Executa(() =>
+			{
+				Controle<TextBox>("codigoTextBox").Text = "1a";
+				Privado.Chama(programa.Form, "codigoTextBox_Leave", null, EventArgs.Empty);
+			});
+			Assert.Equal("Código deve ser informado.", Ok().Single());
 		}
 
 		[Fact]
@@ -207,6 +216,13 @@ namespace Tests
 			Assert.Equal(1, linhas());
 			programa.Executa(() => Privado.Campo<FiltroHelper<Excedente>>(programa.Form, "<FiltroHelper>k__BackingField").FiltrarCampos());
 			Assert.Equal(1, linhas());
+
+			// A copy of the company without the calculation's results: there the same rule can go.
+			Dados.Copia(Path.Combine(dados.Pasta, "0001"), Path.Combine(dados.Pasta, "0002"));
+			File.Delete(Path.Combine(dados.Pasta, "0002", "Ponto", "apuracoes.xml"));
+			programa.Executa(() => RadarWinApp.Current.AbreEmpresa(Empresa.Lista().Single(x => x.Codigo == "0002")));
+			exclui(usada, DialogResult.Yes);
+			Assert.Empty(Regras);
 		}
 	}
 }

@@ -61,14 +61,18 @@ namespace PNExcedente
 		}
 
 		/// <summary>
-		/// A company change reloads the list; the existing ExcedenteBiz is pointed at the new
-		/// company instead of being rebuilt.
+		/// A company change reloads the list; the existing ExcedenteBiz and ApuracaoBiz are pointed
+		/// at the new company instead of being rebuilt.
 		/// </summary>
 		private void OnInicializouEmpresa(object sender, EmpresaEventArgs e)
 		{
 			if (biz != null)
 			{
 				biz.Empresa = e.Empresa;
+			}
+			if (apuracaoBiz != null)
+			{
+				apuracaoBiz.Empresa = e.Empresa;
 			}
 			BuscaExcedentes();
 		}

@@ -394,8 +394,7 @@ namespace PNExcedente
 		{
 			IntervaloRegra intervaloEmEdicao = (IntervaloRegra)this.itensEditor.ObjetoEmEdicao;
 			// The band being edited is excluded by Guid so it is not compared with its own start.
-			// With one band or none, IsValid is left unchanged.
-			if (this.Intervalos.Count > 1) e.IsValid = this.limiteTextBox.HoraValue.ToTimeSpan() != this.Intervalos.Where(x => x.Guid != intervaloEmEdicao.Guid).OrderBy(x => x.HoraInicio).Last().HoraInicio;
+			e.IsValid = !this.Intervalos.Any(x => x.Guid != intervaloEmEdicao.Guid && x.HoraInicio == this.limiteTextBox.HoraValue.ToTimeSpan());
 		}
 
 		private void SetFiltroSituacao()

@@ -199,13 +199,14 @@ namespace PNExcedente
 		private void codigoTextBox_Leave(object sender, EventArgs e)
 		{
 			// Typing the code of an existing rule switches the editor to that rule. An unknown
-			// code stays as a new entry.
-			if(codigoTextBox.Text == string.Empty)
+			// code, or text that is no code, stays as a new entry.
+			ushort codigo;
+			if(!ushort.TryParse(codigoTextBox.Text, out codigo))
 			{
 				return;
 			}
 
-			var excedente = Editor.ExcedenteBiz.Existe(ushort.Parse(codigoTextBox.Text));
+			var excedente = Editor.ExcedenteBiz.Existe(codigo);
 			if (excedente == null)
 			{
 				return;
