@@ -87,6 +87,14 @@ namespace Tests
 			Assert.Equal(2, Linhas(() => raiz));
 			Assert.Equal(1, Linhas(() => raiz.Nodes[0].Nodes[11]));
 			Assert.Equal(2, Linhas(() => raiz.Nodes[0]));
+
+			// Viewing ends at 11/2026 while the movement runs into 2027: the year lists up to 11/2026.
+			var periodo = new CalculoBiz(RadarInstance.EmpresaAtual).LePeriodoMovimentacaoBloqueio();
+			periodo.TerminoVisualizacao = new MesAno(11, 2026);
+			periodo.TerminoMovimentacao = new MesAno(1, 2027);
+			new RadarXmlDataService<PeriodoMovimentacaoBloqueio>(Modulo.Ponto, "periodo", "periodo").Grava(RadarInstance.EmpresaAtual, ref periodo);
+			Linhas(() => raiz);
+			Assert.Equal(1, Linhas(() => raiz.Nodes[0]));
 		}
 
 		[Fact]

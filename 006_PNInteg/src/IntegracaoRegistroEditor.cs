@@ -126,7 +126,7 @@ namespace PNInteg
 				filtro.CompetenciaCalculoInicial = new Competencia(periodo.InicioVisualizacao);
 			}
 			// Ano final da visualização
-			if (periodo.TerminoMovimentacao.Ano == ano && periodo.TerminoVisualizacao < filtro.CompetenciaCalculoFinal.ParaMesAno())
+			if (periodo.TerminoVisualizacao.Ano == ano && periodo.TerminoVisualizacao < filtro.CompetenciaCalculoFinal.ParaMesAno())
 			{
 				filtro.CompetenciaCalculoFinal = new Competencia(periodo.TerminoVisualizacao);
 			}

@@ -1208,6 +1208,7 @@ namespace PNInteg
 					{
 						Application.DoEvents();
 					}
+					progressBarForm.Dispose();
 					// Raises here what the transfer threw, so the user sees it.
 					gravaIntegracaoEventHandler.EndInvoke(asyncResult);
 
@@ -1350,6 +1351,7 @@ namespace PNInteg
                 exportacaoForm.Text = "Exportação de Rubricas Programadas (Integração)";
 
                 exportacaoForm.ShowDialog(this.FindForm());
+                exportacaoForm.Dispose();
             }
             else
             {
@@ -1377,6 +1379,7 @@ namespace PNInteg
                 exportacaoForm.Text = "Exportação de Afastamentos (Integração)";
 
                 exportacaoForm.ShowDialog(this.FindForm());
+                exportacaoForm.Dispose();
             }
             else
             {
