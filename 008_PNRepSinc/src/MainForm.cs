@@ -1032,7 +1032,9 @@ namespace PNRepSinc
 			// Clearing the selection comes before the manager is replaced, so nothing selected
 			// from the previous company is kept.
 			Inclusao();
-			// A manager is created for the newly opened company, which replaces the cached one.
+			// A manager is created for the newly opened company, which replaces the cached one,
+			// released first.
+			gerenciadorReps?.Dispose();
 			gerenciadorReps = new GerenciadorReps(e.Empresa);
 		}
 
@@ -1223,6 +1225,7 @@ namespace PNRepSinc
 			selecaoFuncionariosControl.Selecionados = new uint[0];
 			wkGrid.Refresh();
 			HabilitarImportacaoStatus();
+			HabilitarImportacaoFuncionarios();
 			Editor.OnInclusao();
 		}
 
@@ -1395,9 +1398,8 @@ namespace PNRepSinc
 		{
 			logs = new List<LogRep>();
 
-			// The using block disposes the cached GerenciadorReps instance held in the field, so
-			// the next access to the property returns that same disposed object rather than a new
-			// one.
+			// The using block disposes the cached GerenciadorReps instance held in the field; the
+			// field is cleared, so the next access to the property creates a new one.
 			using(var gerenciadorReps = this.GerenciadorReps)
 			{
 				ColetaMarcacoesEventHandler eventHandler = gerenciadorReps.ColetaMarcacoes;
@@ -1423,6 +1425,7 @@ namespace PNRepSinc
 				finally
 				{
 					Cursor = Cursors.Default;
+					this.gerenciadorReps = null;
 				}
 			}
 		}
@@ -1547,6 +1550,7 @@ namespace PNRepSinc
 				finally
 				{
 					Cursor = Cursors.Default;
+					this.gerenciadorReps = null;
 				}
 			}
 		}
@@ -1571,6 +1575,7 @@ namespace PNRepSinc
 				finally
 				{
 					Cursor = Cursors.Default;
+					this.gerenciadorReps = null;
 				}
 			}
 		}
@@ -1636,6 +1641,7 @@ namespace PNRepSinc
 				finally
 				{
 					Cursor = Cursors.Default;
+					this.gerenciadorReps = null;
 				}
 			}
 		}
@@ -1848,6 +1854,9 @@ namespace PNRepSinc
 			horaAtualCheckBox.Enabled = !receberBioCartoesCheckBox.Checked;
 			dadosEmpregadorCheckBox.Enabled = !receberBioCartoesCheckBox.Checked;
 			enviarBioCartoesCheckBox.Enabled = !receberBioCartoesCheckBox.Checked;
+			// Unchecked, the send option is enabled again only for REPs that can send.
+			if(!receberBioCartoesCheckBox.Checked)
+				HabilitarEnviarBioCartoes();
 			if(receberBioCartoesCheckBox.Checked)
 			{
 				enviarFuncionariosCheckBox.Checked = false;
@@ -1883,6 +1892,9 @@ namespace PNRepSinc
 			horaAtualCheckBox.Enabled = !enviarBioCartoesCheckBox.Checked;
 			dadosEmpregadorCheckBox.Enabled = !enviarBioCartoesCheckBox.Checked;
 			receberBioCartoesCheckBox.Enabled = !enviarBioCartoesCheckBox.Checked;
+			// Unchecked, the receive option is enabled again only for REPs that can receive.
+			if(!enviarBioCartoesCheckBox.Checked)
+				HabilitarReceberBioCartoes();
 			if(enviarBioCartoesCheckBox.Checked)
 			{
 				enviarFuncionariosCheckBox.Checked = false;
