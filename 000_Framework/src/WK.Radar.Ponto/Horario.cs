@@ -43,7 +43,6 @@ namespace WK.Radar.Ponto.Objetos
 		[EnumDescricao("Fixo")] Fixo,
 		[EnumDescricao("Flexível")] Flexivel,
 		[EnumDescricao("Entrada/saída e movimento")] EntradaSaidaMov,
-		Movimento = EntradaSaidaMov,
 	}
 
 	/// <summary>A shift: from HoraInicio to HoraFim; with a flexible schedule the start may fall

@@ -51,7 +51,7 @@ namespace PNPremio.Services
                 case TipoMarcacaoHorario.Flexivel:
                     return horario.ToleranciaMaxExtrasFaltasFlexivel;
 
-                case TipoMarcacaoHorario.Movimento:
+                case TipoMarcacaoHorario.EntradaSaidaMov:
                     return horario.ToleranciaFaltasEntradaSaidaMov;
             }
 
