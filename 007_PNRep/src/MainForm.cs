@@ -399,9 +399,9 @@ namespace PNRep
 				return;
 
 			var porta = portaTextBox.Text.ParaInt();
-			// A port that is empty or not a number parses to 0 and is rejected, the same as an
-			// out-of-range value.
-			if (porta == 0 || porta > 65535) {
+			// A port that is empty or not a number parses to 0 and is rejected, the same as a
+			// negative or out-of-range value.
+			if (porta <= 0 || porta > 65535) {
 				e.IsValid = false;
 			}
 		}
