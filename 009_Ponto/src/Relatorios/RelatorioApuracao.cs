@@ -34,7 +34,7 @@ namespace Ponto.Relatorios {
                 ExibeConfiguradorResult configurador = RadarWinApp.ConfiguraRelatorio(Modulo.Ponto, "APU", titulo,
                     TipoDataRelatorio.Unica, TipoUtilizacaoLinhaSub.MarcacaoPonto);
                 if (configurador.GerarRelatorio) {
-                    SelecaoLeiauteApuracaoForm selecao = new SelecaoLeiauteApuracaoForm();
+                    using SelecaoLeiauteApuracaoForm selecao = new SelecaoLeiauteApuracaoForm();
                     selecao.Text = titulo;
                     // Monta o modelo que vai poder ser exibido no preview
                     selecao.AdicionaTipoLeiaute(Modulo.Ponto, string.Empty, TipoModelador.WKRel, string.Empty);
@@ -79,7 +79,6 @@ namespace Ponto.Relatorios {
                         mantemFiltro = selecao.ManterFiltroAtivado;
                     }
                     while (mantemFiltro);
-                    selecao.Dispose();
                 }
             }
             finally {

@@ -27,7 +27,7 @@ namespace Ponto.Relatorios {
             Form parent = ((WinApp)RadarWinApp.Current).MainForm;
             parent.Cursor = Cursors.WaitCursor;
             try {
-                SelecaoLeiauteEspelhoPontoForm selecao = new SelecaoLeiauteEspelhoPontoForm();
+                using SelecaoLeiauteEspelhoPontoForm selecao = new SelecaoLeiauteEspelhoPontoForm();
                 selecao.Text = titulo;
                 // Monta o modelo que vai poder ser exibido no preview
                 selecao.AdicionaTipoLeiaute(Modulo.Ponto, "ESP",
@@ -69,7 +69,6 @@ namespace Ponto.Relatorios {
                     mantemFiltro = selecao.ManterFiltroAtivado;
                 }
                 while (mantemFiltro);
-                selecao.Dispose();
             }
             finally {
                 // Restores the cursor even when an error is rethrown.

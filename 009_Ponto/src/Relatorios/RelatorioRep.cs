@@ -37,7 +37,7 @@ namespace Ponto.Relatorios {
                     // unchanged, and all other exceptions are wrapped with the REP report message.
                     try //usado para tratar erro do relatório
                     {
-                        SelecaoLeiauteRepForm selecao = new SelecaoLeiauteRepForm();
+                        using SelecaoLeiauteRepForm selecao = new SelecaoLeiauteRepForm();
                         selecao.Text = titulo;
                         //Monta o modelo que vai poder ser exibido no preview
                         selecao.AdicionaTipoLeiaute(Modulo.Ponto, string.Empty, TipoModelador.WKRel, string.Empty);
@@ -55,7 +55,6 @@ namespace Ponto.Relatorios {
                             // below see it.
                             handler.EndInvoke(result);
                         }
-                        selecao.Dispose();
                     }
                     catch (WKException)
                     {
@@ -121,7 +120,7 @@ namespace Ponto.Relatorios {
             if (!control.RepsSelecionados.Any())
             {
                 ((BaseForm)this.FindForm()).MessageBox("Nenhum REP foi selecionado.");
-                base.SelecaoFuncionariosControl.Focus();
+                control.Focus();
                 return false;
             }
             return true;
