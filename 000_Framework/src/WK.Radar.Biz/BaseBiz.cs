@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using WK.Radar.Data;
 using WK.Radar.Objetos;
@@ -67,6 +68,12 @@ namespace WK.Radar.Biz
 		{
 			VerificaTemEmpresaAberta();
 			return dados.Le(Empresa, id);
+		}
+
+		/// <summary>The code after the highest one in use among the records.</summary>
+		protected static ushort ProximoCodigo(IEnumerable<T> registros, Func<T, ushort> codigo)
+		{
+			return (ushort)(registros.Select(r => (int)codigo(r)).DefaultIfEmpty(0).Max() + 1);
 		}
 	}
 

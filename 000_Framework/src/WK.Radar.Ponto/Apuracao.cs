@@ -159,7 +159,7 @@ namespace WK.Radar.Biz
 				&& DateTimeHelper.TemInterseccaoPeriodo(c.InicioPonto, c.FinalPonto, novo.InicioPonto, novo.FinalPonto)))
 				throw new WKConsistenciaException("O período ponto do cálculo coincide com o de outro cálculo.");
 			if (calculo.Id == 0 && calculo.Codigo == 0)
-				calculo.Codigo = (ushort)(calculos.Select(c => (int)c.Codigo).DefaultIfEmpty(0).Max() + 1);
+				calculo.Codigo = ProximoCodigo(calculos, c => c.Codigo);
 			dados.Grava(Empresa, ref calculo);
 		}
 

@@ -250,7 +250,7 @@ namespace WK.Radar.Ponto.Biz
 
 		public ushort SugereNovoCodigo()
 		{
-			return (ushort)(Busca().Select(e => (int)e.Codigo).DefaultIfEmpty(0).Max() + 1);
+			return ProximoCodigo(Busca(), e => e.Codigo);
 		}
 
 		/// <summary>An imported rule is saved as a new one.</summary>

@@ -137,10 +137,7 @@ namespace WK.Radar.Ponto.Biz
 		/// <summary>The code after the highest one in use.</summary>
 		public ushort SugereNovoCodigo()
 		{
-			ushort maior = 0;
-			foreach (Rep rep in Busca())
-				maior = Math.Max(maior, rep.Codigo);
-			return (ushort)(maior + 1);
+			return ProximoCodigo(Busca(), r => r.Codigo);
 		}
 	}
 }
