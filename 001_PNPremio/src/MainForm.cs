@@ -426,7 +426,6 @@ namespace PNPremio
             // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.ClientSize = new System.Drawing.Size(381, 423);
             this.Controls.Add(this.empregadosToolTipLabel);
             this.Controls.Add(this.empregadoLabel);

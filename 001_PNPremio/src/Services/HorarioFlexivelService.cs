@@ -74,11 +74,11 @@ namespace PNPremio.Services
             IList<FaltaUsoHorarioFlexivel> faltasHorarioFlexivel = new List<FaltaUsoHorarioFlexivel>();
 
             DateTime dataPrimeiroUsoHorarioFlexivelNaSemana = diasUsoHorarioFlexivel.First().Data;
-            DateTime ultimoMarcacaoHorarioFlexivel = diasUsoHorarioFlexivel.Last().Data;
+            DateTime dataUltimoUsoHorarioFlexivel = diasUsoHorarioFlexivel.Last().Data;
 
             // Each pass scans from the current start date up to the following Saturday; a loss
             // consumes its three days and scanning resumes the day after the third.
-            while (dataPrimeiroUsoHorarioFlexivelNaSemana < ultimoMarcacaoHorarioFlexivel)
+            while (dataPrimeiroUsoHorarioFlexivelNaSemana < dataUltimoUsoHorarioFlexivel)
             {
                 ICollection<DiaUsoHorarioFlexivel> diasUsoHorarioFlexivelNaSemana =
                     GetUsosHorarioFlexivelNaSemana(dataPrimeiroUsoHorarioFlexivelNaSemana);
@@ -113,7 +113,7 @@ namespace PNPremio.Services
 
             return
                 diasUsoHorarioFlexivel.Where(
-                    marcacao => DateTimeHelper.DataNoPeriodo(marcacao.Data, dataPrimeiroUsoNaSemana, fimDaSemana))
+                    dia => DateTimeHelper.DataNoPeriodo(dia.Data, dataPrimeiroUsoNaSemana, fimDaSemana))
                     .ToList();
         }
 

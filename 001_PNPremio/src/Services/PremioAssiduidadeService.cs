@@ -70,10 +70,10 @@ namespace PNPremio.Services
                     Horario horario = buscaInfoApuracaoBiz.GetHorarioApuracao(funcionario, diaApurado.Data).Horario;
 
                     IEnumerable<FaltaPremio> faltasDaSituacao = situacaoNaoPermitidaService.ApuraFaltas(diaApurado.Data, diaApurado.SituacoesApuradas);
-                    IEnumerable<FaltaPremio> faltaDoAusenciaNaJornadaObrigatoria = ausenciaHorarioObrigatorioService.ApuraFaltas(marcacoesDoDia, horario, diaApurado.Data);
+                    IEnumerable<FaltaPremio> faltasDaAusencia = ausenciaHorarioObrigatorioService.ApuraFaltas(marcacoesDoDia, horario, diaApurado.Data);
 
                     informacaoPremio.AdicionaFaltaPremio(faltasDaSituacao);
-                    informacaoPremio.AdicionaFaltaPremio(faltaDoAusenciaNaJornadaObrigatoria);
+                    informacaoPremio.AdicionaFaltaPremio(faltasDaAusencia);
 
                     // Must be called for every day before ApuraFaltas below, which reads the days
                     // gathered here.
