@@ -107,7 +107,7 @@ namespace PNOcorrencia
             this.ocorrenciasGrid.Size = new System.Drawing.Size(986, 128);
             this.ocorrenciasGrid.TabIndex = 2;
             this.ocorrenciasGrid.TabStop = false;
-            this.ocorrenciasGrid.LoadCellStyle += new WK.Windows.Forms.LoadCellStyleEventHandler(this.wkGrid_LoadCellStyle);
+            this.ocorrenciasGrid.LoadCellStyle += new WK.Windows.Forms.LoadCellStyleEventHandler(this.ocorrenciasGrid_LoadCellStyle);
             // 
             // descricaoGridColumn
             // 

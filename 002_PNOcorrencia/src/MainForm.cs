@@ -46,8 +46,8 @@ namespace PNOcorrencia
             radarToolBar.FiltroToolBarButton.Visible = false;
             this.Editor.StatusBar = radarStatusBar;
             this.ocorrenciasGrid.Editor = this.Editor;
-            this.Editor.MostraRegistros += new RegistroEventHandler(OnMostraRegistros);
-            this.Editor.RecuperaRegistros += new RegistroEventHandler(OnRecuperaRegistros);
+            this.Editor.MostraRegistros += OnMostraRegistros;
+            this.Editor.RecuperaRegistros += OnRecuperaRegistros;
             radarCommandList.Grid = ocorrenciasGrid;
             radarCommandList.SetCommand(this.arquivoAbrirEmpresaMenuItem, radarCommandList.AbreEmpresaCommand);
             radarCommandList.SetCommand(this.arquivoFecharEmpresaMenuItem, radarCommandList.FechaEmpresaCommand);
@@ -72,10 +72,10 @@ namespace PNOcorrencia
             this.radarToolBar.ImprimirToolBarButton.Visible = false;
             this.radarToolBar.AcoesSeparatorToolBarButton.Visible = false;
 
-            RadarInstance.InicializouEmpresa += new EmpresaEventHandler(OnInicializouEmpresa);
+            RadarInstance.InicializouEmpresa += OnInicializouEmpresa;
             
             // Limpar starts a new record instead of only clearing the fields.
-            this.radarCommandList.LimparCommand.CommandExecute += new EventHandler(OnLimpar);
+            this.radarCommandList.LimparCommand.CommandExecute += OnLimpar;
         }
 
         void OnLimpar(object sender, EventArgs e)
@@ -218,7 +218,7 @@ namespace PNOcorrencia
             radarCommandList.SetCommandsGrid(exibirConfigurarListaMenuItem.MenuItems);
         }
 
-        private void wkGrid_LoadCellStyle(object sender, LoadCellStyleEventArgs e)
+        private void ocorrenciasGrid_LoadCellStyle(object sender, LoadCellStyleEventArgs e)
         {
             OcorrenciaPonto ocorrenciaPonto = (OcorrenciaPonto)e.DataSource;
 

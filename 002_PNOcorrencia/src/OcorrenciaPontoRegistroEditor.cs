@@ -152,7 +152,7 @@ namespace PNOcorrencia
                 {
                     // A change is logged as a pair: the text before the edit, then the text after
                     // it.
-                    AlteracaoDe(iniciais[i].GetHashCode(), RadarLog.TipoProcessoLog.Ocorrencia, MontaTextoLog((OcorrenciaPonto)iniciais[i]));
+                    AlteracaoDe(inicial.GetHashCode(), RadarLog.TipoProcessoLog.Ocorrencia, MontaTextoLog(inicial));
                     AlteracaoPara(editado.GetHashCode(), RadarLog.TipoProcessoLog.Ocorrencia, MontaTextoLog(editado));
                 }
 
@@ -169,8 +169,8 @@ namespace PNOcorrencia
             var list = ArrayList.Synchronized(this.list);
             foreach (Registro registro in e.Registros)
             {
-                var registroIncial = (OcorrenciaPonto)registro.Inicial;
-                bool inclusao = registroIncial.Id == 0;
+                var registroInicial = (OcorrenciaPonto)registro.Inicial;
+                bool inclusao = registroInicial.Id == 0;
                 if (inclusao)
                 {
                     list.Add(registro.Editado);
@@ -199,9 +199,9 @@ namespace PNOcorrencia
         }
 
         private string MontaTextoFuncionariosNaOcorrencia(IEnumerable<uint> idsFuncionarios) {
-                var codigosFuncionarios = FuncionarioBiz.BuscaSimplificado(new FuncionarioFiltro(idsFuncionarios.ToArray()));
+                var funcionarios = FuncionarioBiz.BuscaSimplificado(new FuncionarioFiltro(idsFuncionarios.ToArray()));
 
-                return string.Join(",", codigosFuncionarios.Select(func => func.Codigo));
+                return string.Join(",", funcionarios.Select(func => func.Codigo));
         }
     }
 }
