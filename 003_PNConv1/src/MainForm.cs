@@ -220,7 +220,7 @@ namespace PNConv1
 				// Existing calculations are loaded before any conversion; an overlap between their
 				// time periods is reported as an occurrence and stops the whole conversion, with
 				// nothing written or deleted.
-				CarregaCalculosExistentes(ref ocorrencias);
+				CarregaCalculosExistentes();
 
 				if (ocorrencias.Count == 0)
 				{
@@ -297,7 +297,7 @@ namespace PNConv1
 			}
 		}
 
-		private void CarregaCalculosExistentes(ref OcorrenciaCollection ocorrencias)
+		private void CarregaCalculosExistentes()
 		{
 			apuracoes = new List<ApuracaoParaGravacao>();
 			
@@ -405,12 +405,12 @@ namespace PNConv1
 				{
 					using (BinaryReader readerBat = new BinaryReader(File.Open(batFilePath, FileMode.Open, FileAccess.Read, FileShare.Read)))
 					{
-						if ((readerBat.BaseStream.Length % MARCACAO_APU_REGISTRO_LENGTH) != 0)
+						if ((readerBat.BaseStream.Length % MARCACAO_ORIG_REGISTRO_LENGTH) != 0)
 						{
 							throw new WKBizException(string.Format("Arquivo de marcações originais com tamanho inválido: {0}", batFilePath));
 						}
 
-						int registros = (int)readerBat.BaseStream.Length / MARCACAO_APU_REGISTRO_LENGTH - 1;
+						int registros = (int)readerBat.BaseStream.Length / MARCACAO_ORIG_REGISTRO_LENGTH - 1;
 						readerBat.ReadBytes(MARCACAO_ORIG_REGISTRO_LENGTH);
 						
 						foreach (Marcacao marcacao in ConverteArquivoBatidasOrig(localPN, dataEx, date, registros, readerBat))
@@ -481,46 +481,46 @@ namespace PNConv1
 		/// </summary>
 		private double GeraIndiceSelecao(ulong lCodRel, ushort iNrComponente)
 		{
-			char[] car = new char[17];
-			string m_work;
+			char[] digitos = new char[17];
+			string numeroTexto;
 
-			m_work = Conversao.ParaString((decimal)lCodRel);
-			int l4 = m_work.Length;
+			numeroTexto = Conversao.ParaString(lCodRel);
+			int tamanho = numeroTexto.Length;
 			int k = 0;
 
 			for (int j = 0; j <= 9; j++)
 			{
-				if (j > 9 - l4)
+				if (j > 9 - tamanho)
 				{
-					car[j] = m_work[k];
+					digitos[j] = numeroTexto[k];
 					k++;
 				}
 				else
 				{
-					car[j] = '0';
+					digitos[j] = '0';
 				}
 			}
 
-			m_work = Conversao.ParaString((decimal)iNrComponente);
-			l4 = m_work.Length;
+			numeroTexto = Conversao.ParaString(iNrComponente);
+			tamanho = numeroTexto.Length;
 			k = 0;
 
 			for (int j = 10; j <= 15; j++)
 			{
-				if (j > 15 - l4)
+				if (j > 15 - tamanho)
 				{
-					car[j] = m_work[k];
+					digitos[j] = numeroTexto[k];
 					k++;
 				}
 				else
 				{
-					car[j] = '0';
+					digitos[j] = '0';
 				}
 			}
 
-			car[16] = '\0';
+			digitos[16] = '\0';
 			
-			return Conversao.ParaDouble(new string(car), 0.00);
+			return Conversao.ParaDouble(new string(digitos), 0.00);
 		}
 
 		private void CarregaFuncionariosSelecao(string localPN)
@@ -573,20 +573,20 @@ namespace PNConv1
 			return funcionarios.ToArray();
 		}
 
-		private void ConverteArquivoProgramacao(string localPN, int registros, BinaryReader readerBat)
+		private void ConverteArquivoProgramacao(string localPN, int registros, BinaryReader readerProgr)
 		{
 			for (int i = 0; i < registros; ++i)
 			{
-				readerBat.ReadUInt32();				// Chave de registro (id)
-				readerBat.ReadBytes(30);			// Descrição
-				ushort dataIni = readerBat.ReadUInt16();	// 34  Data inicial
-				ushort dataFim = readerBat.ReadUInt16();	// 36  Data final
-				readerBat.ReadUInt16();				// 38  Hora inicial
-				readerBat.ReadUInt16();				// 40  Hora final
-				ushort iCaract = readerBat.ReadUInt16();	// 42  Características
-				ushort iValor = readerBat.ReadUInt16();		// 44  Valor
-				readerBat.ReadUInt16();				// 46  Valor do número de intervalos
-				readerBat.ReadUInt16();				// 48  Não utilizado
+				readerProgr.ReadUInt32();				// Chave de registro (id)
+				readerProgr.ReadBytes(30);			// Descrição
+				ushort dataIni = readerProgr.ReadUInt16();	// 34  Data inicial
+				ushort dataFim = readerProgr.ReadUInt16();	// 36  Data final
+				readerProgr.ReadUInt16();				// 38  Hora inicial
+				readerProgr.ReadUInt16();				// 40  Hora final
+				ushort iCaract = readerProgr.ReadUInt16();	// 42  Características
+				ushort iValor = readerProgr.ReadUInt16();		// 44  Valor
+				readerProgr.ReadUInt16();				// 46  Valor do número de intervalos
+				readerProgr.ReadUInt16();				// 48  Não utilizado
 
 				// Records with bit 0 set are skipped.
 				if ((iCaract & 1) != 1)	// tratar se o registro deve ser considerado
@@ -597,9 +597,9 @@ namespace PNConv1
 					{
 						// Schedule records are matched to employee selections by their one-based
 						// position in the file.
-						foreach (ulong indice in GetFuncionariosProg((ulong)(i + 1)))
+						foreach (ulong idFuncionario in GetFuncionariosProg((ulong)(i + 1)))
 						{
-							uint id = (uint)indice;
+							uint id = (uint)idFuncionario;
 
 							Programacao programacao = new Programacao();
 							programacao.IdsFuncionarios.Add(id);
@@ -671,7 +671,7 @@ namespace PNConv1
 				ulong numeroFab = readerBat.ReadUInt64();			// 00 Nr. fabricação do relógio
 				// Employee numbers in the file are zero-based, so one is added to match the new
 				// ids.
-				uint iFunc = (uint)readerBat.ReadUInt32() + 1;		// 08 Id do funcionário
+				uint iFunc = readerBat.ReadUInt32() + 1;		// 08 Id do funcionário
 				readerBat.ReadUInt16();								// 12 Nr. tentativas
 				ushort iTempo = readerBat.ReadUInt16();				// 14 Minuto de referência
 				readerBat.ReadUInt16();								// 16 Índice do código de marcação
@@ -753,7 +753,7 @@ namespace PNConv1
 				// ignored.
 				if ((readerEvPN.ReadUInt16() & 0x800) != 0x800)
 				{
-					MapeamentoEvPonto mapeamento = GetIdSituacaoParaIdEvPonto(idEv);
+					MapeamentoEvPonto mapeamento = GetMapeamentoEvPonto(idEv);
 
 					if (mapeamento != null)
 					{
@@ -852,7 +852,7 @@ namespace PNConv1
 			return result;
 		}
 
-		MapeamentoEvPonto GetIdSituacaoParaIdEvPonto(ushort idEventoPonto)
+		MapeamentoEvPonto GetMapeamentoEvPonto(ushort idEventoPonto)
 		{
 			return mapeamentos.Find(delegate(MapeamentoEvPonto map) { return map.IdEventoPonto == idEventoPonto; });
 		}
@@ -1018,7 +1018,7 @@ namespace PNConv1
 					
 					if (e.ControleOrigem is Button)
 					{
-						((DataForm)this.FindForm()).SetFocusIn(eventoPontoTextBox);
+						SetFocusIn(eventoPontoTextBox);
 					}
 					break;
 
@@ -1062,7 +1062,7 @@ namespace PNConv1
 					}
 					catch (WKConsistenciaException ex)
 					{
-						((BaseForm)FindForm()).MessageBox(ex.Message);
+						MessageBox(ex.Message);
 					}
 					break;
 
@@ -1074,7 +1074,7 @@ namespace PNConv1
 					}
 					catch (WKConsistenciaException ex)
 					{
-						((BaseForm)FindForm()).MessageBox(ex.Message);
+						MessageBox(ex.Message);
 					}
 					break;
 			}
