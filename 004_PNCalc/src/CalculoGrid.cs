@@ -61,10 +61,10 @@ namespace PNCalc
 				this.codigoGridColumn,
 				this.referenciaGridColumn});
 			//Handle the event and load em override cell style.
-			base.LoadCellStyle += new LoadCellStyleEventHandler(OnLoadCellStyle);
+			base.LoadCellStyle += OnLoadCellStyle;
 			// Double-click, the context menu item and Ctrl+H all open the same detail view.
-			GridControl.CellDoubleClick += new GridCellClickEventHandler(OnCellDoubleClick);
-			GridControl.KeyDown += new KeyEventHandler(gridControl_KeyDown);
+			GridControl.CellDoubleClick += OnCellDoubleClick;
+			GridControl.KeyDown += gridControl_KeyDown;
 			GridControl.ForcarLoadCellStyle = true;
 		}
 		[
@@ -131,14 +131,12 @@ namespace PNCalc
 			if (calcs != null) {
 				Calculo calc = calcs[indexCalculo] as Calculo;
 				if (calc != null) {
-                    CalculoBiz calcBiz = null;
                     this.FindForm().Cursor = Cursors.WaitCursor;
                     // Blocks until the detail window closes, then the calculation is read again
                     // because it may have changed there.
                     VisualizaResultadoApuracao.ExibeApuracaoEmpresaUnica(this.FindForm(), calc.Id);
                     this.FindForm().Cursor = Cursors.Default;
-                    calcBiz = new CalculoBiz(RadarInstance.EmpresaAtual);
-                    calc = calcBiz.Le(calc.Id);
+                    calc = new CalculoBiz(RadarInstance.EmpresaAtual).Le(calc.Id);
 					
 					// Atualiza o objeto da grid com o cálculo recarregado.
 					calcs[indexCalculo] = calc;

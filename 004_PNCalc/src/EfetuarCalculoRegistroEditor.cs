@@ -140,7 +140,7 @@ namespace PNCalc
                 ParametrosApuracao parametros = new ParametrosApuracao(calculo, listener.GetLocalRemoteEventHandler());
                 parametros.InicioPeriodoApuracao = calculoTag.InicioPeriodoApuracao;
                 parametros.FimPeriodoApuracao = calculoTag.FimPeriodoApuracao;
-                parametros.ApuracaoAlterada = calculoTag.ApuracaoAlterada as FuncionariosApuradosList;
+                parametros.ApuracaoAlterada = calculoTag.ApuracaoAlterada;
                 parametros.PreAssinalarMarcacoes = true;
                 parametros.GerarMarcacoesOcorrencias = true;
                 parametros.ManterValoresApuracaoAnterior = calculoTag.ManterValoresApuracaoAnterior;
@@ -295,7 +295,7 @@ namespace PNCalc
             }
         }
 
-        private bool ArrayComparer(uint[] array1, uint[] array2)
+        private bool TemMesmosElementos(uint[] array1, uint[] array2)
         {
             if (array1.Length != array2.Length)
                 return false;
@@ -325,16 +325,16 @@ namespace PNCalc
             for (int i = 0; i < registroIniciais.Length; i++)
             {
                 Calculo calculo = registroIniciais[i] as Calculo;
-                Calculo calculoFiltro = registroEditados[i] as Calculo;
+                Calculo calculoEditado = registroEditados[i] as Calculo;
                 
                 // A null or non-Calculo pair stops the whole loop, so later pairs are not
                 // processed.
-                if (calculo == null || calculoFiltro == null)
+                if (calculo == null || calculoEditado == null)
                     return;
 
                 // The edited record's employee list is the selection to clear, not a new state of
                 // the calculation.
-                uint[] idsFuncionarios = calculoFiltro.FuncionariosApuracao.ToArray();
+                uint[] idsFuncionarios = calculoEditado.FuncionariosApuracao.ToArray();
 
                 var funcsApurados = ApuracaoBiz.Le(calculo.Id);
                 if (funcsApurados != null)

@@ -83,9 +83,9 @@ namespace PNCalc
 			// Only the later-listed holders of the key are checked, in list order, so the first
 			// one admitted on or before the date and not dismissed wins.
 			if (funcs != null) {
-				foreach (Funcionario func2 in funcs) {
-					if (func2.EstaDemitido(dataMarcacao) == false && func2.DataAdmissao <= dataMarcacao)
-						return func2.Id;
+				foreach (Funcionario funcRepetido in funcs) {
+					if (funcRepetido.EstaDemitido(dataMarcacao) == false && funcRepetido.DataAdmissao <= dataMarcacao)
+						return funcRepetido.Id;
 				}
 			}
 

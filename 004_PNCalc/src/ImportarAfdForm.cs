@@ -127,15 +127,15 @@ namespace PNCalc
                 MessageBox("Não foi possível abrir o arquivo informado.");
                 return;
             }
-            ResultadoImportacaoAfd resulImportacao;
+            ResultadoImportacaoAfd resultadoImportacao;
             using (ImportaAfdBiz importaAfdBiz = new ImportaAfdBiz())
             {
-                resulImportacao = importaAfdBiz.ImportaLinhas(linhas);
+                resultadoImportacao = importaAfdBiz.ImportaLinhas(linhas);
             }
 
             // Problems are shown before the summary, and they are shown even when nothing was
             // imported.
-            if (resulImportacao.Ocorrencias.Count > 0)
+            if (resultadoImportacao.Ocorrencias.Count > 0)
             {
                 WKGridColumn[] colunas = new[]
                 {
@@ -145,14 +145,14 @@ namespace PNCalc
 
                 // The grid binds the occurrence's Message and DetalheMessage properties; the
                 // second holds the line reference.
-                OcorrenciaForm.MostraOcorrencias(resulImportacao.Ocorrencias, new WKGridColumnCollection(colunas), this);
+                OcorrenciaForm.MostraOcorrencias(resultadoImportacao.Ocorrencias, new WKGridColumnCollection(colunas), this);
             }
 
             this.Cursor = Cursors.Default;
 
-            if (resulImportacao.OcorreuImportacao)
+            if (resultadoImportacao.OcorreuImportacao)
             {
-                var mensagem = String.Format("Importação concluída com sucesso.\nMarcações importadas: {0}\nMarcações importadas anteriormente: {1}", resulImportacao.QtdMarcacoesImportadas, resulImportacao.QtdMarcacoesIgnoradas);
+                var mensagem = String.Format("Importação concluída com sucesso.\nMarcações importadas: {0}\nMarcações importadas anteriormente: {1}", resultadoImportacao.QtdMarcacoesImportadas, resultadoImportacao.QtdMarcacoesIgnoradas);
                 this.MessageBox(mensagem, MessageBoxIcon.Information);
             }
 
