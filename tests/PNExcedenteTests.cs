@@ -74,7 +74,7 @@ namespace Tests
 
 		private string Celula(int linha, int coluna)
 		{
-			return programa.Le(() => Convert.ToString(Controle<WKGrid>("excedetesGrid").GridControl.Rows[linha].Cells[coluna].FormattedValue));
+			return programa.Le(() => Convert.ToString(Controle<WKGrid>("excedentesGrid").GridControl.Rows[linha].Cells[coluna].FormattedValue));
 		}
 
 		[Fact]
@@ -141,7 +141,7 @@ namespace Tests
 
 			var filtro = Privado.Campo<FiltroHelper<Excedente>>(programa.Form, "<FiltroHelper>k__BackingField");
 			Func<string, Control> control = nome => Privado.Campo<Form>(programa.Form, "filtroForm").Controls[nome];
-			Func<int> linhas = () => programa.Le(() => Controle<WKGrid>("excedetesGrid").RowCount);
+			Func<int> linhas = () => programa.Le(() => Controle<WKGrid>("excedentesGrid").RowCount);
 
 			programa.Executa(() => { control("vlr_cod").Text = "2"; filtro.FiltrarCampos(); });
 			Assert.Equal(1, linhas());
@@ -183,7 +183,7 @@ namespace Tests
 			var importada = Regras.Single();
 			Assert.Equal("Produção", importada.Descricao);
 			Assert.Equal(new[] { "De 00:00 até 02:00", "Acima de 02:00" }, importada.IntervalosRegra.Select(i => i.ToString()));
-			Assert.Equal(1, programa.Le(() => Controle<WKGrid>("excedetesGrid").RowCount));
+			Assert.Equal(1, programa.Le(() => Controle<WKGrid>("excedentesGrid").RowCount));
 		}
 
 		[Fact]
@@ -212,7 +212,7 @@ namespace Tests
 
 			exclui(livre, DialogResult.Yes);
 			Assert.Equal(new[] { usada.Id }, Regras.Select(r => r.Id));
-			Func<int> linhas = () => programa.Le(() => Controle<WKGrid>("excedetesGrid").RowCount);
+			Func<int> linhas = () => programa.Le(() => Controle<WKGrid>("excedentesGrid").RowCount);
 			Assert.Equal(1, linhas());
 			programa.Executa(() => Privado.Campo<FiltroHelper<Excedente>>(programa.Form, "<FiltroHelper>k__BackingField").FiltrarCampos());
 			Assert.Equal(1, linhas());

@@ -108,12 +108,12 @@ namespace PNExcedente
 			// record with its original.
 			for (int i = 0; i < editados.Length; i++)
 			{
-				Excedente excessao = (Excedente)editados[i];
+				Excedente excedente = (Excedente)editados[i];
 				// Grava may replace the instance, so the returned one is what goes back into the
 				// event.
-				ExcedenteBiz.Grava(ref excessao);
+				ExcedenteBiz.Grava(ref excedente);
 
-				novosRegistros.Add(new Registro(iniciais[i], excessao));
+				novosRegistros.Add(new Registro(iniciais[i], excedente));
 			}
 
 			e.Registros.Clear();
@@ -184,7 +184,7 @@ namespace PNExcedente
 			DialogResult result = MessageBox.Show("Tem certeza que deseja excluir esta Hora Extra diferenciada?", "Confirmação de exclusão", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 
 			// Short-circuits: no check without a Yes, and no deletion if the check fails.
-			return result.Equals(DialogResult.Yes) && ConsisteAlteracao(true) && base.Exclui();
+			return result == DialogResult.Yes && ConsisteAlteracao(true) && base.Exclui();
 		}
 
 		private void OnExcluiRegistros(object sender, RegistroEventArgs e)
@@ -197,8 +197,8 @@ namespace PNExcedente
 			var localList = ArrayList.Synchronized(list);
 			foreach (Registro registro in e.Registros)
 			{
-				var excessao = (Excedente)registro.Inicial;
-				int index = GetDataSource().FindIndex(x => x.Id == excessao.Id);
+				var excedente = (Excedente)registro.Inicial;
+				int index = GetDataSource().FindIndex(x => x.Id == excedente.Id);
 				if (index != -1)
 				{
 					localList.RemoveAt(index);
@@ -211,17 +211,17 @@ namespace PNExcedente
 			var localList = ArrayList.Synchronized(list);
 			foreach (Registro registro in e.Registros)
 			{
-				var excessao = (Excedente)registro.Inicial;
+				var excedente = (Excedente)registro.Inicial;
 				// An original with Id 0 marks a new record, so the saved one is appended rather
 				// than replaced.
-				bool ehInsert = excessao.Id == 0;
+				bool ehInsert = excedente.Id == 0;
 				if (ehInsert)
 				{
 					localList.Add(registro.Editado);
 				}
 				else
 				{
-					int index = GetDataSource().FindIndex(x => x.Id == excessao.Id);
+					int index = GetDataSource().FindIndex(x => x.Id == excedente.Id);
 					if (index != -1)
 					{
 						localList[index] = registro.Editado;

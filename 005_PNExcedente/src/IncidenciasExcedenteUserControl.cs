@@ -201,7 +201,7 @@ namespace PNExcedente
 			this.label4.Name = "label4";
 			this.label4.Size = new System.Drawing.Size(64, 13);
 			this.label4.TabIndex = 12;
-			this.label4.Text = "" + WK.Radar.Objetos.Funcionario.DescricaoTelaUpper + ": ";
+			this.label4.Text = WK.Radar.Objetos.Funcionario.DescricaoTelaUpper + ": ";
 			// 
 			// funcionarioTextBoxSelecaoMultipla
 			// 

@@ -365,7 +365,7 @@ namespace PNExcedente
 			if (e.Column == this.intervaloGridColumn) e.Style.Text = intervalo.ToString();
 			else if(e.Column == this.situacaoGridColumn) 
 			{
-				Situacao situacao = this.SituacaoRepository(intervalo.IdSituacao);
+				Situacao situacao = this.LeSituacao(intervalo.IdSituacao);
 				if (situacao == null)
 				{
 					e.Style.Text = "Situação não encontrada";
@@ -379,7 +379,7 @@ namespace PNExcedente
 		/// Each category is read once and cached per control. A null result is cached too, so a
 		/// missing category is not looked up again.
 		/// </summary>
-		private Situacao SituacaoRepository(ushort id)
+		private Situacao LeSituacao(ushort id)
 		{
 			Situacao situacao;
 			if (!this.Situacoes.TryGetValue(id, out situacao)) // não encontrado no dictionary

@@ -31,7 +31,7 @@ namespace PNExcedente
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
-			this.excedetesGrid = new WK.Windows.Forms.WKGrid();
+			this.excedentesGrid = new WK.Windows.Forms.WKGrid();
 			this.codigoGridColumn = new WK.Windows.Forms.WKGridColumn();
 			this.descricaoGridColumn = new WK.Windows.Forms.WKGridColumn();
 			this.tipoExcedenteColumn = new WK.Windows.Forms.WKGridColumn();
@@ -107,33 +107,33 @@ namespace PNExcedente
 			this.tipoCompareValidator = new WK.Windows.Forms.Validators.CompareValidator();
 			this.inicioVigenciaRequiredFieldValidator = new WK.Windows.Forms.Validators.RequiredFieldValidator();
 			this.terminoVigenciaCustomValidator = new WK.Windows.Forms.Validators.CustomValidator();
-			((System.ComponentModel.ISupportInitialize)(this.excedetesGrid)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.excedentesGrid)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.radarCommandList)).BeginInit();
 			this.intervalosGroupBox.SuspendLayout();
 			this.incidenciasGroupBox.SuspendLayout();
 			this.dataPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// excedetesGrid
+			// excedentesGrid
 			// 
-			this.formDataBinder.SetBindActions(this.excedetesGrid, WK.Windows.Forms.DataBindActions.DataSource);
-			this.formDataBinder.SetBindFormat(this.excedetesGrid, WK.Windows.Forms.DataBindFormat.NoFormat);
-			this.formDataBinder.SetBindProperty(this.excedetesGrid, "");
-			this.excedetesGrid.Columns.AddRange(new WK.Windows.Forms.WKGridColumn[] {
+			this.formDataBinder.SetBindActions(this.excedentesGrid, WK.Windows.Forms.DataBindActions.DataSource);
+			this.formDataBinder.SetBindFormat(this.excedentesGrid, WK.Windows.Forms.DataBindFormat.NoFormat);
+			this.formDataBinder.SetBindProperty(this.excedentesGrid, "");
+			this.excedentesGrid.Columns.AddRange(new WK.Windows.Forms.WKGridColumn[] {
             this.codigoGridColumn,
             this.descricaoGridColumn,
             this.tipoExcedenteColumn,
             this.diasGridColumn,
             this.inicioVigenciaGridColumn,
             this.terminoVigenciaGridColumn});
-			this.radarCommandList.SetCommand(this.excedetesGrid, null);
-			this.excedetesGrid.Dock = System.Windows.Forms.DockStyle.Top;
-			this.excedetesGrid.Location = new System.Drawing.Point(0, 27);
-			this.excedetesGrid.Name = "excedetesGrid";
-			this.excedetesGrid.Size = new System.Drawing.Size(705, 128);
-			this.excedetesGrid.TabIndex = 1;
-			this.excedetesGrid.TabStop = false;
-			this.excedetesGrid.LoadCellStyle += new WK.Windows.Forms.LoadCellStyleEventHandler(this.excedetesGrid_LoadCellStyle);
+			this.radarCommandList.SetCommand(this.excedentesGrid, null);
+			this.excedentesGrid.Dock = System.Windows.Forms.DockStyle.Top;
+			this.excedentesGrid.Location = new System.Drawing.Point(0, 27);
+			this.excedentesGrid.Name = "excedentesGrid";
+			this.excedentesGrid.Size = new System.Drawing.Size(705, 128);
+			this.excedentesGrid.TabIndex = 1;
+			this.excedentesGrid.TabStop = false;
+			this.excedentesGrid.LoadCellStyle += new WK.Windows.Forms.LoadCellStyleEventHandler(this.excedentesGrid_LoadCellStyle);
 			// 
 			// codigoGridColumn
 			// 
@@ -863,7 +863,7 @@ namespace PNExcedente
 			this.radarCommandList.SetCommand(this, null);
 			this.Controls.Add(this.dataPanel);
 			this.Controls.Add(this.horzSplitter);
-			this.Controls.Add(this.excedetesGrid);
+			this.Controls.Add(this.excedentesGrid);
 			this.Controls.Add(this.radarStatusBar);
 			this.Controls.Add(this.radarToolBar);
 			this.DataControlsParent = this.dataPanel;
@@ -873,7 +873,7 @@ namespace PNExcedente
 			this.MinimumSize = new System.Drawing.Size(700, 744);
 			this.Name = "MainForm";
 			this.Text = "MainForm";
-			((System.ComponentModel.ISupportInitialize)(this.excedetesGrid)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.excedentesGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.radarCommandList)).EndInit();
 			this.intervalosGroupBox.ResumeLayout(false);
 			this.incidenciasGroupBox.ResumeLayout(false);
@@ -887,7 +887,7 @@ namespace PNExcedente
 		private WK.Radar.Windows.RadarStatusBar radarStatusBar;
 		private WK.Radar.Windows.RadarCommandList radarCommandList;
 		private WK.Radar.Windows.RadarToolBar radarToolBar;
-		private WK.Windows.Forms.WKGrid excedetesGrid;
+		private WK.Windows.Forms.WKGrid excedentesGrid;
 		private WK.Windows.Forms.WKSplitter horzSplitter;
 		private System.Windows.Forms.MenuItem exibirConfigurarListaMenuItem;
 		private System.Windows.Forms.MenuItem exibirConfigurarListaPlaceHolderMenuItem;

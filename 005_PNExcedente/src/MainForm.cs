@@ -43,14 +43,14 @@ namespace PNExcedente
 			arquivoImprimirMenuItem.Shortcut = Shortcut.None;
 			arquivoImprimirMenuItem.Visible = false;
 			Editor.StatusBar = radarStatusBar;
-			excedetesGrid.Editor = Editor;
+			excedentesGrid.Editor = Editor;
 			Editor.MostraRegistros += OnMostraRegistros;
 			Editor.RecuperaRegistros += OnRecuperaRegistros;
 			Editor.RegistrosGravados += OnRegistrosGravados;
 			// The filter keeps its own list of the rules, so a deleted one leaves it too.
 			Editor.RegistrosExcluidos += (sender, e) => FiltroHelper.SetDataSource(Editor.ExcedenteBiz.Busca());
 
-			radarCommandList.Grid = excedetesGrid;
+			radarCommandList.Grid = excedentesGrid;
 
 			radarCommandList.SetCommand(arquivoAbrirEmpresaMenuItem, radarCommandList.AbreEmpresaCommand);
 			radarCommandList.SetCommand(arquivoFecharEmpresaMenuItem, radarCommandList.FechaEmpresaCommand);
@@ -119,7 +119,7 @@ namespace PNExcedente
 					// A new record takes its code from codigoTextBox, so the new-code box is only
 					// usable when editing.
 					novoCodigoTextBox.Enabled = false;
-					excedetesGrid.Selections.Clear();
+					excedentesGrid.Selections.Clear();
 
 					// A code is only suggested when none was typed. This keeps the code entered in
 					// codigoTextBox_Leave or brought in by the Editor.
@@ -151,7 +151,7 @@ namespace PNExcedente
             // starts a new entry.
             FiltroHelper.SetDataSource((Editor.DataSource as IEnumerable).OfType<Excedente>());
             FiltroHelper.FiltrarCampos();
-            excedetesGrid.Reload();
+            excedentesGrid.Reload();
             Editor.OnInclusao();
 		}
 
@@ -191,7 +191,7 @@ namespace PNExcedente
 			// The submenu is rebuilt each time it opens, so the list of grid columns stays
 			// current.
 			exibirConfigurarListaMenuItem.MenuItems.Clear();
-			excedetesGrid.AdicionaMenuConfiguracao(exibirConfigurarListaMenuItem);
+			excedentesGrid.AdicionaMenuConfiguracao(exibirConfigurarListaMenuItem);
 
 			radarCommandList.SetCommandsGrid(exibirConfigurarListaMenuItem.MenuItems);
 		}
@@ -315,12 +315,11 @@ namespace PNExcedente
 		{
 			// Grid updates are suspended while the data source is swapped, and the filter icon
 			// shows only when some field is filtered.
-			excedetesGrid.GridControl.BeginUpdate();
-            var arrayList = new ArrayList(args.ListaFiltrada.ToArray());
-            Editor.SetDataSource(arrayList);
+			excedentesGrid.GridControl.BeginUpdate();
+            Editor.SetDataSource(new ArrayList(args.ListaFiltrada.ToArray()));
             Editor.StatusBar.ExibirFiltro = args.CamposFiltrados.Any();
-            excedetesGrid.Reload();
-			excedetesGrid.GridControl.EndUpdate();            
+            excedentesGrid.Reload();
+			excedentesGrid.GridControl.EndUpdate();            
             // Any record being edited is dropped, because its row may no longer be in the filtered
             // list.
             Editor.OnInclusao();
@@ -340,8 +339,8 @@ namespace PNExcedente
 			// checked. A duplicate throws WKConsistenciaException instead of returning false, so a
 			// false result never happens.
 			var textBox = Editor.EmInclusao ? codigoTextBox : novoCodigoTextBox;
-			Excedente codigoExiste = Editor.ExcedenteBiz.Existe(ushort.Parse(textBox.Text));
-			if ((codigoExiste != null) && codigoExiste.Id != excedente.Id)
+			Excedente excedenteComCodigo = Editor.ExcedenteBiz.Existe(ushort.Parse(textBox.Text));
+			if ((excedenteComCodigo != null) && excedenteComCodigo.Id != excedente.Id)
 			{
 				textBox.Focus();
 				throw new WKConsistenciaException(string.Format("O código \"{0}\" já está sendo utilizado", textBox.Text));	
@@ -397,16 +396,16 @@ namespace PNExcedente
 
         private bool ValidaIncidencia()
         {
-            var incidenciaEmEdicao = (Excedente)Editor.Selecionados[0].Editado;
+            var excedenteEmEdicao = (Excedente)Editor.Selecionados[0].Editado;
             // Rejects the record when any other rule shares its validity, has a day in common and
             // has overlapping incidences. All three conditions must hold together. Its own Id is
             // excluded so that editing a rule doesn't compare it with itself. Every stored rule is
             // checked, also those the filter hides.
             if(
-                Editor.ExcedenteBiz.Busca().Where(x => x.Id != incidenciaEmEdicao.Id)
-                    .Any(x => x.VigenciasSeIntersectam(incidenciaEmEdicao) &&
-                        x.TemDiasEmComum(incidenciaEmEdicao) &&
-                        x.IncidenciasExcedente.IncidenciasSeSobrepoem(incidenciaEmEdicao.IncidenciasExcedente)))
+                Editor.ExcedenteBiz.Busca().Where(x => x.Id != excedenteEmEdicao.Id)
+                    .Any(x => x.VigenciasSeIntersectam(excedenteEmEdicao) &&
+                        x.TemDiasEmComum(excedenteEmEdicao) &&
+                        x.IncidenciasExcedente.IncidenciasSeSobrepoem(excedenteEmEdicao.IncidenciasExcedente)))
             {
                 MessageBox("Não podem existir mais de uma Hora Extra diferenciada incidindo para o mesmo empregado.");
                 return false;
@@ -445,7 +444,7 @@ namespace PNExcedente
             return FiltroHelper.FiltrarCampos().Select(x => x.Id);
         }
 
-		private void excedetesGrid_LoadCellStyle(object sender, LoadCellStyleEventArgs e)
+		private void excedentesGrid_LoadCellStyle(object sender, LoadCellStyleEventArgs e)
 		{
 			var excedente = e.DataSource as Excedente;
 			if(excedente == null)
