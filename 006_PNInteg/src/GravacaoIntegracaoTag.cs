@@ -14,7 +14,7 @@ namespace PNInteg
 		/// after each successful integration.
 		/// </summary>
 		private RemoteEventHandler remoteEventHandler;
-		private WK.Radar.Ponto.Biz.ResultadoIntegracaoFolha resultadoContabilizacao;
+		private WK.Radar.Ponto.Biz.ResultadoIntegracaoFolha resultado;
 
 		/// <summary>
 		/// Construtor.
@@ -35,8 +35,8 @@ namespace PNInteg
 		/// </summary>
 		public WK.Radar.Ponto.Biz.ResultadoIntegracaoFolha Resultado
 		{
-			get { return resultadoContabilizacao; }
-			set { resultadoContabilizacao = value; }
+			get { return resultado; }
+			set { resultado = value; }
 		}
 
 		public RemoteEventHandler RemoteEventHandler

@@ -117,11 +117,10 @@ namespace PNInteg
 			};
 
 			// Ano inicial de visualização
-			MesAno inicioPeriodoVisualizacao = periodo.InicioVisualizacao;
 			// The year filter starts at month 1 and runs to month 13; these checks narrow it only
 			// in the years where the visible range begins or ends, so months outside that range
 			// are not listed.
-			if (inicioPeriodoVisualizacao.Ano == ano && periodo.InicioVisualizacao > filtro.CompetenciaCalculoInicial.ParaMesAno())
+			if (periodo.InicioVisualizacao.Ano == ano && periodo.InicioVisualizacao > filtro.CompetenciaCalculoInicial.ParaMesAno())
 			{
 				filtro.CompetenciaCalculoInicial = new Competencia(periodo.InicioVisualizacao);
 			}
@@ -176,10 +175,8 @@ namespace PNInteg
 		/// </summary>
 		private void OnGravaRegistros(object sender, WK.Windows.Forms.RegistroEventArgs e)
 		{
-			RegistroCollection registros = new RegistroCollection();
 			GravacaoIntegracaoTag tag = (GravacaoIntegracaoTag)e.Tag;
 			object[] editados = e.Registros.GetEditados();
-			e.Registros.GetIniciais();
 			for (int i = 0; i < editados.Length; i++)
 			{
 				// o controle de transação deve ser feito sempre pela camada de cima (GUI) 
@@ -189,9 +186,8 @@ namespace PNInteg
 				// tag.
 				RemoteEventListener delegateRemoteEventListener = new RemoteEventListener();
 				delegateRemoteEventListener.RemoteEvent += tag.RemoteEventHandler;
-				IntegracaoFolhaBiz integracaoBiz = this.IntegracaoBiz;
 				ParametrosIntegracaoFolha parametros = new ParametrosIntegracaoFolha(edited, delegateRemoteEventListener.GetLocalRemoteEventHandler());
-				ResultadoIntegracaoFolha resultado = integracaoBiz.FazIntegracao(parametros);
+				ResultadoIntegracaoFolha resultado = this.IntegracaoBiz.FazIntegracao(parametros);
 				if (resultado.OcorreuErro)
 				{
 					throw resultado.IntegracaoException;
@@ -202,10 +198,9 @@ namespace PNInteg
 				}
 			}
 
-			// The record list is replaced with an empty collection once integration finishes, so
-			// no records remain for the regular save.
+			// The record list is emptied once integration finishes, so no records remain for the
+			// regular save.
 			e.Registros.Clear();
-			e.Registros.AddRange(registros);
 		}
 
 		private void OnExcluiRegistros(object sender, WK.Windows.Forms.RegistroEventArgs e)
@@ -247,10 +242,9 @@ namespace PNInteg
 			foreach (Registro registro in e.Registros)
 			{
 				Calculo regInicial = (Calculo)registro.Inicial;
-				uint id = regInicial.Id;
 				// Records with id zero are skipped; otherwise the initial instance is replaced by
 				// the edited one so the grid shows the new state.
-				if (id != 0)
+				if (regInicial.Id != 0)
 				{
 					int posicao = lista.IndexOf(registro.Inicial);
 					if (posicao != -1)

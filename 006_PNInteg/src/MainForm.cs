@@ -96,8 +96,8 @@ namespace PNInteg
         private MenuItem arquivoExportarMenuItem;
         private MenuItem separador6MenuItem;
         private Command exportarEventosProgramadosCommand;
-        private MenuItem menuItem1;
-        private MenuItem menuItem3;
+        private MenuItem arquivoExportarRubricasProgramadasMenuItem;
+        private MenuItem arquivoExportarAfastamentosMenuItem;
         private Command exportarAfastamentosCommand;
 
 		internal IntegracaoRegistroEditor Editor
@@ -140,9 +140,9 @@ namespace PNInteg
 			this.Editor.StatusBar = this.radarStatusBar;
 
 			this.wkGrid.Editor = this.Editor;
-			this.Editor.MostraRegistros += new RegistroEventHandler(OnMostraRegistros);
-			this.Editor.RecuperaRegistros += new RegistroEventHandler(OnRecuperaRegistros);
-			this.Editor.RegistrosGravados += new RegistroEventHandler(OnRegistrosGravados);
+			this.Editor.MostraRegistros += OnMostraRegistros;
+			this.Editor.RecuperaRegistros += OnRecuperaRegistros;
+			this.Editor.RegistrosGravados += OnRegistrosGravados;
 
 			this.radarCommandList.Grid = this.wkGrid;
 
@@ -174,7 +174,7 @@ namespace PNInteg
 
             formValidator.Modulo = Modulo.Ponto;
 
-			RadarInstance.InicializouEmpresa += new EmpresaEventHandler(OnInicializouEmpresa);
+			RadarInstance.InicializouEmpresa += OnInicializouEmpresa;
 		}
 
 		private void OnRegistrosGravados(object sender, RegistroEventArgs e)
@@ -246,8 +246,8 @@ namespace PNInteg
             this.arquivoImprimirMenuItem = new System.Windows.Forms.MenuItem();
             this.separator2MenuItem = new System.Windows.Forms.MenuItem();
             this.arquivoExportarMenuItem = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.arquivoExportarRubricasProgramadasMenuItem = new System.Windows.Forms.MenuItem();
+            this.arquivoExportarAfastamentosMenuItem = new System.Windows.Forms.MenuItem();
             this.separador6MenuItem = new System.Windows.Forms.MenuItem();
             this.arquivoSairMenuItem = new System.Windows.Forms.MenuItem();
             this.editarMenuItem = new System.Windows.Forms.MenuItem();
@@ -562,21 +562,21 @@ namespace PNInteg
             this.radarCommandList.SetCommand(this.arquivoExportarMenuItem, this.exportarEventosProgramadosCommand);
             this.arquivoExportarMenuItem.Index = 5;
             this.arquivoExportarMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem1,
-            this.menuItem3});
+            this.arquivoExportarRubricasProgramadasMenuItem,
+            this.arquivoExportarAfastamentosMenuItem});
             this.arquivoExportarMenuItem.Text = "&Exportar";
             // 
-            // menuItem1
+            // arquivoExportarRubricasProgramadasMenuItem
             // 
-            this.radarCommandList.SetCommand(this.menuItem1, this.exportarEventosProgramadosCommand);
-            this.menuItem1.Index = 0;
-            this.menuItem1.Text = "Rubricas Programadas...";
+            this.radarCommandList.SetCommand(this.arquivoExportarRubricasProgramadasMenuItem, this.exportarEventosProgramadosCommand);
+            this.arquivoExportarRubricasProgramadasMenuItem.Index = 0;
+            this.arquivoExportarRubricasProgramadasMenuItem.Text = "Rubricas Programadas...";
             // 
-            // menuItem3
+            // arquivoExportarAfastamentosMenuItem
             // 
-            this.radarCommandList.SetCommand(this.menuItem3, this.exportarAfastamentosCommand);
-            this.menuItem3.Index = 1;
-            this.menuItem3.Text = "Afastamentos....";
+            this.radarCommandList.SetCommand(this.arquivoExportarAfastamentosMenuItem, this.exportarAfastamentosCommand);
+            this.arquivoExportarAfastamentosMenuItem.Index = 1;
+            this.arquivoExportarAfastamentosMenuItem.Text = "Afastamentos....";
             // 
             // separador6MenuItem
             // 
@@ -1276,10 +1276,9 @@ namespace PNInteg
 
 		private void treeView_SelecionouMesAno(object sender, MesAnoSelecionadoEventArgs e)
 		{
-			MesAno mesAno = e.MesAno;
 			// Both year and month must be above zero before records are loaded; otherwise the grid
 			// keeps what it showed.
-			if (mesAno.Ano > 0)
+			if (e.MesAno.Ano > 0)
 			{
 				if (e.MesAno.Mes > 0)
 				{
