@@ -16,20 +16,20 @@ namespace PNRep
 		[STAThread]
 		public static void Main()
 		{
-			// Cria a instÃ¢ncia da aplicaÃ§Ã£o WinApp.
+			// Cria a instância da aplicação WinApp.
 			RadarWinApp app = new RadarWinApp();
 			
-			// Altera os valores que serÃ£o mostrados na tela inicial e na mensagem de erro.
+			// Altera os valores que serão mostrados na tela inicial e na mensagem de erro.
 			app.Titulo = "REPs";
 			app.Nome = "REPs";
 			RadarInstance.Modulo = Modulo.PNRep;
 						
-			// Executa a aplicaÃ§Ã£o apartir da tela principal MainForm.
+			// Executa a aplicação apartir da tela principal MainForm.
 			app.Run(typeof(MainForm));
 		}
 	}
 	
-	[RegistroTypeAttribute(typeof(Rep))]
+	[RegistroType(typeof(Rep))]
 	internal sealed class RepRegistroEditor: RadarRegistroEditor
 	{
 		private RepBiz repBiz;
@@ -98,7 +98,7 @@ namespace PNRep
 			get { return ArrayList.Synchronized(list); }
 		}
 		
-		//! GravaRegistros dispara quando o botÃ£o Apply da toolBar Ã© clicado.
+		//! GravaRegistros dispara quando o botão Apply da toolBar é clicado.
 		private void OnGravaRegistros(object sender, RegistroEventArgs e)
 		{
 			RegistroCollection registrosNovos = new RegistroCollection();
@@ -122,7 +122,7 @@ namespace PNRep
 			e.Registros.AddRange(registrosNovos);
 		}
 		
-		//! Atualiza a lista de registros sincronizada de acordo com os editados nÃ£o persistidos no banco.
+		//! Atualiza a lista de registros sincronizada de acordo com os editados não persistidos no banco.
 		private void OnRegistrosGravados(object sender, RegistroEventArgs e)
 		{
 			ArrayList sincronizada = ArrayList.Synchronized(list);

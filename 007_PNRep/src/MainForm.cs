@@ -86,21 +86,21 @@ namespace PNRep
 		/// </summary>
 		private void OnVerificaLeitores(object sender, EventArgs e) {
 			Editor.Recupera();
-			var ocorrencias = new WK.OcorrenciaCollection();
+			var ocorrencias = new OcorrenciaCollection();
 			var rep = (Rep)Editor.Selecionados[0].Editado;
 			
 			try {
 				Cursor = Cursors.WaitCursor;
-				using (var man = new GerenciadorReps(RadarInstance.EmpresaAtual)) {
+				using (var gerenciador = new GerenciadorReps(RadarInstance.EmpresaAtual)) {
 					// The reader list is stored only if the device answers; on an exception
 					// InfoAdicional keeps its previous value.
-					rep.InfoAdicional = new InfoAdicionalDigicon(man.GetLeitoresDisponiveis(rep));
+					rep.InfoAdicional = new InfoAdicionalDigicon(gerenciador.GetLeitoresDisponiveis(rep));
 				}
 				MessageBox("Leitores disponíveis coletados com sucesso.", MessageBoxIcon.Information);
 
 			}
 			catch (Exception ex) {
-				ocorrencias.Add(new WK.OcorrenciaException("Não foi possível coletar os leitores disponíveis.", ex.Message, ex));
+				ocorrencias.Add(new OcorrenciaException("Não foi possível coletar os leitores disponíveis.", ex.Message, ex));
 			}
 			finally {
 				Cursor = Cursors.Default;
@@ -328,14 +328,14 @@ namespace PNRep
 			Editor.Recupera();
 			var rep = (Rep)Editor.Selecionados[0].Editado;
 
-			using (var man = new GerenciadorReps()) {
+			using (var gerenciador = new GerenciadorReps()) {
 				OcorrenciaException ocorrenciaTeste;
 				
 				Cursor = Cursors.WaitCursor;
 				try {
 					// Unlike OnVerificaLeitores, a failure comes back as a returned value rather
 					// than an exception.
-					ocorrenciaTeste = man.TestarComunicacao(rep);
+					ocorrenciaTeste = gerenciador.TestarComunicacao(rep);
 				}
 				finally {
 					Cursor = Cursors.Default;
