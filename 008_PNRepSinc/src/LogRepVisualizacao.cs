@@ -27,9 +27,9 @@ namespace PNRepSinc
 			get { return this.idRep; }
 		}
 
-		public LogRepVisualizacao(UInt16 idRep, EventoRep evtoRep)
+		public LogRepVisualizacao(UInt16 idRep, EventoRep eventoRep)
 		{
-			this.eventoRep = evtoRep;
+			this.eventoRep = eventoRep;
 			this.idRep = idRep;
 		}
 	}

@@ -636,7 +636,7 @@ namespace PNRepSinc
 			this.receberBioCartoesCheckBox.TabIndex = 0;
 			this.receberBioCartoesCheckBox.Text = "Cartões e biometrias";
 			this.receberBioCartoesCheckBox.UseVisualStyleBackColor = true;
-			this.receberBioCartoesCheckBox.CheckedChanged += new System.EventHandler(this.receberEmpregadosCheckBox_CheckedChanged);
+			this.receberBioCartoesCheckBox.CheckedChanged += new System.EventHandler(this.receberBioCartoesCheckBox_CheckedChanged);
 			// 
 			// enviarGroupBox
 			// 
@@ -962,8 +962,8 @@ namespace PNRepSinc
 
 			if(!DesignMode)
 			{
-				wkGrid.GridControl.CheckBoxClick += OnMostraRegistros;
-				wkGrid.GridControl.KeyDown += new KeyEventHandler(grid_KeyDown);
+				wkGrid.GridControl.CheckBoxClick += grid_CheckBoxClick;
+				wkGrid.GridControl.KeyDown += grid_KeyDown;
 			}
 		}
 
@@ -1038,7 +1038,7 @@ namespace PNRepSinc
 			gerenciadorReps = new GerenciadorReps(e.Empresa);
 		}
 
-		private void OnMostraRegistros(object sender, GridCellClickEventArgs e)
+		private void grid_CheckBoxClick(object sender, GridCellClickEventArgs e)
 		{
 			IList registros = Editor.DataSource as IList;
 			if(registros == null)
@@ -1240,7 +1240,7 @@ namespace PNRepSinc
 				foreach(int row in wkGrid.GetSelectedRows())
 				{
 					var list = ((IList)Editor.DataSource);
-					// Same 1-based row to list index mapping as in OnMostraRegistros.
+					// Same 1-based row to list index mapping as in grid_CheckBoxClick.
 					var rep = ((Rep)list[row - 1]);
 					// Every highlighted row is toggled, so rows that were already checked become
 					// unchecked; Space inverts the selection rather than setting it.
@@ -1330,11 +1330,11 @@ namespace PNRepSinc
 			MessageBox(mensagem, MessageBoxIcon.Information);
 		}
 
-		private IList<LogRep> AjustaLogsParaGravacao(IEnumerable<LogRep> log)
+		private IList<LogRep> AjustaLogsParaGravacao(IEnumerable<LogRep> logs)
 		{
-			var logsAtual = OrdenaLogs(log).ToList();
+			var logsAtual = AgrupaLogsPorRep(logs).ToList();
 			var logsBase = Editor.LogBiz.LeTodos().ToList();
-			var logsFinais = OrdenaLogs(logsAtual.Concat(logsBase)).ToList();
+			var logsFinais = AgrupaLogsPorRep(logsAtual.Concat(logsBase)).ToList();
 
 			var comparer = new EventoRepComparer();
 			foreach(var logFinal in logsFinais)
@@ -1346,14 +1346,14 @@ namespace PNRepSinc
 			return logsFinais;
 		}
 
-		private static IEnumerable<LogRep> OrdenaLogs(IEnumerable<LogRep> log)
+		private static IEnumerable<LogRep> AgrupaLogsPorRep(IEnumerable<LogRep> logs)
 		{
 			// Grouping by IdRep turns several LogRep entries for the same REP into one, joining
 			// their event and employee lists in the order they arrive.
-			var logsAgrupados = log.GroupBy(x => x.IdRep);
-			return logsAgrupados.Select(rep => new LogRep(rep.Key,
-                                                          rep.SelectMany(x => x.EventosRep).ToList(),
-                                                          rep.SelectMany(x => x.Funcionarios).ToList()));
+			var logsAgrupados = logs.GroupBy(x => x.IdRep);
+			return logsAgrupados.Select(grupo => new LogRep(grupo.Key,
+                                                          grupo.SelectMany(x => x.EventosRep).ToList(),
+                                                          grupo.SelectMany(x => x.Funcionarios).ToList()));
 		}
 
 		private void GravarLogs(IEnumerable<LogRep> logs)
@@ -1400,9 +1400,9 @@ namespace PNRepSinc
 
 			// The using block disposes the cached GerenciadorReps instance held in the field; the
 			// field is cleared, so the next access to the property creates a new one.
-			using(var gerenciadorReps = this.GerenciadorReps)
+			using(var gerenciador = this.GerenciadorReps)
 			{
-				ColetaMarcacoesEventHandler eventHandler = gerenciadorReps.ColetaMarcacoes;
+				ColetaMarcacoesEventHandler eventHandler = gerenciador.ColetaMarcacoes;
 
 				try
 				{
@@ -1411,16 +1411,14 @@ namespace PNRepSinc
 					// BeginInvoke; the progress dialog blocks here until it closes, and the loop
 					// then pumps messages until the worker finishes, so EndInvoke never blocks the
 					// UI thread.
-					var callback = eventHandler.BeginInvoke(parametros, out logs, null, null);
+					var resultadoAssincrono = eventHandler.BeginInvoke(parametros, out logs, null, null);
 					progressoForm.ShowDialog(this);
-					while(!callback.IsCompleted)
+					while(!resultadoAssincrono.IsCompleted)
 						Application.DoEvents();
 
 					// EndInvoke is what fills the out parameter; the logs value set by BeginInvoke
 					// is not the collected result.
-					var resultadoSincronizacao = eventHandler.EndInvoke(out logs, callback);
-
-					return resultadoSincronizacao;
+					return eventHandler.EndInvoke(out logs, resultadoAssincrono);
 				}
 				finally
 				{
@@ -1430,7 +1428,7 @@ namespace PNRepSinc
 			}
 		}
 
-		private delegate ResultadoImportacaoAfd ColetaMarcacoesEventHandler(ParametrosColetaMarcacoes parametros, out List<LogRep> log);
+		private delegate ResultadoImportacaoAfd ColetaMarcacoesEventHandler(ParametrosColetaMarcacoes parametros, out List<LogRep> logs);
 
 		private void sincronizarButton_Click(object sender, EventArgs e)
 		{
@@ -1532,20 +1530,19 @@ namespace PNRepSinc
 
 		private ResultadoSincronizacao EnviarBiometriasECartoesAsync(ProgressBarForm progressBarForm, ParametrosSincronizacaoBiometrias parametros)
 		{
-			using(var gerenciadorReps = this.GerenciadorReps)
+			using(var gerenciador = this.GerenciadorReps)
 			{
 				Func<ResultadoSincronizacao> eventHandler = () => GerenciadorReps.EnviaCartaoEBiometria(parametros);
 
 				try
 				{
 					Cursor = Cursors.WaitCursor;
-					var callback = eventHandler.BeginInvoke(null, null);
+					var resultadoAssincrono = eventHandler.BeginInvoke(null, null);
 					progressBarForm.ShowDialog(this);
-					while(!callback.IsCompleted)
+					while(!resultadoAssincrono.IsCompleted)
 						Application.DoEvents();
 
-					var resultadoSincronizacao = eventHandler.EndInvoke(callback);
-					return resultadoSincronizacao;
+					return eventHandler.EndInvoke(resultadoAssincrono);
 				}
 				finally
 				{
@@ -1557,20 +1554,19 @@ namespace PNRepSinc
 
 		private IEnumerable<FuncionarioRep> ReceberBiometriasAsync(ProgressBarForm progressBarForm, ParametrosSincronizacaoBiometrias parametros)
 		{
-			using(var gerenciadorReps = this.GerenciadorReps)
+			using(var gerenciador = this.GerenciadorReps)
 			{
-				var eventHandler = new ReceberBiometriasEventHandler(gerenciadorReps.GetBiometrias);
+				var eventHandler = new ReceberBiometriasEventHandler(gerenciador.GetBiometrias);
 
 				try
 				{
 					Cursor = Cursors.WaitCursor;
-					var callback = eventHandler.BeginInvoke(parametros, null, null);
+					var resultadoAssincrono = eventHandler.BeginInvoke(parametros, null, null);
 					progressBarForm.ShowDialog(this);
-					while(!callback.IsCompleted)
+					while(!resultadoAssincrono.IsCompleted)
 						Application.DoEvents();
 
-					var funcionarios = eventHandler.EndInvoke(callback);
-					return funcionarios;
+					return eventHandler.EndInvoke(resultadoAssincrono);
 				}
 				finally
 				{
@@ -1585,13 +1581,13 @@ namespace PNRepSinc
 		public void GravaFuncionariosComBiometria(IEnumerable<FuncionarioRep> funcionariosComBiometria)
 		{
 			var funcionarios = Editor.FuncionarioBiz.Busca(new FuncionarioFiltro(MergeListaFuncionarios().ToArray()));
-			var funcionariosComBiometriaPorId = funcionarios.ToDictionary(func => func.Id);
+			var funcionariosPorId = funcionarios.ToDictionary(func => func.Id);
 			foreach(var funcionario in funcionariosComBiometria)
 			{
 				bool gravar = false;
 				// Employees that come back from the REP but are not in the merged local selection
 				// are skipped, so no employee is created here.
-				if(!funcionariosComBiometriaPorId.TryGetValue(funcionario.Id, out var funcExistente))
+				if(!funcionariosPorId.TryGetValue(funcionario.Id, out var funcExistente))
 				{
 					continue;
 				}
@@ -1622,21 +1618,19 @@ namespace PNRepSinc
 
 		private ResultadoSincronizacao SincronizarAsync(ProgressBarForm progressBarForm, ParametrosSincronizacao parametros)
 		{
-			using(var gerenciadorReps = this.GerenciadorReps)
+			using(var gerenciador = this.GerenciadorReps)
 			{
-				var eventHandler = new SincronizarEventHandler(gerenciadorReps.Sincronizar);
+				var eventHandler = new SincronizarEventHandler(gerenciador.Sincronizar);
 
 				try
 				{
 					Cursor = Cursors.WaitCursor;
-					var callback = eventHandler.BeginInvoke(parametros, null, null);
+					var resultadoAssincrono = eventHandler.BeginInvoke(parametros, null, null);
 					progressBarForm.ShowDialog(this);
-					while(!callback.IsCompleted)
+					while(!resultadoAssincrono.IsCompleted)
 						Application.DoEvents();
 
-					var resultadoSincronizacao = eventHandler.EndInvoke(callback);
-
-					return resultadoSincronizacao;
+					return eventHandler.EndInvoke(resultadoAssincrono);
 				}
 				finally
 				{
@@ -1705,14 +1699,12 @@ namespace PNRepSinc
 			try
 			{
 				Cursor = Cursors.WaitCursor;
-				var callback = eventHandler.BeginInvoke(parametros, out funcsRep, null, null);
+				var resultadoAssincrono = eventHandler.BeginInvoke(parametros, out funcsRep, null, null);
 				progressBarForm.ShowDialog(this);
-				while(!callback.IsCompleted)
+				while(!resultadoAssincrono.IsCompleted)
 					Application.DoEvents();
 
-				var resultadoSincronizacao = eventHandler.EndInvoke(out funcsRep, callback);
-
-				return resultadoSincronizacao;
+				return eventHandler.EndInvoke(out funcsRep, resultadoAssincrono);
 			}
 			finally
 			{
@@ -1720,7 +1712,7 @@ namespace PNRepSinc
 			}
 		}
 
-		private delegate ResultadoSincronizacao ReceberFuncionariosEventHandler(ParametrosSincronizacao rep, out ICollection<FuncionarioRep> idsFuncs);
+		private delegate ResultadoSincronizacao ReceberFuncionariosEventHandler(ParametrosSincronizacao parametros, out ICollection<FuncionarioRep> funcionariosRep);
 
 		private void statusButton_Click(object sender, EventArgs e)
 		{
@@ -1757,13 +1749,12 @@ namespace PNRepSinc
 				{
 					Cursor = Cursors.WaitCursor;
 
-					var callback = eventHandler.BeginInvoke(parametros, null, null);
+					var resultadoAssincrono = eventHandler.BeginInvoke(parametros, null, null);
 					progressoForm.ShowDialog(this);
-					while(!callback.IsCompleted)
+					while(!resultadoAssincrono.IsCompleted)
 						Application.DoEvents();
 
-					var resultado = eventHandler.EndInvoke(callback);
-					return resultado;
+					return eventHandler.EndInvoke(resultadoAssincrono);
 				}
 				finally
 				{
@@ -1805,8 +1796,7 @@ namespace PNRepSinc
 
 			// The row colour depends only on the event identifier: 'd','g','o' are shown in coral,
 			// 'c','k','m','n' in lemon chiffon, and all others in white.
-			var cor = GetCorLinha(logRep.EventoRep.Identificador);
-			e.Style.BackColor = cor;
+			e.Style.BackColor = GetCorLinha(logRep.EventoRep.Identificador);
 			// The REP is read for every cell that is styled, including cells of columns that do
 			// not use it.
 			var rep = Editor.RepBiz.Le(logRep.IdRep);
@@ -1846,7 +1836,7 @@ namespace PNRepSinc
 			}
 		}
 
-		private void receberEmpregadosCheckBox_CheckedChanged(object sender, EventArgs e)
+		private void receberBioCartoesCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			// Receiving cards and biometrics cannot be combined with any send option, so the other
 			// options are disabled and cleared while this box is checked.
@@ -1859,7 +1849,6 @@ namespace PNRepSinc
 				HabilitarEnviarBioCartoes();
 			if(receberBioCartoesCheckBox.Checked)
 			{
-				enviarFuncionariosCheckBox.Checked = false;
 				enviarFuncionariosCheckBox.Checked = false;
 				horaAtualCheckBox.Checked = false;
 				dadosEmpregadorCheckBox.Checked = false;
@@ -1897,7 +1886,6 @@ namespace PNRepSinc
 				HabilitarReceberBioCartoes();
 			if(enviarBioCartoesCheckBox.Checked)
 			{
-				enviarFuncionariosCheckBox.Checked = false;
 				enviarFuncionariosCheckBox.Checked = false;
 				horaAtualCheckBox.Checked = false;
 				dadosEmpregadorCheckBox.Checked = false;
