@@ -50,7 +50,7 @@ namespace PontoExemplo {
                 form.CancelButton = cancelar;
                 if (form.ShowDialog(this) == DialogResult.OK) {
                     MessageBox(String.Format("Cálculo {0}, período {1:dd/MM/yyyy} a {2:dd/MM/yyyy}, situações [{3}], justificativas [{4}], ordenação {5}{6}.",
-                        filtro.IdCalculo, filtro.InicioPeriodo, filtro.FinalPeriodio, String.Join(",", filtro.IdsSituacoes),
+                        filtro.IdCalculo, filtro.InicioPeriodo, filtro.FinalPeriodo, String.Join(",", filtro.IdsSituacoes),
                         String.Join(",", filtro.IdsSituacoesComJustificativa), filtro.TipoOrdenacaoFuncionario.GetDescricao(),
                         filtro.AgruparPorDepartamento ? ", agrupado por departamento" : ""));
                 }

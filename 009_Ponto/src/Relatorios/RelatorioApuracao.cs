@@ -9,7 +9,6 @@ namespace Ponto.Relatorios {
     using WK.Radar.RadarInterop;
     using WK.Radar.Relatorio.Leiaute;
     using WK.Radar.Windows;
-    using WK.Windows;
     using WK.Windows.Forms;
 
     /// <summary>
@@ -28,7 +27,7 @@ namespace Ponto.Relatorios {
         /// ManterFiltroAtivado stays set, and Cancel ends the loop.
         /// </summary>
         public static void FazRelatorioApuracao(string titulo) {
-            Form parent = ((WinApp)RadarWinApp.Current).MainForm;
+            Form parent = RadarWinApp.Current.MainForm;
             parent.Cursor = Cursors.WaitCursor;
             try {
                 ExibeConfiguradorResult configurador = RadarWinApp.ConfiguraRelatorio(Modulo.Ponto, "APU", titulo,
@@ -64,7 +63,7 @@ namespace Ponto.Relatorios {
                             // A consistency error only shows a message. The loop then goes on and
                             // reads ManterFiltroAtivado, so the user can correct the filter and
                             // try again.
-                            MessageBox.Show(((WinApp)RadarWinApp.Current).MainForm, ex.Message, titulo, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show(RadarWinApp.Current.MainForm, ex.Message, titulo, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                         catch (WKException) {
                             throw; // Relança o erro do Radar para ser tratado em nível acima

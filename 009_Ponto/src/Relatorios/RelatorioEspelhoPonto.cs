@@ -9,7 +9,6 @@ namespace Ponto.Relatorios {
     using WK.Radar.RadarInterop;
     using WK.Radar.Relatorio.Leiaute;
     using WK.Radar.Windows;
-    using WK.Windows;
     using WK.Windows.Forms;
 
     /// <summary>
@@ -24,7 +23,7 @@ namespace Ponto.Relatorios {
         /// while ManterFiltroAtivado is set, and Cancel ends the loop.
         /// </summary>
         public static void FazRelatorioEspelhoPonto(string titulo) {
-            Form parent = ((WinApp)RadarWinApp.Current).MainForm;
+            Form parent = RadarWinApp.Current.MainForm;
             parent.Cursor = Cursors.WaitCursor;
             try {
                 using SelecaoLeiauteEspelhoPontoForm selecao = new SelecaoLeiauteEspelhoPontoForm();
@@ -36,7 +35,7 @@ namespace Ponto.Relatorios {
                 do {
                     try {
                         if (selecao.ShowDialog(parent) == DialogResult.OK) {
-                            GeraRelatorioFuncionarioEventHandler handler = OnGeraRelatorioDocumentos;
+                            GeraRelatorioEspelhoPontoEventHandler handler = OnGeraRelatorioDocumentos;
                             // Only the first selected layout is used. The filter and the layout
                             // are both read on the UI thread before the worker starts.
                             IAsyncResult result = handler.BeginInvoke(selecao.Filtro, selecao.Selecionados[0], null, null);
@@ -54,7 +53,7 @@ namespace Ponto.Relatorios {
                     catch (WKConsistenciaException ex) {
                         // A consistency error only shows a message, and the dialog can open again
                         // if the filter is kept.
-                        MessageBox.Show(((WinApp)RadarWinApp.Current).MainForm, ex.Message, titulo, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(RadarWinApp.Current.MainForm, ex.Message, titulo, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     catch (WKException) {
                         throw; // Relança o erro do Radar para ser tratado em nível acima
@@ -85,7 +84,7 @@ namespace Ponto.Relatorios {
             DocumentoEspelhoPonto.Gera(geradorLeiaute, filtro, selecionado.Modelo, true);
         }
 
-        private delegate void GeraRelatorioFuncionarioEventHandler(DocumentoEspelhoPonto.RelatorioEspelhoFiltro filtro, SelecaoLeiauteForm.LeiauteSelecionado selecionado);
+        private delegate void GeraRelatorioEspelhoPontoEventHandler(DocumentoEspelhoPonto.RelatorioEspelhoFiltro filtro, SelecaoLeiauteForm.LeiauteSelecionado selecionado);
     }
 
     /// <summary>

@@ -11,7 +11,6 @@ namespace Ponto.Relatorios {
     using WK.Radar.RadarInterop;
     using WK.Radar.Relatorio.Leiaute;
     using WK.Radar.Windows;
-    using WK.Windows;
     using WK.Windows.Forms;
 
     /// <summary>
@@ -26,7 +25,7 @@ namespace Ponto.Relatorios {
         /// must be confirmed before it appears.
         /// </summary>
         public static void FazRelatorioRep(string titulo) {
-            Form parent = ((WinApp)RadarWinApp.Current).MainForm;
+            Form parent = RadarWinApp.Current.MainForm;
             parent.Cursor = Cursors.WaitCursor;
             try
             {

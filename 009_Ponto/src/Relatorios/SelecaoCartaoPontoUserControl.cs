@@ -27,7 +27,7 @@ namespace Ponto.Relatorios {
             }
         }
 
-        public DateTime FinalPeriodio {
+        public DateTime FinalPeriodo {
             get {
                 return finalApuracaoTextBox.Data;
             }

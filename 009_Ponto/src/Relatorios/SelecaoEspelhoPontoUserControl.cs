@@ -14,7 +14,7 @@ namespace Ponto.Relatorios {
 
         public DateTime FinalApuracao {
             get {
-                return FinalPeriodio;
+                return FinalPeriodo;
             }
         }
     }
