@@ -312,9 +312,9 @@ namespace WK.Importacao
 			return ValorTexto.Para(propertyType, valor, campoDisponivel.PropriedadesItem);
 		}
 
-		protected virtual void GravaRegistro(ISupportImportacao importacao, object obj)
+		protected virtual void GravaRegistro(ISupportImportacao importacao, object registro)
 		{
-			importacao.GravaImportacao(obj);
+			importacao.GravaImportacao(registro);
 			RegistrosImportados++;
 		}
 	}

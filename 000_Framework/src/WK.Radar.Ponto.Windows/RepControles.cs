@@ -116,10 +116,7 @@ namespace WK.Radar.Ponto.Windows
 			set { senhaTextBox.Text = value; }
 		}
 	}
-}
 
-namespace WK.Radar.Ponto.Windows
-{
 	/// <summary>The company's REPs that the filter accepts, in a check list; RepsSelecionados are those checked.</summary>
 	public class SelecaoRepUserControl : UserControl
 	{

@@ -30,10 +30,10 @@ namespace WK.Radar.Windows
 			Carrega(new FuncionarioBiz(e.Empresa).Busca());
 		}
 
-		private void Carrega(Funcionario[] lista)
+		private void Carrega(Funcionario[] oferecidos)
 		{
 			uint[] selecionados = Selecionados;
-			funcionarios = lista.OrderBy(f => f.Codigo).ToArray();
+			funcionarios = oferecidos.OrderBy(f => f.Codigo).ToArray();
 			this.lista.Items.Clear();
 			foreach (Funcionario funcionario in funcionarios)
 				this.lista.Items.Add(funcionario.Codigo + " - " + funcionario.Nome, selecionados.Contains(funcionario.Id));

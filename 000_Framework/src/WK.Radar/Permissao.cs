@@ -70,9 +70,7 @@ namespace WK.Radar
 			dados.Grava(empresa, ref entrada);
 		}
 	}
-}
-namespace WK.Radar
-{
+
 	/// <summary>The functions of the time-tracking module that a user may be allowed.</summary>
 	public enum TipoPermissaoPonto
 	{

@@ -16,7 +16,7 @@ namespace WK.Windows.Forms
 	{
 		public WKGridColumn() { Visible = true; }
 
-		public WKGridColumn(string text, int defaultWidth) : this(text, defaultWidth, (string)null) { }
+		public WKGridColumn(string text, int defaultWidth) : this(text, defaultWidth, null) { }
 
 		public WKGridColumn(string text, int defaultWidth, string mappingName) : this()
 		{

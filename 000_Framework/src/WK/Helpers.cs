@@ -137,10 +137,7 @@ namespace WK
 
 		protected virtual object CloneObject() { return MemberwiseClone(); }
 	}
-}
 
-namespace WK
-{
 	public static class CollectionHelper
 	{
 		public static System.Collections.Generic.Dictionary<TK, T> MontaDictionary<TK, T>(System.Collections.Generic.IEnumerable<T> itens, Func<T, TK> chave)
